@@ -1,0 +1,219 @@
+using System.IO;
+using System.Windows.Forms;
+using DVDVideoSoft.Utils;
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.Controls;
+using DVDVideoSoft.DialogForms;
+
+namespace Free3DVideoMaker
+{
+    public partial class Main : DvsMain
+    {
+        /// <summary>
+        /// Loads the frame bounds and the chosen interval of each opened source into a range
+        /// selector. It does nothing until the engine is started.
+        /// </summary>
+        void SetupRangeSelectors()
+        {
+            if (!videoEngine.IsStarted())
+                return;
+
+            // The position marker is shown on both selectors only once both files are open.
+            // Otherwise each branch below turns it on just for the selector it configures.
+            if (videoEngine.IsFirstMediaFileOpened() && videoEngine.IsSecondMediaFileOpened())
+            {
+                if (!secondRangeSelector.ShowCurrentPosMarker)
+                    secondRangeSelector.ShowCurrentPosMarker = true;
+                if (!firstRangeSelector2.ShowCurrentPosMarker)
+                    firstRangeSelector2.ShowCurrentPosMarker = true;
+            }
+
+            if (hasPendingRangeChange)
+            {
+                // A source with one frame or fewer gets no range setup, so its selector keeps
+                // whatever bounds it had before.
+                if (videoEngine.IsFirstMediaFileOpened() && intervalProcessor.IntervalFromFirstSource.FramesCount > 1)
+                {
+                    if (!firstRangeSelector2.ShowCurrentPosMarker)
+                        firstRangeSelector2.ShowCurrentPosMarker = true;
+
+                    // Handlers are detached while the bounds and range are rewritten, so these
+                    // programmatic changes do not reach rangeSelector1 handlers as if the user had
+                    // dragged the slider. They are re-attached after the values are set.
+                    firstRangeSelector2.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(rangeSelector1_RangeFromChanged);
+                    firstRangeSelector2.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(rangeSelector1_RangeToChanged);
+
+                    // Bounds are set before RangeFrom and RangeTo, so the range is set against the
+                    // new limits of the source.
+                    firstRangeSelector2.Minimum = (int)intervalProcessor.IntervalFromFirstSource.StartFrame;
+                    firstRangeSelector2.Maximum = (int)intervalProcessor.IntervalFromFirstSource.EndFrame;
+                    firstRangeSelector2.RangeFrom = (int)firstInterval.StartFrame;
+                    firstRangeSelector2.RangeTo = (int)firstInterval.EndFrame;
+
+                    firstRangeSelector2.RangeToChanged += new RangeSelector.RangeToChangedDelegate(rangeSelector1_RangeToChanged);
+                    firstRangeSelector2.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(rangeSelector1_RangeFromChanged);
+                }
+
+                if (videoEngine.IsSecondMediaFileOpened() && intervalProcessor.IntervalFromSecondSource.FramesCount > 1)
+                {
+                    if (!secondRangeSelector.ShowCurrentPosMarker)
+                        secondRangeSelector.ShowCurrentPosMarker = true;
+
+                    secondRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(rangeSelector2_RangeFromChanged);
+                    secondRangeSelector.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(rangeSelector2_RangeToChanged);
+
+                    secondRangeSelector.Minimum = (int)intervalProcessor.IntervalFromSecondSource.StartFrame;
+                    secondRangeSelector.Maximum = (int)intervalProcessor.IntervalFromSecondSource.EndFrame;
+                    secondRangeSelector.RangeFrom = (int)secondInterval.StartFrame;
+                    secondRangeSelector.RangeTo = (int)secondInterval.EndFrame;
+
+                    secondRangeSelector.RangeToChanged += new RangeSelector.RangeToChangedDelegate(rangeSelector2_RangeToChanged);
+                    secondRangeSelector.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(rangeSelector2_RangeFromChanged);
+                }
+            }
+            else
+            {
+                if (videoEngine.IsFirstMediaFileOpened() && intervalProcessor.IntervalFromFirstSource.FramesCount > 1)
+                {
+                    if (!secondRangeSelector.ShowCurrentPosMarker)
+                        secondRangeSelector.ShowCurrentPosMarker = true;
+
+                    // With no pending change, the first source's interval drives
+                    // secondRangeSelector and its rangeSelector2 handlers. The pending branch
+                    // pairs it with firstRangeSelector2 instead.
+                    secondRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(rangeSelector2_RangeFromChanged);
+                    secondRangeSelector.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(rangeSelector2_RangeToChanged);
+
+                    secondRangeSelector.Minimum = (int)intervalProcessor.IntervalFromFirstSource.StartFrame;
+                    secondRangeSelector.Maximum = (int)intervalProcessor.IntervalFromFirstSource.EndFrame;
+                    secondRangeSelector.RangeFrom = (int)firstInterval.StartFrame;
+                    secondRangeSelector.RangeTo = (int)firstInterval.EndFrame;
+
+                    secondRangeSelector.RangeToChanged += new RangeSelector.RangeToChangedDelegate(rangeSelector2_RangeToChanged);
+                    secondRangeSelector.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(rangeSelector2_RangeFromChanged);
+                }
+
+                // Mirror of the block above: the second source's interval drives
+                // firstRangeSelector2 with its rangeSelector1 handlers.
+                if (videoEngine.IsSecondMediaFileOpened() && intervalProcessor.IntervalFromSecondSource.FramesCount > 1)
+                {
+                    if (!firstRangeSelector2.ShowCurrentPosMarker)
+                        firstRangeSelector2.ShowCurrentPosMarker = true;
+
+                    firstRangeSelector2.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(rangeSelector1_RangeFromChanged);
+                    firstRangeSelector2.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(rangeSelector1_RangeToChanged);
+
+                    firstRangeSelector2.Minimum = (int)intervalProcessor.IntervalFromSecondSource.StartFrame;
+                    firstRangeSelector2.Maximum = (int)intervalProcessor.IntervalFromSecondSource.EndFrame;
+                    firstRangeSelector2.RangeFrom = (int)secondInterval.StartFrame;
+                    firstRangeSelector2.RangeTo = (int)secondInterval.EndFrame;
+
+                    firstRangeSelector2.RangeToChanged += new RangeSelector.RangeToChangedDelegate(rangeSelector1_RangeToChanged);
+                    firstRangeSelector2.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(rangeSelector1_RangeFromChanged);
+                }
+            }
+        }
+
+        void ApplyFirstSourceFrames()
+        {
+            if (!videoEngine.IsStarted())
+                return;
+
+            if (videoEngine.IsFirstMediaFileOpened() && firstInterval.IsValidInterval())
+            {
+                // Frame numbers pass through the interval processor's correction before reaching
+                // the engine. The engine is only updated when the first file is open and the
+                // interval is valid; otherwise the previous frames stay.
+                videoEngine.DefineStartAndEndFrameNumbersForFirstSrc(
+                    intervalProcessor.CorrectStartFrameFromFirstSource(firstInterval.StartFrame),
+                    intervalProcessor.CorrectEndFrameFromFirstSource(firstInterval.EndFrame));
+            }
+        }
+
+        void ApplySecondSourceFrames()
+        {
+            if (!videoEngine.IsStarted())
+                return;
+
+            if (videoEngine.IsSecondMediaFileOpened() && secondInterval.IsValidInterval())
+            {
+                // Same as for the first source: corrected frames are sent only when the second
+                // file is open and its interval is valid.
+                videoEngine.DefineStartAndEndFrameNumbersForSecondSrc(
+                    intervalProcessor.CorrectStartFrameFromSecondSource(secondInterval.StartFrame),
+                    intervalProcessor.CorrectEndFrameFromSecondSource(secondInterval.EndFrame));
+            }
+        }
+
+        /// <summary>
+        /// forceRepaint chooses the Force variants of the engine calls. Repainting is skipped while
+        /// converting or closing the application.
+        /// </summary>
+        void RepaintPreviews(bool forceRepaint)
+        {
+            if (!videoEngine.IsStarted())
+                return;
+
+            if (GetCurrentAction() == Defs.ActionType.MediaFileConversion)
+                return;
+
+            if (GetCurrentAction() == Defs.ActionType.ApplicationClosing)
+                return;
+
+            if (!videoEngine.IsStarted())
+                return;
+
+            if (videoEngine.IsFirstMediaFileOpened())
+            {
+                if (forceRepaint)
+                {
+                    // The output frame is repainted only when the first source is open. Opening
+                    // just the second source refreshes its input preview alone.
+                    videoEngine.ForceRepaintInputVideoFrameFromFirstSrc();
+                    videoEngine.ForceRepaintOutputVideoFrame();
+                }
+                else
+                {
+                    videoEngine.RepaintInputVideoFrameFromFirstSrc();
+                    videoEngine.RepaintOutputVideoFrame();
+                }
+            }
+
+            if (videoEngine.IsSecondMediaFileOpened())
+            {
+                if (forceRepaint)
+                    videoEngine.ForceRepaintInputVideoFrameFromSecondSrc();
+                else
+                    videoEngine.RepaintInputVideoFrameFromSecondSrc();
+            }
+        }
+
+        /// <summary>
+        /// Returns null when the dialog is cancelled. In that case inputFilePath and the text box
+        /// are left unchanged.
+        /// </summary>
+        string BrowseOutputFile()
+        {
+            string sFileName = null;
+
+            if (!string.IsNullOrEmpty(inputFilePath))
+            {
+                // The dialog starts in the folder of inputFilePath only if that folder still
+                // exists. Otherwise its current InitialDirectory is kept.
+                string sDirectory = (string)Path.GetDirectoryName(inputFilePath);
+                if (Directory.Exists(sDirectory))
+                    saveFileDialog.InitialDirectory = sDirectory;
+            }
+
+            if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
+            {
+                sFileName = (string)saveFileDialog.FileName;
+                // The chosen file becomes inputFilePath, so the next browse opens in its folder.
+                inputFilePath = (string)saveFileDialog.FileName;
+                inputPathTextBox.Text = saveFileDialog.FileName;
+            }
+
+            return sFileName;
+        }
+    }
+}

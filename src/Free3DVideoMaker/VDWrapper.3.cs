@@ -1,0 +1,389 @@
+namespace Free3DVideoMaker;
+
+using System;
+using Free3DVideoMaker.VDInterop;
+
+public partial class VDWrapper
+{
+    /// <summary>
+    /// NoInlining on every helper keeps each call as its own stack frame, so the JIT never folds it
+    /// into the caller. The procedure must already be an EnableFilterDelegate, the same type
+    /// InitFilterIdProc stores. Any other type throws InvalidCastException, and a null procedure
+    /// throws NullReferenceException when invoked.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeEnableFilter(object procedure, ulong filterId) => ((EnableFilterDelegate)procedure)(filterId);
+    /// <summary>
+    /// The procedure must be a FilterCountFunc, the type InitFilterCountProc stores. The engine's
+    /// uint result comes back unchanged, with no check on it here.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeFilterCount(object procedure, ulong filterId) => ((FilterCountFunc)procedure)(filterId);
+    /// <summary>
+    /// The procedure must be a SetFilterGroupDelegate, the type InitFilterGroupProc stores. The
+    /// filter id and group index go to the engine as given, with no range check.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeSetFilterGroup(object procedure, ulong filterId, uint newGroupIndex) => ((SetFilterGroupDelegate)procedure)(filterId, newGroupIndex);
+    /// <summary>
+    /// The procedure must be a FilterOptionsSetter, the type InitFilterOptionsProc stores. The
+    /// options value is passed exactly as the caller built it.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeSetFilterOptions(object procedure, ulong filterId, VDInteropDefs.FilterOptions filter) => ((FilterOptionsSetter)procedure)(filterId, filter);
+    /// <summary>
+    /// The procedure must be an EngineCallback, the type InitUintProducerProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeUintProducer(object procedure) => ((EngineCallback)procedure)();
+    /// <summary>
+    /// This returns true for both null and the empty string, so callers cannot tell those two
+    /// apart. A non-string argument throws InvalidCastException.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static bool IsStringEmpty(object value) => string.IsNullOrEmpty((string)value);
+    /// <summary>
+    /// This uses string.Compare, which compares with the current culture, so results can change
+    /// with the user's locale. A null sorts before any string, and two nulls compare equal. Read
+    /// only the sign of the result: negative, zero or positive.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static int CompareStrings(object value, object other, bool ignoreCase) => string.Compare((string)value, (string)other, ignoreCase);
+    /// <summary>
+    /// The procedure must be a CompressorIdFunc, the type InitCompressorProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeCompressorId(object procedure, ulong compressorId) => ((CompressorIdFunc)procedure)(compressorId);
+    /// <summary>
+    /// Any null part is treated as empty, so ("a", null, "b") gives "ab". The result is never null.
+    /// A non-string part throws InvalidCastException.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static object ConcatStrings(object first, object second, object third) => string.Concat((string)first, (string)second, (string)third);
+    /// <summary>
+    /// The procedure must be a BlurProcedure, the type InitGetterProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeUintGetter(object procedure) => ((BlurProcedure)procedure)();
+    /// <summary>
+    /// This returns the same builder it was given, so calls can be chained. The builder is changed
+    /// in place.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static object AppendChar(object builder, char value) => ((System.Text.StringBuilder)builder).Append(value);
+    /// <summary>
+    /// The procedure must be an AnalyzeProcedure, the type InitCountProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeCountGetter(object procedure) => ((AnalyzeProcedure)procedure)();
+    /// <summary>
+    /// The format may use only placeholder {0}, since it gets one argument. "{1}" throws
+    /// FormatException, and a null format throws ArgumentNullException. A null arg formats as empty
+    /// text.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static object FormatString(object format, object arg) => string.Format((string)format, arg);
+    /// <summary>
+    /// This never throws for a bad path. Null, empty or malformed paths, missing access and
+    /// directories all give false, so false does not prove the file is absent.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static bool FileExists(object path) => System.IO.File.Exists((string)path);
+    /// <summary>
+    /// The procedure must be a ResizeWindowCallback, the type InitWindowSizeProc stores. Width and
+    /// height are passed unchecked, including zero or negative values.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeSetWindowSize(object procedure, ulong hwnd, int width, int height) => ((ResizeWindowCallback)procedure)(hwnd, width, height);
+    /// <summary>
+    /// The procedure must be a PreviewProcedure, the type InitWindowBoundsProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeSetWindowBounds(object procedure, ulong hwnd, int width, int height) => ((PreviewProcedure)procedure)(hwnd, width, height);
+    /// <summary>
+    /// The procedure must be a FrameResizer, the type InitResizeProc stores. The recalculate flag
+    /// goes to the engine as given.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeResizeFrame(object procedure, int width, int height, bool recalculate) => ((FrameResizer)procedure)(width, height, recalculate);
+    /// <summary>
+    /// The procedure must be a SetSizeDelegate, the type InitViewResizeProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeResizeView(object procedure, int width, int height, bool recalculate) => ((SetSizeDelegate)procedure)(width, height, recalculate);
+    /// <summary>
+    /// The procedure must be a CaptionProcedure, the type InitPreviewVisibilityProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeSetPreviewVisible(object procedure, bool show) => ((CaptionProcedure)procedure)(show);
+    /// <summary>
+    /// The procedure must be a ShowControlsDelegate, the type InitControlVisibilityProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeSetControlsVisible(object procedure, bool show) => ((ShowControlsDelegate)procedure)(show);
+    /// <summary>
+    /// The procedure must be a StabilizeProcedure, the type InitStateProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeGetState(object procedure) => ((StabilizeProcedure)procedure)();
+    /// <summary>
+    /// The procedure must be a FinishDelegate, the type InitProgressProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeGetProgress(object procedure) => ((FinishDelegate)procedure)();
+    /// <summary>
+    /// The procedure must be an EqualizeProcedure, the type InitPositionProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeGetPosition(object procedure) => ((EqualizeProcedure)procedure)();
+    /// <summary>
+    /// The procedure must be a GetStatusCallback, the type InitLengthProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeGetLength(object procedure) => ((GetStatusCallback)procedure)();
+    /// <summary>
+    /// The procedure must be a FrameRateGetter, the type InitFrameRateProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeGetFrameRate(object procedure) => ((FrameRateGetter)procedure)();
+    /// <summary>
+    /// The procedure must be a FrameCountGetter, the type InitFrameCountProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeGetFrameCount(object procedure) => ((FrameCountGetter)procedure)();
+    /// <summary>
+    /// The procedure must be a ReleaseDelegate, the type InitWidthProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeGetWidth(object procedure) => ((ReleaseDelegate)procedure)();
+    /// <summary>
+    /// The procedure must be a CloseDelegate, the type InitHeightProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeGetHeight(object procedure) => ((CloseDelegate)procedure)();
+    /// <summary>
+    /// The procedure must be a DuplicateProcedure, the type InitKeepProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeSetKeepFlag(object procedure, bool keep) => ((DuplicateProcedure)procedure)(keep);
+    /// <summary>
+    /// The procedure must be a MergeProcedure, the type InitRetainProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeSetRetainFlag(object procedure, bool keep) => ((MergeProcedure)procedure)(keep);
+    /// <summary>
+    /// The procedure must be a FrameSeeker, the type InitSeekFrameProc stores. The frame number is
+    /// a long and is not checked against the frame count here.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeSeekFrame(object procedure, long frameNumber) => ((FrameSeeker)procedure)(frameNumber);
+    /// <summary>
+    /// The procedure must be a FrameStepper, the type InitStepFrameProc stores.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeStepFrame(object procedure, long frameNumber) => ((FrameStepper)procedure)(frameNumber);
+    /// <summary>
+    /// The procedure must be a ConcatProcedure, the type InitUpdateFrameProc stores. The arguments
+    /// keep this order: force flag, ask-again flag, then frame number.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeUpdateFrame(object procedure, bool forceUpdate, bool askFrameAgain, long frameNumber) => ((ConcatProcedure)procedure)(forceUpdate, askFrameAgain, frameNumber);
+    /// <summary>
+    /// The procedure must be a FrameRefresher, the type InitRefreshFrameProc stores. Its arguments
+    /// use the same order as InvokeUpdateFrame.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeRefreshFrame(object procedure, bool forceUpdate, bool askFrameAgain, long frameNumber) => ((FrameRefresher)procedure)(forceUpdate, askFrameAgain, frameNumber);
+
+    /// <summary>
+    /// The procedure must be a FrameRangeSetter, the type InitFrameRangeProc stores. Start and end
+    /// pass through unchanged, with no check that start is not after end.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeSetFrameRange(object procedure, long startFrameNumber, long endFrameNumber) => ((FrameRangeSetter)procedure)(startFrameNumber, endFrameNumber);
+    /// <summary>
+    /// The procedure must be a SwapBuffersCallback, the type InitSwapProc would need; no Init
+    /// helper here stores that type.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeSetSwapFlag(object procedure, bool swap) => ((SwapBuffersCallback)procedure)(swap);
+    /// <summary>
+    /// The procedure must be a MethodSelector, and the method id goes through unchecked.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeSelectMethod(object procedure, int methodId) => ((MethodSelector)procedure)(methodId);
+    /// <summary>
+    /// The procedure must be an ExportProcedure.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeGetStatus(object procedure) => ((ExportProcedure)procedure)();
+    /// <summary>
+    /// The procedure must be a FlushProcedure.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static uint InvokeGetVersion(object procedure) => ((FlushProcedure)procedure)();
+
+    /// <summary>
+    /// This only holds the error saved by the last P/Invoke declared with SetLastError. Call it
+    /// right after that native call, because any later interop call can overwrite the value.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static int GetLastNativeError() => System.Runtime.InteropServices.Marshal.GetLastWin32Error();
+    /// <summary>
+    /// Each Init helper casts the holder to NativeProcedureHolder of one exact delegate type. A
+    /// holder built for a different type throws InvalidCastException, so the generic argument here
+    /// must match the one used to create the holder. The matching Invoke helper later casts to this
+    /// same type.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitInputFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<InputFilterProc>)holder).Init(procAddress);
+    /// <summary>
+    /// The holder must be typed for GetStateDelegate.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitOutputFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetStateDelegate>)holder).Init(procAddress);
+    /// <summary>
+    /// The holder must be typed for ConfigProc.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitConfigProc(object holder, nint procAddress) => ((NativeProcedureHolder<ConfigProc>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitPreviewProc(object holder, nint procAddress) => ((NativeProcedureHolder<IsBusyDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitRenderProc(object holder, nint procAddress) => ((NativeProcedureHolder<CloseProcedure>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitEncodeProc(object holder, nint procAddress) => ((NativeProcedureHolder<EncodeProc>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitDecodeProc(object holder, nint procAddress) => ((NativeProcedureHolder<DecodeProc>)holder).Init(procAddress);
+    /// <summary>
+    /// The holder must be typed for BindSlaveServerKeyDelegate, whatever the helper's name
+    /// suggests.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitSeekProc(object holder, nint procAddress) => ((NativeProcedureHolder<BindSlaveServerKeyDelegate>)holder).Init(procAddress);
+    /// <summary>
+    /// The holder must be typed for BindPrimaryServerKeyDelegate.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitCropProc(object holder, nint procAddress) => ((NativeProcedureHolder<BindPrimaryServerKeyDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitScaleProc(object holder, nint procAddress) => ((NativeProcedureHolder<CropProcedure>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitFadeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ClearDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitTransitionProc(object holder, nint procAddress) => ((NativeProcedureHolder<CountFiltersDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitMaskProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterCallback>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitBlendProc(object holder, nint procAddress) => ((NativeProcedureHolder<BlendProc>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitOverlayProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterOptionsDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitTextProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterParametersCallback>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitAudioProc(object holder, nint procAddress) => ((NativeProcedureHolder<AudioProc>)holder).Init(procAddress);
+    /// <summary>
+    /// This pairs with InvokeEnableFilter, which casts to the same EnableFilterDelegate type.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitFilterIdProc(object holder, nint procAddress) => ((NativeProcedureHolder<EnableFilterDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitFilterCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<FilterCountFunc>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitFilterGroupProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetFilterGroupDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitFilterOptionsProc(object holder, nint procAddress) => ((NativeProcedureHolder<FilterOptionsSetter>)holder).Init(procAddress);
+    /// <summary>
+    /// This pairs with InvokeUintProducer through EngineCallback.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitUintProducerProc(object holder, nint procAddress) => ((NativeProcedureHolder<EngineCallback>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitStringProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCompressorsCountDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitLoadProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetMediaCompressorDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitSaveProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCompressorOptionsDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitExportProc(object holder, nint procAddress) => ((NativeProcedureHolder<ExportProc>)holder).Init(procAddress);
+    /// <summary>
+    /// This pairs with InvokeCompressorId through CompressorIdFunc.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitCompressorProc(object holder, nint procAddress) => ((NativeProcedureHolder<CompressorIdFunc>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitImportProc(object holder, nint procAddress) => ((NativeProcedureHolder<DenoiseProcedure>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitPlayerProc(object holder, nint procAddress) => ((NativeProcedureHolder<OpenFileDelegate>)holder).Init(procAddress);
+    /// <summary>
+    /// This pairs with InvokeUintGetter through BlurProcedure.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitGetterProc(object holder, nint procAddress) => ((NativeProcedureHolder<BlurProcedure>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitMonitorProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFileNameDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitSizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ConvertFileCallback>)holder).Init(procAddress);
+    /// <summary>
+    /// This pairs with InvokeCountGetter through AnalyzeProcedure.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<AnalyzeProcedure>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitWindowSizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ResizeWindowCallback>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitWindowBoundsProc(object holder, nint procAddress) => ((NativeProcedureHolder<PreviewProcedure>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitResizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameResizer>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitViewResizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetSizeDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitPreviewVisibilityProc(object holder, nint procAddress) => ((NativeProcedureHolder<CaptionProcedure>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitControlVisibilityProc(object holder, nint procAddress) => ((NativeProcedureHolder<ShowControlsDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitStateProc(object holder, nint procAddress) => ((NativeProcedureHolder<StabilizeProcedure>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitProgressProc(object holder, nint procAddress) => ((NativeProcedureHolder<FinishDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitPositionProc(object holder, nint procAddress) => ((NativeProcedureHolder<EqualizeProcedure>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitLengthProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetStatusCallback>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitFrameRateProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameRateGetter>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitFrameCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameCountGetter>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitWidthProc(object holder, nint procAddress) => ((NativeProcedureHolder<ReleaseDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitHeightProc(object holder, nint procAddress) => ((NativeProcedureHolder<CloseDelegate>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitKeepProc(object holder, nint procAddress) => ((NativeProcedureHolder<DuplicateProcedure>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitRetainProc(object holder, nint procAddress) => ((NativeProcedureHolder<MergeProcedure>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitSeekFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameSeeker>)holder).Init(procAddress);
+    /// <summary>
+    /// This pairs with InvokeUpdateFrame through ConcatProcedure.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitUpdateFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<ConcatProcedure>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitStepFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameStepper>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitRefreshFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameRefresher>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitDisplayProc(object holder, nint procAddress) => ((NativeProcedureHolder<DisplayProc>)holder).Init(procAddress);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitCaptureProc(object holder, nint procAddress) => ((NativeProcedureHolder<CaptureProc>)holder).Init(procAddress);
+    /// <summary>
+    /// This pairs with InvokeSetFrameRange through FrameRangeSetter.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitFrameRangeProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameRangeSetter>)holder).Init(procAddress);
+    /// <summary>
+    /// The holder must be typed for DisposeDelegate.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    internal static void InitDisposeProc(object holder, nint procAddress) => ((NativeProcedureHolder<DisposeDelegate>)holder).Init(procAddress);
+}

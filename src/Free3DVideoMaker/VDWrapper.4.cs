@@ -1,0 +1,647 @@
+namespace Free3DVideoMaker;
+using scg = global::System.Collections.Generic;
+using sglob = global::System.Globalization;
+using io = global::System.IO;
+using linq = global::System.Linq;
+using rt = global::System.Runtime;
+using rs = global::System.Runtime.InteropServices;
+using rsCompilerServices = global::System.Runtime.CompilerServices;
+using st = global::System.Threading;
+using stT = global::System.Threading.Tasks;
+public partial class VDWrapper
+{
+    /// <summary>
+    /// The holder's generic type, not the method name, decides which delegate the native address is
+    /// bound to. Passing a holder of any other delegate type throws InvalidCastException before
+    /// Init runs. NoInlining keeps each binder as its own call frame, so stack traces name the
+    /// exact binder.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindStartup(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetLastFrameDelegate>)e).Init(h);
+    }
+    /// <summary>
+    /// Binds a GetFramesCountDelegate holder. ReleaseShutdown is its counterpart and must receive
+    /// the same holder object.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindShutdown(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetFramesCountDelegate>)e).Init(h);
+    }
+    /// <summary>
+    /// The holder must be NativeProcedureHolder&lt;ConfigureProcedure&gt;. Init receives the native
+    /// address unchanged; this method does no check on it.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindConfigure(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.ConfigureProcedure>)e).Init(h);
+    }
+    /// <summary>
+    /// Binds the OpenMediaCallback holder. That delegate passes MediaFileOptions by ref, so the
+    /// native side gets a pointer to the caller's struct.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindOpenMedia(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.OpenMediaCallback>)e).Init(h);
+    }
+    /// <summary>
+    /// Binds a GetTotalCountDelegate holder. ReleaseRender clears the same delegate type.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindRender(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetTotalCountDelegate>)e).Init(h);
+    }
+    /// <summary>
+    /// Binds the EncodeProcedure holder. ReleaseEncode is its matching release.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindEncode(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.EncodeProcedure>)e).Init(h);
+    }
+    /// <summary>
+    /// Binds the DecodeProcedure holder. ReleaseDecode is its matching release.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindDecode(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.DecodeProcedure>)e).Init(h);
+    }
+    /// <summary>
+    /// Binds a GetAudioStreamOptionsDelegate holder. ReleaseSeek clears the same type, so a holder
+    /// bound here can be cleared there.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindSeek(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetAudioStreamOptionsDelegate>)e).Init(h);
+    }
+    /// <summary>
+    /// Binds a GetSwapStateDelegate holder. ReleasePlay is its counterpart.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindPlay(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetSwapStateDelegate>)e).Init(h);
+    }
+    /// <summary>
+    /// SwapBuffersCallback takes a bool. Without a MarshalAs attribute it is marshalled as a 4-byte
+    /// Win32 BOOL, so the native signature must match that size.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindSwapBuffers(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.SwapBuffersCallback>)e).Init(h);
+    }
+    /// <summary>
+    /// Binds a GetMethodIdDelegate holder. ReleasePause clears the same type.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindPause(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetMethodIdDelegate>)e).Init(h);
+    }
+    /// <summary>
+    /// Binds a MethodSelector holder. ReleaseResume clears the same type.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindResume(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.MethodSelector>)e).Init(h);
+    }
+    /// <summary>
+    /// Binds the CaptureProcedure holder. ReleaseCapture is its counterpart.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindCapture(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.CaptureProcedure>)e).Init(h);
+    }
+    /// <summary>
+    /// LookupMethodCallback returns its result through a ref int. The caller must supply a variable
+    /// for the native code to write into.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindLookupMethod(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.LookupMethodCallback>)e).Init(h);
+    }
+    /// <summary>
+    /// Binds the ExportProcedure holder. ReleaseExport is its counterpart.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindExport(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.ExportProcedure>)e).Init(h);
+    }
+    /// <summary>
+    /// Binds the FlushProcedure holder. ReleaseFlush is its counterpart.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void BindFlush(global::System.Object e, global::System.IntPtr h)
+    {
+        ((NativeProcedureHolder<VDWrapper.FlushProcedure>)e).Init(h);
+    }
+    /// <summary>
+    /// Every Release method only calls Clear on the holder and does not touch the native address.
+    /// It throws InvalidCastException when the object is a holder of another delegate type.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseReset(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.InputFilterProc>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseLoad(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetStateDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseSave(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.ConfigProc>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseOpen(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.IsBusyDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseClose(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.CloseProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseStop(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.EncodeProc>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseMute(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.DecodeProc>)e).Clear();
+    }
+    /// <summary>
+    /// Casts to the BindSlaveServerKeyDelegate holder. The cast depends on the delegate type alone;
+    /// the method name plays no part.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseUnmute(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.BindSlaveServerKeyDelegate>)e).Clear();
+    }
+    /// <summary>
+    /// Casts to the BindPrimaryServerKeyDelegate holder. Passing the slave holder here fails the
+    /// cast.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseTransform(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.BindPrimaryServerKeyDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseCrop(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.CropProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseScale(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.ClearDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseRotate(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.CountFiltersDelegate>)e).Clear();
+    }
+    /// <summary>
+    /// Clears the GetFilterCallback holder. That delegate takes an index and fills a FilterOptions
+    /// struct passed by ref.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseGetFilter(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetFilterCallback>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseSetVolume(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.BlendProc>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseTrim(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetFilterOptionsDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseGetFilterParameters(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetFilterParametersCallback>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseMix(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.AudioProc>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseFade(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.EnableFilterDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseOverlay(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.FilterCountFunc>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseBlend(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.BlendProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseMirror(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.FilterOptionsSetter>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseEngine(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.EngineCallback>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseZoom(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetCompressorsCountDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleasePan(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetMediaCompressorDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseTilt(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetCompressorOptionsDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseMeasure(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.ExportProc>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseSample(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.CompressorIdFunc>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseDenoise(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.DenoiseProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseSharpen(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.OpenFileDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseBlur(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.BlurProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseInvert(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetFileNameDelegate>)e).Clear();
+    }
+    /// <summary>
+    /// Clears the holder whose delegate marshals the file name as LPWStr. The native side therefore
+    /// receives a null-terminated UTF-16 pointer.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseConvertFile(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.ConvertFileCallback>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseAnalyze(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.AnalyzeProcedure>)e).Clear();
+    }
+    /// <summary>
+    /// Clears the ResizeWindowCallback holder. Its window handle is a 64-bit ulong on every
+    /// platform.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseResizeWindow(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.ResizeWindowCallback>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleasePreview(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.PreviewProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseThumbnail(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.FrameResizer>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseSubtitle(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.SetSizeDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseCaption(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.CaptionProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseWatermark(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.WatermarkProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseStabilize(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.StabilizeProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseNormalize(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.FinishDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseEqualize(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.EqualizeProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseGetStatus(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetStatusCallback>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseProbe(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.FrameRateGetter>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseTerminate(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.FrameCountGetter>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseSnapshot(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.ReleaseDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseRecord(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.CloseDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseDuplicate(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.DuplicateProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseMerge(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.MergeProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseSplit(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.FrameSeeker>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseConcat(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.ConcatProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseLoop(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.FrameStepper>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseReverse(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.FrameRefresher>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseSpeed(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.DisplayProc>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseDelay(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.CaptureProc>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleasePitch(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.FrameRangeSetter>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseGain(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GainProcedure>)e).Clear();
+    }
+    /// <summary>
+    /// Counterpart of BindStartup. Both use GetLastFrameDelegate, so the same holder object works
+    /// for bind and release.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseStartup(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetLastFrameDelegate>)e).Clear();
+    }
+    /// <summary>
+    /// Counterpart of BindShutdown. Both use GetFramesCountDelegate.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseShutdown(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetFramesCountDelegate>)e).Clear();
+    }
+    /// <summary>
+    /// Counterpart of BindConfigure.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseConfigure(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.ConfigureProcedure>)e).Clear();
+    }
+    /// <summary>
+    /// Counterpart of BindOpenMedia.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseOpenMedia(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.OpenMediaCallback>)e).Clear();
+    }
+    /// <summary>
+    /// Counterpart of BindRender. Both use GetTotalCountDelegate.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseRender(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetTotalCountDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseEncode(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.EncodeProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseDecode(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.DecodeProcedure>)e).Clear();
+    }
+    /// <summary>
+    /// Counterpart of BindSeek. Both use GetAudioStreamOptionsDelegate.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseSeek(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetAudioStreamOptionsDelegate>)e).Clear();
+    }
+    /// <summary>
+    /// Counterpart of BindPlay. Both use GetSwapStateDelegate.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleasePlay(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetSwapStateDelegate>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseSwapBuffers(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.SwapBuffersCallback>)e).Clear();
+    }
+    /// <summary>
+    /// Counterpart of BindPause. Both use GetMethodIdDelegate.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleasePause(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.GetMethodIdDelegate>)e).Clear();
+    }
+    /// <summary>
+    /// Counterpart of BindResume. Both use MethodSelector.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseResume(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.MethodSelector>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseCapture(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.CaptureProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseLookupMethod(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.LookupMethodCallback>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseExport(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.ExportProcedure>)e).Clear();
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void ReleaseFlush(global::System.Object e)
+    {
+        ((NativeProcedureHolder<VDWrapper.FlushProcedure>)e).Clear();
+    }
+    /// <summary>
+    /// Returns the assembly that holds this code, typed as object like every helper here. Callers
+    /// cast it back to Assembly.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static global::System.Object GetExecutingAssembly()
+    {
+        return (global::System.Object)(global::System.Reflection.Assembly.GetExecutingAssembly());
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static global::System.Object GetAssemblyLocation(global::System.Object e)
+    {
+        // The cast throws if the argument is not an Assembly. Location can be empty for an
+        // assembly loaded from bytes rather than from a file.
+        return (global::System.Object)(((global::System.Reflection.Assembly)e).Location);
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static global::System.Object GetDirectoryName(global::System.Object e)
+    {
+        // Path.GetDirectoryName returns null for a null path or a root path. Example: a path to an
+        // exe inside a folder gives that folder's path.
+        return (global::System.Object)(io::Path.GetDirectoryName((string)e));
+    }
+    /// <summary>
+    /// This changes the working directory for the whole process, not just the calling thread.
+    /// Relative paths used later on any thread resolve against it.
+    /// </summary>
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void SetCurrentDirectory(global::System.Object e)
+    {
+        io::Directory.SetCurrentDirectory((string)e);
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static global::System.Object CombinePath(global::System.Object e, global::System.Object h)
+    {
+        // If the second argument is a rooted path, Path.Combine returns it and ignores the first.
+        return (global::System.Object)(io::Path.Combine((string)e, (string)h));
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static void CopyFile(global::System.Object e, global::System.Object h)
+    {
+        // The two-argument File.Copy overload does not overwrite. It throws IOException when the
+        // destination file already exists.
+        io::File.Copy((string)e, (string)h);
+    }
+    [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
+    internal static global::System.Object ConcatStrings(global::System.Object e, global::System.Object h, global::System.Object o, global::System.Object r)
+    {
+        // A null argument adds nothing to the result, so four nulls give an empty string. Any
+        // non-string argument throws InvalidCastException.
+        return (global::System.Object)((string)e + (string)h + (string)o + (string)r);
+    }
+    /// <summary>
+    /// The ref parameter passes the MediaFileOptions struct by address. Native changes to it are
+    /// visible to the caller after the call.
+    /// </summary>
+    private delegate uint OpenMediaCallback(ref global::Free3DVideoMaker.VDInterop.VDInteropDefs.MediaFileOptions mediaFileOptions);
+    private delegate uint LookupMethodCallback(uint index, ref int methodId);
+    /// <summary>
+    /// FileConversionCallbackOptions is passed by value, not by ref. Changes the native side makes
+    /// to it are not seen by the caller.
+    /// </summary>
+    private delegate uint ConvertFileCallback([rs::MarshalAsAttribute(rs::UnmanagedType.LPWStr)] string fileName, global::Free3DVideoMaker.VDInterop.VDInteropDefs.FileConversionCallbackOptions callback);
+    private delegate uint GetFilterCallback(uint nIndex, ref global::Free3DVideoMaker.VDInterop.VDInteropDefs.FilterOptions filter);
+    private delegate uint SwapBuffersCallback(bool swap);
+    /// <summary>
+    /// The filter id is a 64-bit value. The parameter count is written back through the ref uint.
+    /// </summary>
+    private delegate uint GetFilterParametersCallback(ulong filterId, ref uint parametersCount);
+    /// <summary>
+    /// The window handle is declared as ulong rather than IntPtr, so it is 64 bits even in a 32-bit
+    /// process.
+    /// </summary>
+    private delegate uint ResizeWindowCallback(ulong hwnd, int width, int height);
+    /// <summary>
+    /// The status and count delegates take no arguments, and each returns a uint.
+    /// </summary>
+    private delegate uint GetStatusCallback();
+    private delegate uint FrameCountGetter();
+    private delegate uint EngineCallback();
+}
