@@ -31,7 +31,7 @@ namespace AppLauncher
 			// on with splash left null.
 			try
 			{
-				splash = DVDVideoSoft.Utils.Splash.ShowSplash(appName, new System.Drawing.Bitmap((System.IO.Stream)OpenResourceStream(TypeFromHandle(typeof(DVDVideoSoft.Resources.CommonData).TypeHandle).Assembly, ResourceLookup.la43jXwT9LQvpeV1hNM.uoeuaEAfa0(11476))));
+				splash = DVDVideoSoft.Utils.Splash.ShowSplash(appName, new System.Drawing.Bitmap((System.IO.Stream)OpenResourceStream(TypeFromHandle(typeof(DVDVideoSoft.Resources.CommonData).TypeHandle).Assembly, ResourceHolder.Strings.GetString(11476))));
 			}
 			catch
 			{

@@ -38,10 +38,10 @@ namespace Free3DVideoMaker
                         firstRangeSelector2.ShowCurrentPosMarker = true;
 
                     // Handlers are detached while the bounds and range are rewritten, so these
-                    // programmatic changes do not reach rangeSelector1 handlers as if the user had
+                    // programmatic changes do not reach the first-range handlers as if the user had
                     // dragged the slider. They are re-attached after the values are set.
-                    firstRangeSelector2.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(rangeSelector1_RangeFromChanged);
-                    firstRangeSelector2.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(rangeSelector1_RangeToChanged);
+                    firstRangeSelector2.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(OnFirstRangeFromChanged);
+                    firstRangeSelector2.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(OnFirstRangeToChanged);
 
                     // Bounds are set before RangeFrom and RangeTo, so the range is set against the
                     // new limits of the source.
@@ -50,8 +50,8 @@ namespace Free3DVideoMaker
                     firstRangeSelector2.RangeFrom = (int)firstInterval.StartFrame;
                     firstRangeSelector2.RangeTo = (int)firstInterval.EndFrame;
 
-                    firstRangeSelector2.RangeToChanged += new RangeSelector.RangeToChangedDelegate(rangeSelector1_RangeToChanged);
-                    firstRangeSelector2.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(rangeSelector1_RangeFromChanged);
+                    firstRangeSelector2.RangeToChanged += new RangeSelector.RangeToChangedDelegate(OnFirstRangeToChanged);
+                    firstRangeSelector2.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(OnFirstRangeFromChanged);
                 }
 
                 if (videoEngine.IsSecondMediaFileOpened() && intervalProcessor.IntervalFromSecondSource.FramesCount > 1)
@@ -59,16 +59,16 @@ namespace Free3DVideoMaker
                     if (!secondRangeSelector.ShowCurrentPosMarker)
                         secondRangeSelector.ShowCurrentPosMarker = true;
 
-                    secondRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(rangeSelector2_RangeFromChanged);
-                    secondRangeSelector.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(rangeSelector2_RangeToChanged);
+                    secondRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(BuildRangeText);
+                    secondRangeSelector.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(OnSecondRangeToChanged);
 
                     secondRangeSelector.Minimum = (int)intervalProcessor.IntervalFromSecondSource.StartFrame;
                     secondRangeSelector.Maximum = (int)intervalProcessor.IntervalFromSecondSource.EndFrame;
                     secondRangeSelector.RangeFrom = (int)secondInterval.StartFrame;
                     secondRangeSelector.RangeTo = (int)secondInterval.EndFrame;
 
-                    secondRangeSelector.RangeToChanged += new RangeSelector.RangeToChangedDelegate(rangeSelector2_RangeToChanged);
-                    secondRangeSelector.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(rangeSelector2_RangeFromChanged);
+                    secondRangeSelector.RangeToChanged += new RangeSelector.RangeToChangedDelegate(OnSecondRangeToChanged);
+                    secondRangeSelector.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(BuildRangeText);
                 }
             }
             else
@@ -79,37 +79,37 @@ namespace Free3DVideoMaker
                         secondRangeSelector.ShowCurrentPosMarker = true;
 
                     // With no pending change, the first source's interval drives
-                    // secondRangeSelector and its rangeSelector2 handlers. The pending branch
+                    // secondRangeSelector and its handlers. The pending branch
                     // pairs it with firstRangeSelector2 instead.
-                    secondRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(rangeSelector2_RangeFromChanged);
-                    secondRangeSelector.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(rangeSelector2_RangeToChanged);
+                    secondRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(BuildRangeText);
+                    secondRangeSelector.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(OnSecondRangeToChanged);
 
                     secondRangeSelector.Minimum = (int)intervalProcessor.IntervalFromFirstSource.StartFrame;
                     secondRangeSelector.Maximum = (int)intervalProcessor.IntervalFromFirstSource.EndFrame;
                     secondRangeSelector.RangeFrom = (int)firstInterval.StartFrame;
                     secondRangeSelector.RangeTo = (int)firstInterval.EndFrame;
 
-                    secondRangeSelector.RangeToChanged += new RangeSelector.RangeToChangedDelegate(rangeSelector2_RangeToChanged);
-                    secondRangeSelector.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(rangeSelector2_RangeFromChanged);
+                    secondRangeSelector.RangeToChanged += new RangeSelector.RangeToChangedDelegate(OnSecondRangeToChanged);
+                    secondRangeSelector.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(BuildRangeText);
                 }
 
                 // Mirror of the block above: the second source's interval drives
-                // firstRangeSelector2 with its rangeSelector1 handlers.
+                // firstRangeSelector2 with its handlers.
                 if (videoEngine.IsSecondMediaFileOpened() && intervalProcessor.IntervalFromSecondSource.FramesCount > 1)
                 {
                     if (!firstRangeSelector2.ShowCurrentPosMarker)
                         firstRangeSelector2.ShowCurrentPosMarker = true;
 
-                    firstRangeSelector2.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(rangeSelector1_RangeFromChanged);
-                    firstRangeSelector2.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(rangeSelector1_RangeToChanged);
+                    firstRangeSelector2.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(OnFirstRangeFromChanged);
+                    firstRangeSelector2.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(OnFirstRangeToChanged);
 
                     firstRangeSelector2.Minimum = (int)intervalProcessor.IntervalFromSecondSource.StartFrame;
                     firstRangeSelector2.Maximum = (int)intervalProcessor.IntervalFromSecondSource.EndFrame;
                     firstRangeSelector2.RangeFrom = (int)secondInterval.StartFrame;
                     firstRangeSelector2.RangeTo = (int)secondInterval.EndFrame;
 
-                    firstRangeSelector2.RangeToChanged += new RangeSelector.RangeToChangedDelegate(rangeSelector1_RangeToChanged);
-                    firstRangeSelector2.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(rangeSelector1_RangeFromChanged);
+                    firstRangeSelector2.RangeToChanged += new RangeSelector.RangeToChangedDelegate(OnFirstRangeToChanged);
+                    firstRangeSelector2.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(OnFirstRangeFromChanged);
                 }
             }
         }

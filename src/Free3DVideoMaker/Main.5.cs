@@ -2,13 +2,13 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using AlnoZa.AppFx;
-using AlnoZa.AppFxApi;
-using AlnoZa.Controls;
-using AlnoZa.Resources;
-using AlnoZa.DialogForms;
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.AppFxApi;
+using DVDVideoSoft.Controls;
+using DVDVideoSoft.Resources;
+using DVDVideoSoft.DialogForms;
 using System.Net.NetworkInformation;
-using AlnoZa.Utils;
+using DVDVideoSoft.Utils;
 
 namespace Free3DVideoMaker
 {
@@ -194,6 +194,49 @@ namespace Free3DVideoMaker
         internal static void PerformControlLayout(object control)
         {
             ((Control)control).PerformLayout();
+        }
+
+        internal static void SetControlEnabled(object control, bool enabled)
+        {
+            ((Control)control).Enabled = enabled;
+        }
+
+        internal static void DisposeComponent(object component)
+        {
+            ((IDisposable)component).Dispose();
+        }
+
+        internal static int GetItemCount(object collection)
+        {
+            return ((System.Collections.ICollection)collection).Count;
+        }
+
+        internal static DialogResult ShowFormDialog(object form, object owner)
+        {
+            return ((Form)form).ShowDialog((IWin32Window)owner);
+        }
+
+        internal static void SetToolTipIsBalloon(object toolTip, bool value)
+        {
+            ((ToolTip)toolTip).IsBalloon = value;
+        }
+
+        internal static void SetToolTipUseFading(object toolTip, bool value)
+        {
+            ((ToolTip)toolTip).UseFading = value;
+        }
+
+        internal static void SetToolTipShowAlways(object toolTip, bool value)
+        {
+            ((ToolTip)toolTip).ShowAlways = value;
+        }
+
+        /// <summary>
+        /// Shows the text at x, y relative to the control for the duration in milliseconds.
+        /// </summary>
+        internal static void ShowToolTip(object toolTip, object text, object control, int x, int y, int duration)
+        {
+            ((ToolTip)toolTip).Show((string)text, (IWin32Window)control, x, y, duration);
         }
     }
 }

@@ -4,13 +4,13 @@ using System.IO;
 using System.Windows.Forms;
 
 using DVDVideoSoft.AppFx;
-using DVDVideoSoft.AppFx.Api;
-using DVDVideoSoft.AppFx.Controls;
-using DVDVideoSoft.AppFx.DialogForms;
-using DVDVideoSoft.AppFx.Utils;
+using DVDVideoSoft.AppFxApi;
+using DVDVideoSoft.Controls;
+using DVDVideoSoft.DialogForms;
+using DVDVideoSoft.Utils;
 
 using Free3DVideoMaker.Defs;
-using Free3DVideoMaker.VDInterop.VDInteropDefs;
+using static Free3DVideoMaker.VDInterop.VDInteropDefs;
 
 namespace Free3DVideoMaker
 {
@@ -77,7 +77,7 @@ namespace Free3DVideoMaker
                 return;
             }
             // During conversion the preview frame sizes are left as they are.
-            if (ActionType.MediaFileConversion == GetCurrentActionType())
+            if (ActionType.MediaFileConversion == GetCurrentAction())
             {
                 return;
             }

@@ -1,14 +1,14 @@
 using System.Windows.Forms;
 
-using AlnoZa.AppFx;
-using AlnoZa.DialogForms;
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.DialogForms;
 
 using Free3DVideoMaker.Defs;
-using Free3DVideoMaker.VDInterop.VDInteropDefs;
+using static Free3DVideoMaker.VDInterop.VDInteropDefs;
 
 namespace Free3DVideoMaker
 {
-    public partial class Main : BrareniaMain
+    public partial class Main : DvsMain
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateControlStates()
@@ -25,7 +25,7 @@ namespace Free3DVideoMaker
             var isSyncCheckBoxEnabled = true;
             var isOutputEnabled = true;
 
-            if (!IsStringEmpty(inputFilePath) && IsPathValid(inputFilePath))
+            if (!VDWrapper.IsStringEmpty(inputFilePath) && VDWrapper.FileExists(inputFilePath))
             {
                 isSwapEnabled = true;
             }
@@ -41,7 +41,7 @@ namespace Free3DVideoMaker
 
                 // A media file conversion turns off swapping, playback and every sync control,
                 // even when both files are open.
-                if (GetActionType() != ActionType.MediaFileConversion)
+                if (GetCurrentAction() != ActionType.MediaFileConversion)
                 {
                     isDualSourceEnabled = true;
                 }
@@ -54,12 +54,12 @@ namespace Free3DVideoMaker
                 }
             }
 
-            SetControlEnabled(dualSourceControl, isDualSourceEnabled);
-            SetControlEnabled(swapSourcesControl, isSwapEnabled);
-            SetControlEnabled(playbackControl, isPlaybackEnabled);
+            SetControlEnabled(firstActionButton, isDualSourceEnabled);
+            SetControlEnabled(playInputButton, isSwapEnabled);
+            SetControlEnabled(thirdActionButton, isPlaybackEnabled);
             SetControlEnabled(syncButton, isSyncButtonEnabled);
             SetControlEnabled(browseButton, isBrowseEnabled);
-            SetControlEnabled(outputControl, isOutputEnabled);
+            SetControlEnabled(secondActionButton, isOutputEnabled);
             SetControlEnabled(syncCheckBox, isSyncCheckBoxEnabled);
         }
 
@@ -165,7 +165,7 @@ namespace Free3DVideoMaker
                 // This only overrides the codec name and description when a compressor has been
                 // chosen. videoOptions is a local copy of the first stream's options, so
                 // firstVideoStreamOptions is left unchanged.
-                if (!IsStringEmpty(compressorOptions.name))
+                if (!VDWrapper.IsStringEmpty(compressorOptions.name))
                 {
                     videoOptions.codec.name = compressorOptions.name;
                     videoOptions.codec.desc = compressorOptions.desc;
@@ -184,7 +184,7 @@ namespace Free3DVideoMaker
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SetFramesDisplayMethod(VideoFramesDisplayMethodType displayMethod)
+        private void SetVideoFramesDisplayMethod(VideoFramesDisplayMethodType displayMethod)
         {
             // The method returns early when the value is unchanged, so the table is not rebuilt or
             // resized for nothing.
@@ -270,11 +270,11 @@ namespace Free3DVideoMaker
         {
             // The control is enabled first and then disabled for an invalid path. The end result
             // depends only on whether the path is valid.
-            SetControlEnabled(swapSourcesControl, true);
+            SetControlEnabled(playInputButton, true);
 
-            if (!IsPathValid(inputFilePath))
+            if (!VDWrapper.FileExists(inputFilePath))
             {
-                SetControlEnabled(swapSourcesControl, false);
+                SetControlEnabled(playInputButton, false);
             }
         }
 
@@ -361,7 +361,7 @@ namespace Free3DVideoMaker
             }
 
             // The last pair of dimensions is taken from the first source's stream options.
-            MainFormHelper.UpdateTableWithVideoFrames(framesTable, firstFramePictureBox, secondFramePictureBox, outputFramePictureBox, framesDisplayMethod, isOutputLocked, alignCenterImages, videoEngine.IsFirstMediaFileOpened(), videoEngine.IsSecondMediaFileOpened(), videoEngine.IsFirstMediaFileOpened() || videoEngine.IsSecondMediaFileOpened(), firstVideoStreamOptions.width, firstVideoStreamOptions.height, secondVideoStreamOptions.width, secondVideoStreamOptions.height, firstVideoStreamOptions.width, firstVideoStreamOptions.height);
+            MainFormHelper.UpdateTableWithVideoFrames(framesTableLayoutPanel, firstFramePictureBox, secondFramePictureBox, outputFramePictureBox, framesDisplayMethod, isOutputLocked, alignCenterImages, videoEngine.IsFirstMediaFileOpened(), videoEngine.IsSecondMediaFileOpened(), videoEngine.IsFirstMediaFileOpened() || videoEngine.IsSecondMediaFileOpened(), firstVideoStreamOptions.width, firstVideoStreamOptions.height, secondVideoStreamOptions.width, secondVideoStreamOptions.height, firstVideoStreamOptions.width, firstVideoStreamOptions.height);
         }
     }
 }

@@ -20,11 +20,11 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeFilterCount(object procedure, ulong filterId) => ((FilterCountFunc)procedure)(filterId);
     /// <summary>
-    /// The procedure must be a SetFilterGroupDelegate, the type InitFilterGroupProc stores. The
+    /// The procedure must be a MoveFilterDelegate, the type InitFilterGroupProc stores. The
     /// filter id and group index go to the engine as given, with no range check.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetFilterGroup(object procedure, ulong filterId, uint newGroupIndex) => ((SetFilterGroupDelegate)procedure)(filterId, newGroupIndex);
+    internal static uint InvokeSetFilterGroup(object procedure, ulong filterId, uint newGroupIndex) => ((MoveFilterDelegate)procedure)(filterId, newGroupIndex);
     /// <summary>
     /// The procedure must be a FilterOptionsSetter, the type InitFilterOptionsProc stores. The
     /// options value is passed exactly as the caller built it.
@@ -117,10 +117,10 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeSetPreviewVisible(object procedure, bool show) => ((CaptionProcedure)procedure)(show);
     /// <summary>
-    /// The procedure must be a ShowControlsDelegate, the type InitControlVisibilityProc stores.
+    /// The procedure must be a ShowPreviewDelegate, the type InitControlVisibilityProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetControlsVisible(object procedure, bool show) => ((ShowControlsDelegate)procedure)(show);
+    internal static uint InvokeSetControlsVisible(object procedure, bool show) => ((ShowPreviewDelegate)procedure)(show);
     /// <summary>
     /// The procedure must be a StabilizeProcedure, the type InitStateProc stores.
     /// </summary>
@@ -290,7 +290,7 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitFilterCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<FilterCountFunc>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitFilterGroupProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetFilterGroupDelegate>)holder).Init(procAddress);
+    internal static void InitFilterGroupProc(object holder, nint procAddress) => ((NativeProcedureHolder<MoveFilterDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitFilterOptionsProc(object holder, nint procAddress) => ((NativeProcedureHolder<FilterOptionsSetter>)holder).Init(procAddress);
     /// <summary>
@@ -340,7 +340,7 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitPreviewVisibilityProc(object holder, nint procAddress) => ((NativeProcedureHolder<CaptionProcedure>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitControlVisibilityProc(object holder, nint procAddress) => ((NativeProcedureHolder<ShowControlsDelegate>)holder).Init(procAddress);
+    internal static void InitControlVisibilityProc(object holder, nint procAddress) => ((NativeProcedureHolder<ShowPreviewDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitStateProc(object holder, nint procAddress) => ((NativeProcedureHolder<StabilizeProcedure>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -382,8 +382,8 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitFrameRangeProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameRangeSetter>)holder).Init(procAddress);
     /// <summary>
-    /// The holder must be typed for DisposeDelegate.
+    /// The holder must be typed for GetCurrentFrameDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitDisposeProc(object holder, nint procAddress) => ((NativeProcedureHolder<DisposeDelegate>)holder).Init(procAddress);
+    internal static void InitDisposeProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentFrameDelegate>)holder).Init(procAddress);
 }

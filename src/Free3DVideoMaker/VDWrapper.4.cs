@@ -261,7 +261,7 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseBlend(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.BlendProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.MoveFilterDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseMirror(global::System.Object e)
@@ -364,7 +364,7 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseWatermark(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.WatermarkProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ShowPreviewDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseStabilize(global::System.Object e)
@@ -454,7 +454,7 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseGain(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.GainProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetCurrentFrameDelegate>)e).Clear();
     }
     /// <summary>
     /// Counterpart of BindStartup. Both use GetLastFrameDelegate, so the same holder object works

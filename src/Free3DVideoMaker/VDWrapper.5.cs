@@ -1,13 +1,11 @@
 using System.Drawing.Design;
 using System.Runtime.InteropServices;
 using DVDVideoSoft.AppFx;
-using Free3DVideoMaker.Properties;
 using Free3DVideoMaker.Win32Interop;
 using Free3DVideoMaker.VDInterop;
 using DVDVideoSoft.Resources;
 using DVDVideoSoft.DialogForms;
 using System.Windows.Forms;
-using Free3DVideoMaker.Interfaces;
 
 namespace Free3DVideoMaker
 {

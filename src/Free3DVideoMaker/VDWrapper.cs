@@ -78,8 +78,8 @@ namespace Free3DVideoMaker
 			enableFilterDelegate2 = new NativeProcedureHolder<EnableFilterDelegate>(ResourceHolder.Strings.Get(14012));
 			filterCountFunc1 = new NativeProcedureHolder<FilterCountFunc>(ResourceHolder.Strings.Get(14044));
 			filterCountFunc2 = new NativeProcedureHolder<FilterCountFunc>(ResourceHolder.Strings.Get(14080));
-			probeProcedure1 = new NativeProcedureHolder<ProbeProcedure>(ResourceHolder.Strings.Get(14116));
-			probeProcedure2 = new NativeProcedureHolder<ProbeProcedure>(ResourceHolder.Strings.Get(14156));
+			probeProcedure1 = new NativeProcedureHolder<MoveFilterDelegate>(ResourceHolder.Strings.Get(14116));
+			probeProcedure2 = new NativeProcedureHolder<MoveFilterDelegate>(ResourceHolder.Strings.Get(14156));
 			filterOptionsSetter1 = new NativeProcedureHolder<FilterOptionsSetter>(ResourceHolder.Strings.Get(14196));
 			filterOptionsSetter2 = new NativeProcedureHolder<FilterOptionsSetter>(ResourceHolder.Strings.Get(14224));
 			// This callback, the compressor queries after it and the export procedure below are
@@ -111,7 +111,7 @@ namespace Free3DVideoMaker
 			setSizeDelegate = new NativeProcedureHolder<SetSizeDelegate>(ResourceHolder.Strings.Get(15152));
 			captionProcedure1 = new NativeProcedureHolder<CaptionProcedure>(ResourceHolder.Strings.Get(15206));
 			captionProcedure2 = new NativeProcedureHolder<CaptionProcedure>(ResourceHolder.Strings.Get(15248));
-			auxiliaryProcedure = new NativeProcedureHolder<AuxiliaryProcedure>(ResourceHolder.Strings.Get(15290));
+			auxiliaryProcedure = new NativeProcedureHolder<ShowPreviewDelegate>(ResourceHolder.Strings.Get(15290));
 			stabilizeProcedure1 = new NativeProcedureHolder<StabilizeProcedure>(ResourceHolder.Strings.Get(15334));
 			stabilizeProcedure2 = new NativeProcedureHolder<StabilizeProcedure>(ResourceHolder.Strings.Get(15382));
 			finishDelegate = new NativeProcedureHolder<FinishDelegate>(ResourceHolder.Strings.Get(15430));
@@ -137,8 +137,8 @@ namespace Free3DVideoMaker
 			captureProc = new NativeProcedureHolder<CaptureProc>(ResourceHolder.Strings.Get(16610));
 			frameRangeSetter1 = new NativeProcedureHolder<FrameRangeSetter>(ResourceHolder.Strings.Get(16666));
 			frameRangeSetter2 = new NativeProcedureHolder<FrameRangeSetter>(ResourceHolder.Strings.Get(16728));
-			sourceProcedure1 = new NativeProcedureHolder<SourceProcedure>(ResourceHolder.Strings.Get(16790));
-			sourceProcedure2 = new NativeProcedureHolder<SourceProcedure>(ResourceHolder.Strings.Get(16832));
+			sourceProcedure1 = new NativeProcedureHolder<GetCurrentFrameDelegate>(ResourceHolder.Strings.Get(16790));
+			sourceProcedure2 = new NativeProcedureHolder<GetCurrentFrameDelegate>(ResourceHolder.Strings.Get(16832));
 			getLastFrameDelegate1 = new NativeProcedureHolder<GetLastFrameDelegate>(ResourceHolder.Strings.Get(16874));
 			getLastFrameDelegate2 = new NativeProcedureHolder<GetLastFrameDelegate>(ResourceHolder.Strings.Get(16912));
 			getFramesCountDelegate1 = new NativeProcedureHolder<GetFramesCountDelegate>(ResourceHolder.Strings.Get(16950));

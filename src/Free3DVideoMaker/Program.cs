@@ -1,0 +1,13 @@
+using System;
+
+namespace Free3DVideoMaker
+{
+    internal static class Program
+    {
+        [STAThread]
+        private static void Main()
+        {
+            AppLauncher.AppBootstrap.RunApplication();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Startup
+{
+    /// <summary>
+    /// What one conversion is asked to do; handed to the conversion worker.
+    /// </summary>
+    public class Bootstrapper
+    {
+        public string OutputFilePath { get; set; }
+    }
+}
