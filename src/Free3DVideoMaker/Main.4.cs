@@ -172,8 +172,9 @@ namespace Free3DVideoMaker
 			// 
 			resources.ApplyResources(this.inputPathTextBox, ResourceHolder.Strings.GetString(4882));
 			this.inputPathTextBox.Name = ResourceHolder.Strings.GetString(4918);
-			// Any edit to the path stops the running preview. Text set from code fires TextChanged
-			// too, so setting the path programmatically also stops the preview.
+			// Any edit to the path, typed or set from code, first takes it as the output path, then
+			// enables the play button only while it names a file.
+			this.inputPathTextBox.TextChanged += new System.EventHandler(this.OnInputPathChanged);
 			this.inputPathTextBox.TextChanged += new System.EventHandler(this.OnStopPreviewClicked);
 			// 
 			// browseButton

@@ -269,6 +269,15 @@ static int64_t clamp_frame(int64_t frame)
     return frame;
 }
 
+/* The output window shows this source's frame: repainting or copying it needs this source
+ * open, as the program repaints it with the first source alone. */
+static uint32_t check_source(void)
+{
+    if (!S.opened)
+        return fail(E_NOT_OPENED, 0);
+    return 0;
+}
+
 /* This source open, a slave bound, the slave's source open. */
 static uint32_t check_output(void)
 {
@@ -849,7 +858,7 @@ EXPORT uint32_t s15430(void)
 {
     uint32_t rc;
     REQUIRE_STARTED();
-    if ((rc = check_output()) != 0)
+    if ((rc = check_source()) != 0)
         return rc;
     S.output_repaints++;
     return 0;
@@ -870,7 +879,7 @@ EXPORT uint32_t s15662(void)
 {
     uint32_t rc;
     REQUIRE_STARTED();
-    if ((rc = check_output()) != 0)
+    if ((rc = check_source()) != 0)
         return rc;
     S.output_forced_repaints++;
     return 0;
@@ -891,7 +900,7 @@ EXPORT uint32_t s15918(void)
 {
     uint32_t rc;
     REQUIRE_STARTED();
-    if ((rc = check_output()) != 0)
+    if ((rc = check_source()) != 0)
         return rc;
     S.output_copies++;
     return 0;
