@@ -87,5 +87,60 @@ namespace Free3DVideoMaker.Tests
         {
             return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
         }
+
+        /// <summary>
+        /// Runs trigger, which shows a modal dialog, and hands that dialog to answer once it is up
+        /// (a timer of the dialog's own message loop finds it).
+        /// </summary>
+        public static void AnswerDialog(Action trigger, Action<Form> answer)
+        {
+            Form[] before = new Form[Application.OpenForms.Count];
+            ((System.Collections.ICollection)Application.OpenForms).CopyTo(before, 0);
+            bool answered = false;
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms)
+                    {
+                        if (!answered && form.Visible && Array.IndexOf(before, form) < 0)
+                        {
+                            answered = true;
+                            timer.Stop();
+                            answer(form);
+                            return;
+                        }
+                    }
+                };
+                timer.Start();
+                trigger();
+            }
+            Assert.True(answered, "no dialog was shown");
+        }
+
+        /// <summary>
+        /// Chooses a file in the system's file dialog the way a user does: types the name and
+        /// presses the dialog's accept button.
+        /// </summary>
+        public static void ChooseFile(Form dialog, string path)
+        {
+            Control nameBox = Find(dialog, c => c is ComboBox && c.Visible && c.Enabled && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown);
+            nameBox.Text = path;
+            ((Button)Find(dialog, c => c is Button && dialog.AcceptButton == c)).PerformClick();
+        }
+
+        public static Control Find(Control parent, Predicate<Control> match)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (match(child))
+                    return child;
+                Control found = Find(child, match);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
     }
 }

@@ -258,7 +258,9 @@ namespace Free3DVideoMaker
 
         private void OnFormClosing(object sender, CancelEventArgs e)
         {
-            editMenuItem.Checked = isOutputLocked;
+            fileMenuItem.Checked = isOutputLocked;
+            editMenuItem.Checked = alignCenterImages;
+            helpMenuItem.Checked = isPreviewActive;
         }
 
         private void OnShowAllFramesClicked(object sender, EventArgs e)

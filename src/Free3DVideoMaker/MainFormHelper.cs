@@ -156,14 +156,13 @@ namespace Free3DVideoMaker
         /// </summary>
         public static void CopyApplicationScreenshotsToClipboard(int left, int top, int width, int height)
         {
-            using (Bitmap screenshot = new Bitmap(width, height))
+            // The clipboard keeps the picture, so it is not disposed here.
+            Bitmap screenshot = new Bitmap(width, height);
+            using (Graphics graphics = Graphics.FromImage(screenshot))
             {
-                using (Graphics graphics = Graphics.FromImage(screenshot))
-                {
-                    graphics.CopyFromScreen(left, top, 0, 0, new Size(width, height));
-                }
-                Clipboard.SetImage(screenshot);
+                graphics.CopyFromScreen(left, top, 0, 0, new Size(width, height));
             }
+            Clipboard.SetImage(screenshot);
         }
     }
 }

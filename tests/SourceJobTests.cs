@@ -1,0 +1,196 @@
+using System.Windows.Forms;
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.Controls;
+using Xunit;
+
+namespace Free3DVideoMaker.Tests
+{
+    public class SourceJobTests
+    {
+        [Fact]
+        public void OpeningASourceIntoEachSlotSetsTheRangeSelectors()
+        {
+            string folder = TestSupport.NewFolder();
+            string left = TestSupport.WriteY4m(folder, "left.y4m", 16, 8, 40);
+            string right = TestSupport.WriteY4m(folder, "right.y4m", 16, 8, 30);
+            using (Main main = TestSupport.ShowMain(folder))
+            {
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, left));
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "syncButton").PerformClick(), d => TestSupport.ChooseFile(d, right));
+                VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
+                Assert.True(engine.IsBothMediaFilesOpened());
+                Assert.Equal(right, engine.GetSecondMediaFileName());
+                RangeSelector firstSource = TestSupport.Get<RangeSelector>(main, "secondRangeSelector");
+                Assert.Equal(39, firstSource.Maximum);
+                Assert.Equal(39, firstSource.RangeTo);
+                Assert.Equal(29, TestSupport.Get<RangeSelector>(main, "firstRangeSelector2").RangeTo);
+                Assert.True(TestSupport.Get<bool>(main, "isHintShown"));
+                Assert.Equal(left, SettingsManager.GetInstance().GetProperty(SettingsKeysFx.LAST_OPENED, ""));
+                Assert.Equal(right, SettingsManager.GetInstance().GetProperty(SettingsKeysFx.LAST_OPENED2, ""));
+                main.Close();
+            }
+        }
+
+        private static Main OpenBoth(string folder, out string left, out string right)
+        {
+            left = TestSupport.WriteY4m(folder, "left.y4m", 16, 8, 40);
+            right = TestSupport.WriteY4m(folder, "right.y4m", 16, 8, 30);
+            Main main = TestSupport.ShowMain(folder);
+            string first = left, second = right;
+            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, first));
+            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "syncButton").PerformClick(), d => TestSupport.ChooseFile(d, second));
+            return main;
+        }
+
+        [Fact]
+        public void ARefusedFileLeavesTheSlotClosedAndACancelledChoiceChangesNothing()
+        {
+            string folder = TestSupport.NewFolder();
+            string bad = System.IO.Path.Combine(folder, "movie.avi");
+            System.IO.File.WriteAllText(bad, "RIFF....AVI LIST");
+            using (Main main = TestSupport.ShowMain(folder))
+            {
+                VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
+                string caption = null;
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(),
+                    d => TestSupport.AnswerDialog(() => TestSupport.ChooseFile(d, bad), box => { caption = box.Text; box.Close(); }));
+                Assert.Equal(main.Text, caption);
+                Assert.False(engine.IsFirstMediaFileOpened());
+
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "syncButton").PerformClick(), d => d.Close());
+                Assert.False(engine.IsAnyMediaFilesOpened());
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void FrameSyncOpensTheOneSourceInBothSlotsFiveFramesOn()
+        {
+            string folder = TestSupport.NewFolder();
+            string left = TestSupport.WriteY4m(folder, "left.y4m", 16, 8, 40);
+            using (Main main = TestSupport.ShowMain(folder))
+            {
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, left));
+                TestSupport.Get<CheckBox>(main, "syncCheckBox").Checked = true;
+                VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
+                Assert.Equal(left, engine.GetSecondMediaFileName());
+                Assert.Equal(5, TestSupport.Get<FrameInterval>(main, "secondInterval").StartFrame);
+                Assert.Equal(5, TestSupport.Get<RangeSelector>(main, "firstRangeSelector2").RangeFrom);
+                Assert.False(TestSupport.Get<Button>(main, "syncButton").Enabled);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void SwapMovesEachSourceToTheOtherSideOnlyWithBothOpen()
+        {
+            string folder = TestSupport.NewFolder();
+            string left, right;
+            using (Main main = OpenBoth(folder, out left, out right))
+            {
+                VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
+                TestSupport.Get<Button>(main, "firstActionButton").PerformClick();
+                Assert.True(TestSupport.Get<bool>(main, "hasPendingRangeChange"));
+                Assert.True(engine.IsSwap3DVideoSources());
+                Assert.Equal(39, TestSupport.Get<RangeSelector>(main, "firstRangeSelector2").Maximum);
+                Assert.Equal(29, TestSupport.Get<RangeSelector>(main, "secondRangeSelector").Maximum);
+                TestSupport.Get<Button>(main, "firstActionButton").PerformClick();
+                Assert.False(engine.IsSwap3DVideoSources());
+
+                engine.CloseSecondMediaFile();
+                TestSupport.Call(main, "SyncVideoFramesPosition");
+                Assert.False(TestSupport.Get<bool>(main, "hasPendingRangeChange"));
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheChosenAnaglyphMethodGoesToTheEngine()
+        {
+            using (Main main = TestSupport.ShowMain(TestSupport.NewFolder()))
+            {
+                ComboBox methods = TestSupport.Get<ComboBox>(main, "anaglyphMethodComboBox");
+                methods.SelectedIndex = 2;
+                Assert.Equal(((AnaglyphMethod)methods.Items[2]).Id, TestSupport.Get<VDWrapper>(main, "videoEngine").GetCurrentAnaglyphMethod());
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void MovingRangeEndsAndThePositionSetsIntervalsAndFrames()
+        {
+            string folder = TestSupport.NewFolder();
+            string left, right;
+            using (Main main = OpenBoth(folder, out left, out right))
+            {
+                VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
+                RangeSelector firstSource = TestSupport.Get<RangeSelector>(main, "secondRangeSelector");
+                firstSource.RangeFrom = 5;
+                firstSource.RangeTo = 20;
+                TestSupport.Get<RangeSelector>(main, "firstRangeSelector2").RangeFrom = 3;
+                FrameInterval first = TestSupport.Get<FrameInterval>(main, "firstInterval");
+                Assert.Equal(5, first.StartFrame);
+                Assert.Equal(20, first.EndFrame);
+                Assert.Equal(3, TestSupport.Get<FrameInterval>(main, "secondInterval").StartFrame);
+                engine.RequestInputVideoFrameFromFirstSrc(30);
+                Assert.Equal(20, engine.GetCurrentInputVideoFrameFromFirstSrc());
+
+                RangeSelector position = TestSupport.Get<RangeSelector>(main, "firstRangeSelector");
+                Assert.Equal(15, position.Maximum);
+                position.Position = 4;
+                Assert.Equal(9, engine.GetCurrentInputVideoFrameFromFirstSrc());
+                Assert.Equal(9, firstSource.Position);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheFramesMenuLaysOutCopiesAndShowsFileInformation()
+        {
+            string folder = TestSupport.NewFolder();
+            string left, right;
+            using (Main main = OpenBoth(folder, out left, out right))
+            {
+                PictureBox firstBox = TestSupport.Get<PictureBox>(main, "firstFramePictureBox");
+                TestSupport.Get<ToolStripMenuItem>(main, "fileMenuItem").PerformClick();
+                Assert.True(TestSupport.Get<bool>(main, "isOutputLocked"));
+                Assert.Equal(DockStyle.None, firstBox.Dock);
+                TestSupport.Get<ToolStripMenuItem>(main, "helpMenuItem").PerformClick();
+                Assert.Equal(BorderStyle.None, firstBox.BorderStyle);
+
+                TestSupport.Get<ToolStripMenuItem>(main, "showOutputFrameMenuItem").PerformClick();
+                Assert.Equal(1, TestSupport.Get<TableLayoutPanel>(main, "framesTableLayoutPanel").ColumnCount);
+                Assert.False(firstBox.Visible);
+                TestSupport.Get<ToolStripMenuItem>(main, "showFirstAndSecondInputMenuItem").PerformClick();
+                Assert.Equal(2, TestSupport.Get<TableLayoutPanel>(main, "framesTableLayoutPanel").ColumnCount);
+
+                TestSupport.Get<ToolStripMenuItem>(main, "copyFirstInputFrameMenuItem").PerformClick();
+                TestSupport.Get<ToolStripMenuItem>(main, "copyOutputFrameMenuItem").PerformClick();
+                TestSupport.Get<ToolStripMenuItem>(main, "copyScreenshotsMenuItem").PerformClick();
+                Assert.True(Clipboard.ContainsImage());
+
+                string shownName = null;
+                TestSupport.AnswerDialog(() => TestSupport.Get<ToolStripMenuItem>(main, "disableRangeSyncMenuItem").PerformClick(),
+                    d => { shownName = ((FileInformationForm)d).InformationListView.Items[0].SubItems[1].Text; d.Close(); });
+                Assert.Equal(right, shownName);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void ResizingTheWindowRelaysTheFrames()
+        {
+            string folder = TestSupport.NewFolder();
+            string left, right;
+            using (Main main = OpenBoth(folder, out left, out right))
+            {
+                PictureBox output = TestSupport.Get<PictureBox>(main, "outputFramePictureBox");
+                int width = output.Width;
+                main.Width += 300;
+                Application.DoEvents();
+                Assert.True(output.Width > width);
+                main.Close();
+            }
+        }
+    }
+}
