@@ -1,0 +1,151 @@
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using DVDVideoSoft.AppFx;
+using Xunit;
+
+namespace Free3DVideoMaker.Tests
+{
+    public class OutputJobTests
+    {
+        private static Main OpenBoth(string folder, int leftFrames, int rightFrames)
+        {
+            string left = TestSupport.WriteY4m(folder, "left.y4m", 16, 8, leftFrames);
+            string right = TestSupport.WriteY4m(folder, "right.y4m", 16, 8, rightFrames);
+            Main main = TestSupport.ShowMain(folder);
+            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, left));
+            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "syncButton").PerformClick(), d => TestSupport.ChooseFile(d, right));
+            return main;
+        }
+
+        private static void WaitForConversion(Main main)
+        {
+            while (TestSupport.Get<Defs.ActionType>(main, "currentAction") != Defs.ActionType.None)
+                Application.DoEvents();
+        }
+
+        [Fact]
+        public void TheOutputPathComesFromTheBoxOrTheSaveDialogAndEnablesPlay()
+        {
+            string folder = TestSupport.NewFolder();
+            using (Main main = TestSupport.ShowMain(folder))
+            {
+                TextBox path = TestSupport.Get<TextBox>(main, "inputPathTextBox");
+                Button play = TestSupport.Get<Button>(main, "playInputButton");
+                string existing = TestSupport.WriteY4m(folder, "old.y4m", 8, 4, 1);
+                path.Text = existing;
+                Assert.Equal(existing, TestSupport.Get<string>(main, "inputFilePath"));
+                Assert.True(play.Enabled);
+                path.Text = Path.Combine(folder, "new.y4m");
+                Assert.False(play.Enabled);
+
+                string chosen = Path.Combine(folder, "chosen.y4m");
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "secondActionButton").PerformClick(), d => TestSupport.ChooseFile(d, chosen));
+                Assert.Equal(chosen, path.Text);
+                Assert.Equal(chosen, TestSupport.Get<string>(main, "inputFilePath"));
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void ConvertWritesOneFrameForEachFrameOfTheChosenRange()
+        {
+            string folder = TestSupport.NewFolder();
+            using (Main main = OpenBoth(folder, 40, 30))
+            {
+                TestSupport.Get<DVDVideoSoft.Controls.RangeSelector>(main, "secondRangeSelector").RangeFrom = 20;
+                string output = Path.Combine(folder, "made", "out.y4m");
+                TestSupport.Get<TextBox>(main, "inputPathTextBox").Text = output;
+                Button convert = TestSupport.Get<Button>(main, "browseButton");
+                convert.PerformClick();
+                WaitForConversion(main);
+
+                byte[] written = File.ReadAllBytes(output);
+                int header = System.Array.IndexOf(written, (byte)'\n') + 1;
+                Assert.StartsWith("YUV4MPEG2 W16 H8", Encoding.ASCII.GetString(written, 0, header));
+                Assert.Equal(20 * (6 + 16 * 8 * 3 / 2), written.Length - header);
+                Assert.Equal(20, written[header + 6]);
+                Assert.Equal("Convert", convert.Text);
+                Assert.False(TestSupport.Get<ProgressBar>(main, "progressBar").Visible);
+                Assert.True(TestSupport.Get<Button>(main, "thirdActionButton").Enabled);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void OptionsAreAppliedOnOkOnlyAndKeptForTheNextStart()
+        {
+            string folder = TestSupport.NewFolder();
+            string left = TestSupport.WriteY4m(folder, "left.y4m", 16, 8, 10);
+            using (Main main = TestSupport.ShowMain(folder))
+            {
+                Button options = TestSupport.Get<Button>(main, "optionsButton");
+                TestSupport.AnswerDialog(() => options.PerformClick(), d =>
+                {
+                    OptionsForm form = (OptionsForm)d;
+                    Assert.Equal("YUV4MPEG2", form.CompressorsList[0].name);
+                    form.ShowImageFrameBorders = false;
+                    form.CancelButton.PerformClick();
+                });
+                Assert.True(TestSupport.Get<bool>(main, "isPreviewActive"));
+
+                TestSupport.AnswerDialog(() => options.PerformClick(), d =>
+                {
+                    OptionsForm form = (OptionsForm)d;
+                    form.ShowImageFrameBorders = false;
+                    form.UsePreviousMainWindowPosition = true;
+                    form.OpenLastInputFilesAtStarting = true;
+                    form.AcceptButton.PerformClick();
+                });
+                Assert.False(TestSupport.Get<bool>(main, "isPreviewActive"));
+                Assert.Equal(BorderStyle.None, TestSupport.Get<PictureBox>(main, "firstFramePictureBox").BorderStyle);
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, left));
+                main.Location = new System.Drawing.Point(40, 30);
+                main.Close();
+            }
+
+            using (Main again = TestSupport.ShowMain(folder))
+            {
+                Assert.False(TestSupport.Get<bool>(again, "isPreviewActive"));
+                Assert.Equal(new System.Drawing.Point(40, 30), again.Location);
+                Assert.Equal(left, TestSupport.Get<VDWrapper>(again, "videoEngine").GetFirstMediaFileName());
+                again.Close();
+            }
+        }
+
+        [Fact]
+        public void TheOptionsUpdateCheckAndLanguageReachTheMainWindow()
+        {
+            using (Main main = TestSupport.ShowMain(TestSupport.NewFolder()))
+            {
+                string answer = null;
+                string culture = null;
+                LocalizationManager localization = TestSupport.Get<LocalizationManager>(main, "locMgr");
+                localization.CultureChanged += delegate { culture = localization.CurrentCulture; };
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "optionsButton").PerformClick(), d =>
+                {
+                    Button update = (Button)TestSupport.Find(d, c => c is Button && c.Text == "Check for updates");
+                    TestSupport.AnswerDialog(() => update.PerformClick(), box => { answer = box.Text; box.Close(); });
+                    ComboBox languages = (ComboBox)TestSupport.Find(d, c => c is ComboBox && ((ComboBox)c).Items.Count == 5 && ((ComboBox)c).Items[0].ToString() != "YUV4MPEG2");
+                    languages.SelectedIndex = 1;
+                    TestSupport.Call(languages, "OnSelectionChangeCommitted", System.EventArgs.Empty);
+                    ((Form)d).CancelButton.PerformClick();
+                });
+                Assert.Equal(main.Text, answer);
+                Assert.Equal("de-DE", culture);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void F1ShowsTheHelp()
+        {
+            using (Main main = TestSupport.ShowMain(TestSupport.NewFolder()))
+            {
+                TestSupport.Call(main, "OnHelpRequested", new HelpEventArgs(System.Drawing.Point.Empty));
+                Assert.NotNull(main.CurrentHelpForm);
+                main.Close();
+            }
+        }
+    }
+}
