@@ -147,5 +147,35 @@ namespace Free3DVideoMaker.Tests
                 main.Close();
             }
         }
+
+        [Fact]
+        public void AConversionStopsOnASecondPressAndWhenTheWindowCloses()
+        {
+            string folder = TestSupport.NewFolder();
+            string big = TestSupport.WriteY4m(folder, "big.y4m", 640, 480, 200);
+            Main main = TestSupport.ShowMain(folder);
+            VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
+            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, big));
+            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "syncButton").PerformClick(), d => TestSupport.ChooseFile(d, big));
+            string output = Path.Combine(folder, "out.y4m");
+            TestSupport.Get<TextBox>(main, "inputPathTextBox").Text = output;
+            Button convert = TestSupport.Get<Button>(main, "browseButton");
+
+            convert.PerformClick();
+            while (!engine.IsBusy())
+                System.Threading.Thread.Sleep(1);
+            convert.PerformClick();
+            WaitForConversion(main);
+            Assert.False(File.Exists(output));
+
+            convert.PerformClick();
+            while (!engine.IsBusy())
+                System.Threading.Thread.Sleep(1);
+            main.Close();
+            Assert.False(engine.IsStarted());
+            Assert.False(File.Exists(output));
+            main.Dispose();
+            Directory.Delete(folder, true);
+        }
     }
 }
