@@ -8,15 +8,6 @@ namespace Free3DVideoMaker.Tests
 {
     public class OutputJobTests
     {
-        private static Main OpenBoth(string folder, int leftFrames, int rightFrames)
-        {
-            string left = TestSupport.WriteY4m(folder, "left.y4m", 16, 8, leftFrames);
-            string right = TestSupport.WriteY4m(folder, "right.y4m", 16, 8, rightFrames);
-            Main main = TestSupport.ShowMain(folder);
-            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, left));
-            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "syncButton").PerformClick(), d => TestSupport.ChooseFile(d, right));
-            return main;
-        }
 
         private static void WaitForConversion(Main main)
         {
@@ -51,7 +42,8 @@ namespace Free3DVideoMaker.Tests
         public void ConvertWritesOneFrameForEachFrameOfTheChosenRange()
         {
             string folder = TestSupport.NewFolder();
-            using (Main main = OpenBoth(folder, 40, 30))
+            string left, right;
+            using (Main main = TestSupport.OpenBoth(folder, 40, 30, out left, out right))
             {
                 TestSupport.Get<DVDVideoSoft.Controls.RangeSelector>(main, "secondRangeSelector").RangeFrom = 20;
                 string output = Path.Combine(folder, "made", "out.y4m");

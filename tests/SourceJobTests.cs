@@ -10,13 +10,9 @@ namespace Free3DVideoMaker.Tests
         [Fact]
         public void OpeningASourceIntoEachSlotSetsTheRangeSelectors()
         {
-            string folder = TestSupport.NewFolder();
-            string left = TestSupport.WriteY4m(folder, "left.y4m", 16, 8, 40);
-            string right = TestSupport.WriteY4m(folder, "right.y4m", 16, 8, 30);
-            using (Main main = TestSupport.ShowMain(folder))
+            string left, right;
+            using (Main main = TestSupport.OpenBoth(TestSupport.NewFolder(), 40, 30, out left, out right))
             {
-                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, left));
-                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "syncButton").PerformClick(), d => TestSupport.ChooseFile(d, right));
                 VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
                 Assert.True(engine.IsBothMediaFilesOpened());
                 Assert.Equal(right, engine.GetSecondMediaFileName());
@@ -31,16 +27,6 @@ namespace Free3DVideoMaker.Tests
             }
         }
 
-        private static Main OpenBoth(string folder, out string left, out string right)
-        {
-            left = TestSupport.WriteY4m(folder, "left.y4m", 16, 8, 40);
-            right = TestSupport.WriteY4m(folder, "right.y4m", 16, 8, 30);
-            Main main = TestSupport.ShowMain(folder);
-            string first = left, second = right;
-            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, first));
-            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "syncButton").PerformClick(), d => TestSupport.ChooseFile(d, second));
-            return main;
-        }
 
         [Fact]
         public void ARefusedFileLeavesTheSlotClosedAndACancelledChoiceChangesNothing()
@@ -86,7 +72,7 @@ namespace Free3DVideoMaker.Tests
         {
             string folder = TestSupport.NewFolder();
             string left, right;
-            using (Main main = OpenBoth(folder, out left, out right))
+            using (Main main = TestSupport.OpenBoth(folder, 40, 30, out left, out right))
             {
                 VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
                 TestSupport.Get<Button>(main, "firstActionButton").PerformClick();
@@ -121,7 +107,7 @@ namespace Free3DVideoMaker.Tests
         {
             string folder = TestSupport.NewFolder();
             string left, right;
-            using (Main main = OpenBoth(folder, out left, out right))
+            using (Main main = TestSupport.OpenBoth(folder, 40, 30, out left, out right))
             {
                 VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
                 RangeSelector firstSource = TestSupport.Get<RangeSelector>(main, "secondRangeSelector");
@@ -149,7 +135,7 @@ namespace Free3DVideoMaker.Tests
         {
             string folder = TestSupport.NewFolder();
             string left, right;
-            using (Main main = OpenBoth(folder, out left, out right))
+            using (Main main = TestSupport.OpenBoth(folder, 40, 30, out left, out right))
             {
                 PictureBox firstBox = TestSupport.Get<PictureBox>(main, "firstFramePictureBox");
                 TestSupport.Get<ToolStripMenuItem>(main, "fileMenuItem").PerformClick();
@@ -182,7 +168,7 @@ namespace Free3DVideoMaker.Tests
         {
             string folder = TestSupport.NewFolder();
             string left, right;
-            using (Main main = OpenBoth(folder, out left, out right))
+            using (Main main = TestSupport.OpenBoth(folder, 40, 30, out left, out right))
             {
                 PictureBox output = TestSupport.Get<PictureBox>(main, "outputFramePictureBox");
                 int width = output.Width;

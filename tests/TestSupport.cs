@@ -60,6 +60,21 @@ namespace Free3DVideoMaker.Tests
             return main;
         }
 
+        /// <summary>
+        /// Shows Main and opens a source of its own into each slot through the open buttons and
+        /// the file dialog.
+        /// </summary>
+        public static Main OpenBoth(string folder, int leftFrames, int rightFrames, out string left, out string right)
+        {
+            left = WriteY4m(folder, "left.y4m", 16, 8, leftFrames);
+            right = WriteY4m(folder, "right.y4m", 16, 8, rightFrames);
+            Main main = ShowMain(folder);
+            string first = left, second = right;
+            AnswerDialog(() => Get<Button>(main, "thirdActionButton").PerformClick(), d => ChooseFile(d, first));
+            AnswerDialog(() => Get<Button>(main, "syncButton").PerformClick(), d => ChooseFile(d, second));
+            return main;
+        }
+
         public static T Get<T>(object target, string name)
         {
             return (T)Field(target, name).GetValue(target);
