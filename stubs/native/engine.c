@@ -269,15 +269,6 @@ static int64_t clamp_frame(int64_t frame)
     return frame;
 }
 
-/* The output window shows this source's frame: repainting or copying it needs this source
- * open, as the program repaints it with the first source alone. */
-static uint32_t check_source(void)
-{
-    if (!S.opened)
-        return fail(E_NOT_OPENED, 0);
-    return 0;
-}
-
 /* This source open, a slave bound, the slave's source open. */
 static uint32_t check_output(void)
 {
@@ -856,10 +847,8 @@ ALIAS(s15382, s15334);
 /* repaintOutput() */
 EXPORT uint32_t s15430(void)
 {
-    uint32_t rc;
     REQUIRE_STARTED();
-    if ((rc = check_source()) != 0)
-        return rc;
+    REQUIRE_OPENED();   /* the program repaints and copies the output with the first source alone */
     S.output_repaints++;
     return 0;
 }
@@ -877,10 +866,8 @@ ALIAS(s15604, s15546);
 /* forceRepaintOutput() */
 EXPORT uint32_t s15662(void)
 {
-    uint32_t rc;
     REQUIRE_STARTED();
-    if ((rc = check_source()) != 0)
-        return rc;
+    REQUIRE_OPENED();   /* the program repaints and copies the output with the first source alone */
     S.output_forced_repaints++;
     return 0;
 }
@@ -898,10 +885,8 @@ ALIAS(s15858, s15798);
 /* copyOutputFrame() */
 EXPORT uint32_t s15918(void)
 {
-    uint32_t rc;
     REQUIRE_STARTED();
-    if ((rc = check_source()) != 0)
-        return rc;
+    REQUIRE_OPENED();   /* the program repaints and copies the output with the first source alone */
     S.output_copies++;
     return 0;
 }
