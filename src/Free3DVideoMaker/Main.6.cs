@@ -552,11 +552,8 @@ namespace Free3DVideoMaker
 
         private void SetFramePosition(long position)
         {
+            firstRangeSelector.Position = (int)position;
             RefreshVideoFrames(false, false);
-            if (firstRangeSelector.Position != (int)position)
-                firstRangeSelector.Position = (int)position;
-            else
-                UpdatePreviewPosition();
         }
     }
 }
