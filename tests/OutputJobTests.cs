@@ -1,5 +1,8 @@
+using System;
+using System.Diagnostics;
 using System.IO;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using DVDVideoSoft.AppFx;
 using Xunit;
@@ -15,6 +18,21 @@ namespace Free3DVideoMaker.Tests
                 Application.DoEvents();
         }
 
+        /// <summary>
+        /// Puts a script named xdg-open first on PATH that writes its argument to record, and gives
+        /// back what PATH was.
+        /// </summary>
+        private static string RecordXdgOpen(string folder, string record)
+        {
+            string script = Path.Combine(folder, "xdg-open");
+            File.WriteAllText(script, "#!/bin/sh\necho \"$1\" > '" + record + "'\n");
+            using (Process chmod = Process.Start("chmod", "+x '" + script + "'"))
+                chmod.WaitForExit();
+            string systemPath = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", folder + Path.PathSeparator + systemPath);
+            return systemPath;
+        }
+
         [Fact]
         public void TheOutputPathComesFromTheBoxOrTheSaveDialogAndEnablesPlay()
         {
@@ -27,6 +45,19 @@ namespace Free3DVideoMaker.Tests
                 path.Text = existing;
                 Assert.Equal(existing, TestSupport.Get<string>(main, "inputFilePath"));
                 Assert.True(play.Enabled);
+                string opened = Path.Combine(folder, "opened.txt");
+                string systemPath = RecordXdgOpen(folder, opened);
+                try
+                {
+                    play.PerformClick();
+                    for (int wait = 0; wait < 200 && (!File.Exists(opened) || File.ReadAllText(opened).Length == 0); wait++)
+                        Thread.Sleep(50);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("PATH", systemPath);
+                }
+                Assert.Equal(existing + "\n", File.ReadAllText(opened));
                 path.Text = Path.Combine(folder, "new.y4m");
                 Assert.False(play.Enabled);
 

@@ -140,12 +140,14 @@ namespace Free3DVideoMaker
         }
 
         /// <summary>
-        /// Opens the file with the program the system has for it.
+        /// Opens the file with the program the system has for it: the shell's open on Windows,
+        /// xdg-open elsewhere (Mono's shell open refuses a file that is not executable).
         /// </summary>
         public static void RunVideoFile(string filePath)
         {
-            ProcessStartInfo startInfo = new ProcessStartInfo(filePath);
-            startInfo.UseShellExecute = true;
+            bool isUnix = Environment.OSVersion.Platform == PlatformID.Unix;
+            ProcessStartInfo startInfo = isUnix ? new ProcessStartInfo("xdg-open", "\"" + filePath + "\"") : new ProcessStartInfo(filePath);
+            startInfo.UseShellExecute = !isUnix;
             using (Process.Start(startInfo))
             {
             }
