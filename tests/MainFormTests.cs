@@ -20,6 +20,7 @@ namespace Free3DVideoMaker.Tests
                 Assert.Equal("Open left video...", openFirst.Text);
                 Assert.Equal("s5114", openFirst.Name);
                 Assert.Equal("Convert", TestSupport.Get<Button>(main, "browseButton").Text);
+                Assert.False(TestSupport.Get<Button>(main, "spareButton").Visible);
                 Assert.Equal(RangeSelector.SliderType.RangeTrackBar, TestSupport.Get<RangeSelector>(main, "firstRangeSelector").Type);
                 Assert.Same(TestSupport.Get<Panel>(main, "rangePanel"), TestSupport.Get<RangeSelector>(main, "secondRangeSelector").Parent);
                 Assert.Equal(19, main.Controls.Count);
