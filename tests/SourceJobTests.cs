@@ -138,17 +138,23 @@ namespace Free3DVideoMaker.Tests
             using (Main main = TestSupport.OpenBoth(folder, 40, 30, out left, out right))
             {
                 PictureBox firstBox = TestSupport.Get<PictureBox>(main, "firstFramePictureBox");
+                PictureBox outputBox = TestSupport.Get<PictureBox>(main, "outputFramePictureBox");
+                PictureBox secondBox = TestSupport.Get<PictureBox>(main, "secondFramePictureBox");
+                TableLayoutPanel table = TestSupport.Get<TableLayoutPanel>(main, "framesTableLayoutPanel");
+                TestSupport.Get<ToolStripMenuItem>(main, "showOutputFrameMenuItem").PerformClick();
+                Application.DoEvents();
+                Assert.False(firstBox.Visible || secondBox.Visible);
+                AssertSideBySide(table, outputBox);
+                TestSupport.Get<ToolStripMenuItem>(main, "showSecondInputAndOutputMenuItem").PerformClick();
+                Application.DoEvents();
+                Assert.False(firstBox.Visible);
+                AssertSideBySide(table, outputBox, secondBox);
+
                 TestSupport.Get<ToolStripMenuItem>(main, "fileMenuItem").PerformClick();
                 Assert.True(TestSupport.Get<bool>(main, "isOutputLocked"));
-                Assert.Equal(DockStyle.None, firstBox.Dock);
+                Assert.Equal(DockStyle.None, outputBox.Dock);
                 TestSupport.Get<ToolStripMenuItem>(main, "helpMenuItem").PerformClick();
-                Assert.Equal(BorderStyle.None, firstBox.BorderStyle);
-
-                TestSupport.Get<ToolStripMenuItem>(main, "showOutputFrameMenuItem").PerformClick();
-                Assert.Equal(1, TestSupport.Get<TableLayoutPanel>(main, "framesTableLayoutPanel").ColumnCount);
-                Assert.False(firstBox.Visible);
-                TestSupport.Get<ToolStripMenuItem>(main, "showFirstAndSecondInputMenuItem").PerformClick();
-                Assert.Equal(2, TestSupport.Get<TableLayoutPanel>(main, "framesTableLayoutPanel").ColumnCount);
+                Assert.Equal(BorderStyle.None, outputBox.BorderStyle);
 
                 TestSupport.Get<ToolStripMenuItem>(main, "copyFirstInputFrameMenuItem").PerformClick();
                 TestSupport.Get<ToolStripMenuItem>(main, "copyOutputFrameMenuItem").PerformClick();
@@ -160,6 +166,22 @@ namespace Free3DVideoMaker.Tests
                     d => { shownName = ((FileInformationForm)d).InformationListView.Items[0].SubItems[1].Text; d.Close(); });
                 Assert.Equal(right, shownName);
                 main.Close();
+            }
+        }
+
+        /// <summary>
+        /// The frames lie inside the table side by side in that order, each as wide as its share.
+        /// </summary>
+        private static void AssertSideBySide(TableLayoutPanel table, params PictureBox[] boxes)
+        {
+            int share = table.ClientSize.Width / boxes.Length;
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                Assert.True(boxes[i].Visible);
+                Assert.True(boxes[i].Left >= 0 && boxes[i].Top >= 0 && boxes[i].Right <= table.ClientSize.Width && boxes[i].Bottom <= table.ClientSize.Height);
+                Assert.InRange(boxes[i].Width + boxes[i].Margin.Horizontal, share - 1, share + 1);
+                if (i > 0)
+                    Assert.True(boxes[i - 1].Right <= boxes[i].Left);
             }
         }
 

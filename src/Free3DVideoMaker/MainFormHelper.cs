@@ -81,22 +81,28 @@ namespace Free3DVideoMaker
                 videoSizes.Add(isSecondOpened ? new Size(secondWidth, secondHeight) : Size.Empty);
             }
 
+            // Each frame keeps its own column and a hidden frame's column has no width: a hidden
+            // control still holds its cell in Mono's table, so the shown ones can't move into it.
             table.SuspendLayout();
             table.ColumnStyles.Clear();
             table.RowStyles.Clear();
-            table.ColumnCount = shown.Count;
+            table.ColumnCount = 3;
             table.RowCount = 1;
             table.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             firstFramePictureBox.Visible = showFirst;
             outputFramePictureBox.Visible = showOutput;
             secondFramePictureBox.Visible = showSecond;
+            PictureBox[] columns = { firstFramePictureBox, outputFramePictureBox, secondFramePictureBox };
+            for (int column = 0; column < columns.Length; column++)
+            {
+                table.SetCellPosition(columns[column], new TableLayoutPanelCellPosition(column, 0));
+                table.ColumnStyles.Add(shown.Contains(columns[column]) ? new ColumnStyle(SizeType.Percent, 100F / shown.Count) : new ColumnStyle(SizeType.Absolute, 0F));
+            }
 
             Size cell = new Size(table.ClientSize.Width / Math.Max(1, shown.Count), table.ClientSize.Height);
             for (int column = 0; column < shown.Count; column++)
             {
                 PictureBox box = shown[column];
-                table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F / shown.Count));
-                table.SetCellPosition(box, new TableLayoutPanelCellPosition(column, 0));
                 Size video = videoSizes[column];
                 if (keepAspectRatio && isAnyOpened && video.Width > 0 && video.Height > 0)
                 {
