@@ -89,14 +89,13 @@ namespace Free3DVideoMaker
             table.ColumnCount = 3;
             table.RowCount = 1;
             table.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
-            firstFramePictureBox.Visible = showFirst;
-            outputFramePictureBox.Visible = showOutput;
-            secondFramePictureBox.Visible = showSecond;
             PictureBox[] columns = { firstFramePictureBox, outputFramePictureBox, secondFramePictureBox };
+            bool[] showColumns = { showFirst, showOutput, showSecond };
             for (int column = 0; column < columns.Length; column++)
             {
+                columns[column].Visible = showColumns[column];
                 table.SetCellPosition(columns[column], new TableLayoutPanelCellPosition(column, 0));
-                table.ColumnStyles.Add(shown.Contains(columns[column]) ? new ColumnStyle(SizeType.Percent, 100F / shown.Count) : new ColumnStyle(SizeType.Absolute, 0F));
+                table.ColumnStyles.Add(showColumns[column] ? new ColumnStyle(SizeType.Percent, 100F / shown.Count) : new ColumnStyle(SizeType.Absolute, 0F));
             }
 
             Size cell = new Size(table.ClientSize.Width / Math.Max(1, shown.Count), table.ClientSize.Height);
