@@ -23,6 +23,11 @@ namespace Free3DVideoMaker.Tests
                 Assert.True(TestSupport.Get<bool>(main, "isHintShown"));
                 Assert.Equal(left, SettingsManager.GetInstance().GetProperty(SettingsKeysFx.LAST_OPENED, ""));
                 Assert.Equal(right, SettingsManager.GetInstance().GetProperty(SettingsKeysFx.LAST_OPENED2, ""));
+
+                // The compressor the user chose stays when the same left video is opened again.
+                TestSupport.Set(main, "compressorOptions", new VDInterop.VDInteropDefs.MediaCompressorOptions { name = "Other" });
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, left));
+                Assert.Equal("Other", TestSupport.Get<VDInterop.VDInteropDefs.MediaCompressorOptions>(main, "compressorOptions").name);
                 main.Close();
             }
         }

@@ -258,7 +258,6 @@ namespace Free3DVideoMaker
             // range itself is kept so a later open can reuse it.
             hasPendingRangeChange = false;
             intervalProcessor.IntervalFromFirstSource.Clear();
-            firstFilePath = "";
             if (updateControls)
             {
                 SetSourceControlsEnabled(false, false);
