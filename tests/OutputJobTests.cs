@@ -91,6 +91,12 @@ namespace Free3DVideoMaker.Tests
                 Assert.Equal("Convert", convert.Text);
                 Assert.False(TestSupport.Get<ProgressBar>(main, "progressBar").Visible);
                 Assert.True(TestSupport.Get<Button>(main, "thirdActionButton").Enabled);
+
+                // A source's own path as the output is refused and the source stays as it was.
+                byte[] source = File.ReadAllBytes(right);
+                TestSupport.Get<TextBox>(main, "inputPathTextBox").Text = right;
+                TestSupport.AnswerDialog(() => { convert.PerformClick(); WaitForConversion(main); }, box => box.Close());
+                Assert.Equal(source, File.ReadAllBytes(right));
                 main.Close();
             }
         }

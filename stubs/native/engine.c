@@ -1039,9 +1039,10 @@ static uint32_t write_output(const char *out_path, FileConversionCallbackOptions
     uint32_t rc = 0;
     uint64_t sys = 0;
 
-    /* Never write over the source being read. */
-    if (stat(out_path, &so) == 0 && fstat(fileno(S.file), &ss) == 0 &&
-        so.st_dev == ss.st_dev && so.st_ino == ss.st_ino)
+    /* Never write over either source of the conversion. */
+    if (stat(out_path, &so) == 0 &&
+        ((fstat(fileno(S.file), &ss) == 0 && so.st_dev == ss.st_dev && so.st_ino == ss.st_ino) ||
+         (fstat(fileno(S.peer->file), &ss) == 0 && so.st_dev == ss.st_dev && so.st_ino == ss.st_ino)))
         return fail(E_INVALID_ARGUMENT, 0);
 
     buf = malloc(chunk);
