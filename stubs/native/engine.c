@@ -1027,10 +1027,17 @@ EXPORT uint32_t s17762(int32_t id)
     return fail(E_INVALID_ARGUMENT, 0);
 }
 
+/* Whether the open file f is the file that st describes. */
+static int is_same_file(const struct stat *st, FILE *f)
+{
+    struct stat fs;
+    return fstat(fileno(f), &fs) == 0 && fs.st_dev == st->st_dev && fs.st_ino == st->st_ino;
+}
+
 /* Writes the output file; runs with the busy flag set. */
 static uint32_t write_output(const char *out_path, FileConversionCallbackOptions options)
 {
-    struct stat so, ss;
+    struct stat so;
     FILE *out;
     char *buf;
     int64_t total = S.range_end - S.range_start + 1;
@@ -1040,9 +1047,7 @@ static uint32_t write_output(const char *out_path, FileConversionCallbackOptions
     uint64_t sys = 0;
 
     /* Never write over either source of the conversion. */
-    if (stat(out_path, &so) == 0 &&
-        ((fstat(fileno(S.file), &ss) == 0 && so.st_dev == ss.st_dev && so.st_ino == ss.st_ino) ||
-         (fstat(fileno(S.peer->file), &ss) == 0 && so.st_dev == ss.st_dev && so.st_ino == ss.st_ino)))
+    if (stat(out_path, &so) == 0 && (is_same_file(&so, S.file) || is_same_file(&so, S.peer->file)))
         return fail(E_INVALID_ARGUMENT, 0);
 
     buf = malloc(chunk);
