@@ -39,11 +39,11 @@ namespace Free3DVideoMaker.Tests
             string folder = TestSupport.NewFolder();
             using (Main main = TestSupport.ShowMain(folder))
             {
-                TextBox path = TestSupport.Get<TextBox>(main, "inputPathTextBox");
-                Button play = TestSupport.Get<Button>(main, "playInputButton");
+                TextBox path = TestSupport.Get<TextBox>(main, "outputPathTextBox");
+                Button play = TestSupport.Get<Button>(main, "playOutputButton");
                 string existing = TestSupport.WriteY4m(folder, "old.y4m", 8, 4, 1);
                 path.Text = existing;
-                Assert.Equal(existing, TestSupport.Get<string>(main, "inputFilePath"));
+                Assert.Equal(existing, TestSupport.Get<string>(main, "outputFilePath"));
                 Assert.True(play.Enabled);
                 string opened = Path.Combine(folder, "opened.txt");
                 string systemPath = RecordXdgOpen(folder, opened);
@@ -62,9 +62,9 @@ namespace Free3DVideoMaker.Tests
                 Assert.False(play.Enabled);
 
                 string chosen = Path.Combine(folder, "chosen.y4m");
-                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "secondActionButton").PerformClick(), d => TestSupport.ChooseFile(d, chosen));
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "browseOutputButton").PerformClick(), d => TestSupport.ChooseFile(d, chosen));
                 Assert.Equal(chosen, path.Text);
-                Assert.Equal(chosen, TestSupport.Get<string>(main, "inputFilePath"));
+                Assert.Equal(chosen, TestSupport.Get<string>(main, "outputFilePath"));
                 main.Close();
             }
         }
@@ -76,10 +76,10 @@ namespace Free3DVideoMaker.Tests
             string left, right;
             using (Main main = TestSupport.OpenBoth(folder, 40, 30, out left, out right))
             {
-                TestSupport.Get<DVDVideoSoft.Controls.RangeSelector>(main, "secondRangeSelector").RangeFrom = 20;
+                TestSupport.Get<DVDVideoSoft.Controls.RangeSelector>(main, "firstRangeSelector").RangeFrom = 20;
                 string output = Path.Combine(folder, "made", "out.y4m");
-                TestSupport.Get<TextBox>(main, "inputPathTextBox").Text = output;
-                Button convert = TestSupport.Get<Button>(main, "browseButton");
+                TestSupport.Get<TextBox>(main, "outputPathTextBox").Text = output;
+                Button convert = TestSupport.Get<Button>(main, "convertButton");
                 convert.PerformClick();
                 WaitForConversion(main);
 
@@ -90,11 +90,11 @@ namespace Free3DVideoMaker.Tests
                 Assert.Equal(20, written[header + 6]);
                 Assert.Equal("Convert", convert.Text);
                 Assert.False(TestSupport.Get<ProgressBar>(main, "progressBar").Visible);
-                Assert.True(TestSupport.Get<Button>(main, "thirdActionButton").Enabled);
+                Assert.True(TestSupport.Get<Button>(main, "openFirstButton").Enabled);
 
                 // A source's own path as the output is refused and the source stays as it was.
                 byte[] source = File.ReadAllBytes(right);
-                TestSupport.Get<TextBox>(main, "inputPathTextBox").Text = right;
+                TestSupport.Get<TextBox>(main, "outputPathTextBox").Text = right;
                 TestSupport.AnswerDialog(() => { convert.PerformClick(); WaitForConversion(main); }, box => box.Close());
                 Assert.Equal(source, File.ReadAllBytes(right));
                 main.Close();
@@ -116,7 +116,7 @@ namespace Free3DVideoMaker.Tests
                     form.ShowImageFrameBorders = false;
                     form.CancelButton.PerformClick();
                 });
-                Assert.True(TestSupport.Get<bool>(main, "isPreviewActive"));
+                Assert.True(TestSupport.Get<bool>(main, "showFrameBorders"));
 
                 TestSupport.AnswerDialog(() => options.PerformClick(), d =>
                 {
@@ -126,16 +126,16 @@ namespace Free3DVideoMaker.Tests
                     form.OpenLastInputFilesAtStarting = true;
                     form.AcceptButton.PerformClick();
                 });
-                Assert.False(TestSupport.Get<bool>(main, "isPreviewActive"));
+                Assert.False(TestSupport.Get<bool>(main, "showFrameBorders"));
                 Assert.Equal(BorderStyle.None, TestSupport.Get<PictureBox>(main, "firstFramePictureBox").BorderStyle);
-                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, left));
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "openFirstButton").PerformClick(), d => TestSupport.ChooseFile(d, left));
                 main.Location = new System.Drawing.Point(40, 30);
                 main.Close();
             }
 
             using (Main again = TestSupport.ShowMain(folder))
             {
-                Assert.False(TestSupport.Get<bool>(again, "isPreviewActive"));
+                Assert.False(TestSupport.Get<bool>(again, "showFrameBorders"));
                 Assert.Equal(new System.Drawing.Point(40, 30), again.Location);
                 Assert.Equal(left, TestSupport.Get<VDWrapper>(again, "videoEngine").GetFirstMediaFileName());
                 again.Close();
@@ -184,11 +184,11 @@ namespace Free3DVideoMaker.Tests
             string big = TestSupport.WriteY4m(folder, "big.y4m", 640, 480, 200);
             Main main = TestSupport.ShowMain(folder);
             VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
-            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, big));
-            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "syncButton").PerformClick(), d => TestSupport.ChooseFile(d, big));
+            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "openFirstButton").PerformClick(), d => TestSupport.ChooseFile(d, big));
+            TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "openSecondButton").PerformClick(), d => TestSupport.ChooseFile(d, big));
             string output = Path.Combine(folder, "out.y4m");
-            TestSupport.Get<TextBox>(main, "inputPathTextBox").Text = output;
-            Button convert = TestSupport.Get<Button>(main, "browseButton");
+            TestSupport.Get<TextBox>(main, "outputPathTextBox").Text = output;
+            Button convert = TestSupport.Get<Button>(main, "convertButton");
 
             convert.PerformClick();
             while (!engine.IsBusy())

@@ -16,17 +16,17 @@ namespace Free3DVideoMaker.Tests
                 VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
                 Assert.True(engine.IsBothMediaFilesOpened());
                 Assert.Equal(right, engine.GetSecondMediaFileName());
-                RangeSelector firstSource = TestSupport.Get<RangeSelector>(main, "secondRangeSelector");
+                RangeSelector firstSource = TestSupport.Get<RangeSelector>(main, "firstRangeSelector");
                 Assert.Equal(39, firstSource.Maximum);
                 Assert.Equal(39, firstSource.RangeTo);
-                Assert.Equal(29, TestSupport.Get<RangeSelector>(main, "firstRangeSelector2").RangeTo);
+                Assert.Equal(29, TestSupport.Get<RangeSelector>(main, "secondRangeSelector").RangeTo);
                 Assert.True(TestSupport.Get<bool>(main, "isHintShown"));
                 Assert.Equal(left, SettingsManager.GetInstance().GetProperty(SettingsKeysFx.LAST_OPENED, ""));
                 Assert.Equal(right, SettingsManager.GetInstance().GetProperty(SettingsKeysFx.LAST_OPENED2, ""));
 
                 // The compressor the user chose stays when the same left video is opened again.
                 TestSupport.Set(main, "compressorOptions", new VDInterop.VDInteropDefs.MediaCompressorOptions { name = "Other" });
-                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, left));
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "openFirstButton").PerformClick(), d => TestSupport.ChooseFile(d, left));
                 Assert.Equal("Other", TestSupport.Get<VDInterop.VDInteropDefs.MediaCompressorOptions>(main, "compressorOptions").name);
                 main.Close();
             }
@@ -43,12 +43,12 @@ namespace Free3DVideoMaker.Tests
             {
                 VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
                 string caption = null;
-                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(),
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "openFirstButton").PerformClick(),
                     d => TestSupport.AnswerDialog(() => TestSupport.ChooseFile(d, bad), box => { caption = box.Text; box.Close(); }));
                 Assert.Equal(main.Text, caption);
                 Assert.False(engine.IsFirstMediaFileOpened());
 
-                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "syncButton").PerformClick(), d => d.Close());
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "openSecondButton").PerformClick(), d => d.Close());
                 Assert.False(engine.IsAnyMediaFilesOpened());
                 main.Close();
             }
@@ -61,13 +61,13 @@ namespace Free3DVideoMaker.Tests
             string left = TestSupport.WriteY4m(folder, "left.y4m", 16, 8, 40);
             using (Main main = TestSupport.ShowMain(folder))
             {
-                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "thirdActionButton").PerformClick(), d => TestSupport.ChooseFile(d, left));
+                TestSupport.AnswerDialog(() => TestSupport.Get<Button>(main, "openFirstButton").PerformClick(), d => TestSupport.ChooseFile(d, left));
                 TestSupport.Get<CheckBox>(main, "syncCheckBox").Checked = true;
                 VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
                 Assert.Equal(left, engine.GetSecondMediaFileName());
                 Assert.Equal(5, TestSupport.Get<FrameInterval>(main, "secondInterval").StartFrame);
-                Assert.Equal(5, TestSupport.Get<RangeSelector>(main, "firstRangeSelector2").RangeFrom);
-                Assert.False(TestSupport.Get<Button>(main, "syncButton").Enabled);
+                Assert.Equal(5, TestSupport.Get<RangeSelector>(main, "secondRangeSelector").RangeFrom);
+                Assert.False(TestSupport.Get<Button>(main, "openSecondButton").Enabled);
                 main.Close();
             }
         }
@@ -80,17 +80,17 @@ namespace Free3DVideoMaker.Tests
             using (Main main = TestSupport.OpenBoth(folder, 40, 30, out left, out right))
             {
                 VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
-                TestSupport.Get<Button>(main, "firstActionButton").PerformClick();
-                Assert.True(TestSupport.Get<bool>(main, "hasPendingRangeChange"));
+                TestSupport.Get<Button>(main, "swapSourcesButton").PerformClick();
+                Assert.True(TestSupport.Get<bool>(main, "areSourcesSwapped"));
                 Assert.True(engine.IsSwap3DVideoSources());
-                Assert.Equal(39, TestSupport.Get<RangeSelector>(main, "firstRangeSelector2").Maximum);
-                Assert.Equal(29, TestSupport.Get<RangeSelector>(main, "secondRangeSelector").Maximum);
-                TestSupport.Get<Button>(main, "firstActionButton").PerformClick();
+                Assert.Equal(39, TestSupport.Get<RangeSelector>(main, "secondRangeSelector").Maximum);
+                Assert.Equal(29, TestSupport.Get<RangeSelector>(main, "firstRangeSelector").Maximum);
+                TestSupport.Get<Button>(main, "swapSourcesButton").PerformClick();
                 Assert.False(engine.IsSwap3DVideoSources());
 
                 engine.CloseSecondMediaFile();
-                TestSupport.Call(main, "SyncVideoFramesPosition");
-                Assert.False(TestSupport.Get<bool>(main, "hasPendingRangeChange"));
+                TestSupport.Call(main, "SwapSources");
+                Assert.False(TestSupport.Get<bool>(main, "areSourcesSwapped"));
                 main.Close();
             }
         }
@@ -115,10 +115,10 @@ namespace Free3DVideoMaker.Tests
             using (Main main = TestSupport.OpenBoth(folder, 40, 30, out left, out right))
             {
                 VDWrapper engine = TestSupport.Get<VDWrapper>(main, "videoEngine");
-                RangeSelector firstSource = TestSupport.Get<RangeSelector>(main, "secondRangeSelector");
+                RangeSelector firstSource = TestSupport.Get<RangeSelector>(main, "firstRangeSelector");
                 firstSource.RangeFrom = 5;
                 firstSource.RangeTo = 20;
-                TestSupport.Get<RangeSelector>(main, "firstRangeSelector2").RangeFrom = 3;
+                TestSupport.Get<RangeSelector>(main, "secondRangeSelector").RangeFrom = 3;
                 FrameInterval first = TestSupport.Get<FrameInterval>(main, "firstInterval");
                 Assert.Equal(5, first.StartFrame);
                 Assert.Equal(20, first.EndFrame);
@@ -126,7 +126,7 @@ namespace Free3DVideoMaker.Tests
                 engine.RequestInputVideoFrameFromFirstSrc(30);
                 Assert.Equal(20, engine.GetCurrentInputVideoFrameFromFirstSrc());
 
-                RangeSelector position = TestSupport.Get<RangeSelector>(main, "firstRangeSelector");
+                RangeSelector position = TestSupport.Get<RangeSelector>(main, "positionTrackBar");
                 Assert.Equal(15, position.Maximum);
                 position.Position = 4;
                 Assert.Equal(9, engine.GetCurrentInputVideoFrameFromFirstSrc());
@@ -155,10 +155,10 @@ namespace Free3DVideoMaker.Tests
                 Assert.False(firstBox.Visible);
                 AssertSideBySide(table, outputBox, secondBox);
 
-                TestSupport.Get<ToolStripMenuItem>(main, "fileMenuItem").PerformClick();
-                Assert.True(TestSupport.Get<bool>(main, "isOutputLocked"));
+                TestSupport.Get<ToolStripMenuItem>(main, "keepAspectRatioMenuItem").PerformClick();
+                Assert.True(TestSupport.Get<bool>(main, "keepFrameAspectRatio"));
                 Assert.Equal(DockStyle.None, outputBox.Dock);
-                TestSupport.Get<ToolStripMenuItem>(main, "helpMenuItem").PerformClick();
+                TestSupport.Get<ToolStripMenuItem>(main, "showFrameBordersMenuItem").PerformClick();
                 Assert.Equal(BorderStyle.None, outputBox.BorderStyle);
 
                 TestSupport.Get<ToolStripMenuItem>(main, "copyFirstInputFrameMenuItem").PerformClick();
@@ -167,7 +167,7 @@ namespace Free3DVideoMaker.Tests
                 Assert.True(Clipboard.ContainsImage());
 
                 string shownName = null;
-                TestSupport.AnswerDialog(() => TestSupport.Get<ToolStripMenuItem>(main, "disableRangeSyncMenuItem").PerformClick(),
+                TestSupport.AnswerDialog(() => TestSupport.Get<ToolStripMenuItem>(main, "secondSourceInformationMenuItem").PerformClick(),
                     d => { shownName = ((FileInformationForm)d).InformationListView.Items[0].SubItems[1].Text; d.Close(); });
                 Assert.Equal(right, shownName);
                 main.Close();

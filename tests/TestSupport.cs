@@ -70,8 +70,8 @@ namespace Free3DVideoMaker.Tests
             right = WriteY4m(folder, "right.y4m", 16, 8, rightFrames);
             Main main = ShowMain(folder);
             string first = left, second = right;
-            AnswerDialog(() => Get<Button>(main, "thirdActionButton").PerformClick(), d => ChooseFile(d, first));
-            AnswerDialog(() => Get<Button>(main, "syncButton").PerformClick(), d => ChooseFile(d, second));
+            AnswerDialog(() => Get<Button>(main, "openFirstButton").PerformClick(), d => ChooseFile(d, first));
+            AnswerDialog(() => Get<Button>(main, "openSecondButton").PerformClick(), d => ChooseFile(d, second));
             return main;
         }
 

@@ -22,44 +22,85 @@ namespace Free3DVideoMaker
             // Otherwise each branch below turns it on just for the selector it configures.
             if (videoEngine.IsFirstMediaFileOpened() && videoEngine.IsSecondMediaFileOpened())
             {
+                if (!firstRangeSelector.ShowCurrentPosMarker)
+                    firstRangeSelector.ShowCurrentPosMarker = true;
                 if (!secondRangeSelector.ShowCurrentPosMarker)
                     secondRangeSelector.ShowCurrentPosMarker = true;
-                if (!firstRangeSelector2.ShowCurrentPosMarker)
-                    firstRangeSelector2.ShowCurrentPosMarker = true;
             }
 
-            if (hasPendingRangeChange)
+            if (areSourcesSwapped)
             {
                 // A source with one frame or fewer gets no range setup, so its selector keeps
                 // whatever bounds it had before.
                 if (videoEngine.IsFirstMediaFileOpened() && intervalProcessor.IntervalFromFirstSource.FramesCount > 1)
                 {
-                    if (!firstRangeSelector2.ShowCurrentPosMarker)
-                        firstRangeSelector2.ShowCurrentPosMarker = true;
+                    if (!secondRangeSelector.ShowCurrentPosMarker)
+                        secondRangeSelector.ShowCurrentPosMarker = true;
 
                     // Handlers are detached while the bounds and range are rewritten, so these
                     // programmatic changes do not reach the first-range handlers as if the user had
                     // dragged the slider. They are re-attached after the values are set.
-                    firstRangeSelector2.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(OnFirstRangeFromChanged);
-                    firstRangeSelector2.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(OnFirstRangeToChanged);
+                    secondRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(OnSecondRangeFromChanged);
+                    secondRangeSelector.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(OnSecondRangeToChanged);
 
                     // Bounds are set before RangeFrom and RangeTo, so the range is set against the
                     // new limits of the source.
-                    firstRangeSelector2.Minimum = (int)intervalProcessor.IntervalFromFirstSource.StartFrame;
-                    firstRangeSelector2.Maximum = (int)intervalProcessor.IntervalFromFirstSource.EndFrame;
-                    firstRangeSelector2.RangeFrom = (int)firstInterval.StartFrame;
-                    firstRangeSelector2.RangeTo = (int)firstInterval.EndFrame;
+                    secondRangeSelector.Minimum = (int)intervalProcessor.IntervalFromFirstSource.StartFrame;
+                    secondRangeSelector.Maximum = (int)intervalProcessor.IntervalFromFirstSource.EndFrame;
+                    secondRangeSelector.RangeFrom = (int)firstInterval.StartFrame;
+                    secondRangeSelector.RangeTo = (int)firstInterval.EndFrame;
 
-                    firstRangeSelector2.RangeToChanged += new RangeSelector.RangeToChangedDelegate(OnFirstRangeToChanged);
-                    firstRangeSelector2.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(OnFirstRangeFromChanged);
+                    secondRangeSelector.RangeToChanged += new RangeSelector.RangeToChangedDelegate(OnSecondRangeToChanged);
+                    secondRangeSelector.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(OnSecondRangeFromChanged);
                 }
 
+                if (videoEngine.IsSecondMediaFileOpened() && intervalProcessor.IntervalFromSecondSource.FramesCount > 1)
+                {
+                    if (!firstRangeSelector.ShowCurrentPosMarker)
+                        firstRangeSelector.ShowCurrentPosMarker = true;
+
+                    firstRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(OnFirstRangeFromChanged);
+                    firstRangeSelector.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(OnFirstRangeToChanged);
+
+                    firstRangeSelector.Minimum = (int)intervalProcessor.IntervalFromSecondSource.StartFrame;
+                    firstRangeSelector.Maximum = (int)intervalProcessor.IntervalFromSecondSource.EndFrame;
+                    firstRangeSelector.RangeFrom = (int)secondInterval.StartFrame;
+                    firstRangeSelector.RangeTo = (int)secondInterval.EndFrame;
+
+                    firstRangeSelector.RangeToChanged += new RangeSelector.RangeToChangedDelegate(OnFirstRangeToChanged);
+                    firstRangeSelector.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(OnFirstRangeFromChanged);
+                }
+            }
+            else
+            {
+                if (videoEngine.IsFirstMediaFileOpened() && intervalProcessor.IntervalFromFirstSource.FramesCount > 1)
+                {
+                    if (!firstRangeSelector.ShowCurrentPosMarker)
+                        firstRangeSelector.ShowCurrentPosMarker = true;
+
+                    // With no pending change, the first source's interval drives
+                    // firstRangeSelector and its handlers. The pending branch
+                    // pairs it with secondRangeSelector instead.
+                    firstRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(OnFirstRangeFromChanged);
+                    firstRangeSelector.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(OnFirstRangeToChanged);
+
+                    firstRangeSelector.Minimum = (int)intervalProcessor.IntervalFromFirstSource.StartFrame;
+                    firstRangeSelector.Maximum = (int)intervalProcessor.IntervalFromFirstSource.EndFrame;
+                    firstRangeSelector.RangeFrom = (int)firstInterval.StartFrame;
+                    firstRangeSelector.RangeTo = (int)firstInterval.EndFrame;
+
+                    firstRangeSelector.RangeToChanged += new RangeSelector.RangeToChangedDelegate(OnFirstRangeToChanged);
+                    firstRangeSelector.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(OnFirstRangeFromChanged);
+                }
+
+                // Mirror of the block above: the second source's interval drives
+                // secondRangeSelector with its handlers.
                 if (videoEngine.IsSecondMediaFileOpened() && intervalProcessor.IntervalFromSecondSource.FramesCount > 1)
                 {
                     if (!secondRangeSelector.ShowCurrentPosMarker)
                         secondRangeSelector.ShowCurrentPosMarker = true;
 
-                    secondRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(BuildRangeText);
+                    secondRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(OnSecondRangeFromChanged);
                     secondRangeSelector.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(OnSecondRangeToChanged);
 
                     secondRangeSelector.Minimum = (int)intervalProcessor.IntervalFromSecondSource.StartFrame;
@@ -68,48 +109,7 @@ namespace Free3DVideoMaker
                     secondRangeSelector.RangeTo = (int)secondInterval.EndFrame;
 
                     secondRangeSelector.RangeToChanged += new RangeSelector.RangeToChangedDelegate(OnSecondRangeToChanged);
-                    secondRangeSelector.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(BuildRangeText);
-                }
-            }
-            else
-            {
-                if (videoEngine.IsFirstMediaFileOpened() && intervalProcessor.IntervalFromFirstSource.FramesCount > 1)
-                {
-                    if (!secondRangeSelector.ShowCurrentPosMarker)
-                        secondRangeSelector.ShowCurrentPosMarker = true;
-
-                    // With no pending change, the first source's interval drives
-                    // secondRangeSelector and its handlers. The pending branch
-                    // pairs it with firstRangeSelector2 instead.
-                    secondRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(BuildRangeText);
-                    secondRangeSelector.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(OnSecondRangeToChanged);
-
-                    secondRangeSelector.Minimum = (int)intervalProcessor.IntervalFromFirstSource.StartFrame;
-                    secondRangeSelector.Maximum = (int)intervalProcessor.IntervalFromFirstSource.EndFrame;
-                    secondRangeSelector.RangeFrom = (int)firstInterval.StartFrame;
-                    secondRangeSelector.RangeTo = (int)firstInterval.EndFrame;
-
-                    secondRangeSelector.RangeToChanged += new RangeSelector.RangeToChangedDelegate(OnSecondRangeToChanged);
-                    secondRangeSelector.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(BuildRangeText);
-                }
-
-                // Mirror of the block above: the second source's interval drives
-                // firstRangeSelector2 with its handlers.
-                if (videoEngine.IsSecondMediaFileOpened() && intervalProcessor.IntervalFromSecondSource.FramesCount > 1)
-                {
-                    if (!firstRangeSelector2.ShowCurrentPosMarker)
-                        firstRangeSelector2.ShowCurrentPosMarker = true;
-
-                    firstRangeSelector2.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(OnFirstRangeFromChanged);
-                    firstRangeSelector2.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(OnFirstRangeToChanged);
-
-                    firstRangeSelector2.Minimum = (int)intervalProcessor.IntervalFromSecondSource.StartFrame;
-                    firstRangeSelector2.Maximum = (int)intervalProcessor.IntervalFromSecondSource.EndFrame;
-                    firstRangeSelector2.RangeFrom = (int)secondInterval.StartFrame;
-                    firstRangeSelector2.RangeTo = (int)secondInterval.EndFrame;
-
-                    firstRangeSelector2.RangeToChanged += new RangeSelector.RangeToChangedDelegate(OnFirstRangeToChanged);
-                    firstRangeSelector2.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(OnFirstRangeFromChanged);
+                    secondRangeSelector.RangeFromChanged += new RangeSelector.RangeFromChangedDelegate(OnSecondRangeFromChanged);
                 }
             }
         }
@@ -189,18 +189,18 @@ namespace Free3DVideoMaker
         }
 
         /// <summary>
-        /// Returns null when the dialog is cancelled. In that case inputFilePath and the text box
+        /// Returns null when the dialog is cancelled. In that case outputFilePath and the text box
         /// are left unchanged.
         /// </summary>
         string BrowseOutputFile()
         {
             string sFileName = null;
 
-            if (!string.IsNullOrEmpty(inputFilePath))
+            if (!string.IsNullOrEmpty(outputFilePath))
             {
-                // The dialog starts in the folder of inputFilePath only if that folder still
+                // The dialog starts in the folder of outputFilePath only if that folder still
                 // exists. Otherwise its current InitialDirectory is kept.
-                string sDirectory = (string)Path.GetDirectoryName(inputFilePath);
+                string sDirectory = (string)Path.GetDirectoryName(outputFilePath);
                 if (Directory.Exists(sDirectory))
                     saveFileDialog.InitialDirectory = sDirectory;
             }
@@ -208,9 +208,9 @@ namespace Free3DVideoMaker
             if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
             {
                 sFileName = (string)saveFileDialog.FileName;
-                // The chosen file becomes inputFilePath, so the next browse opens in its folder.
-                inputFilePath = (string)saveFileDialog.FileName;
-                inputPathTextBox.Text = saveFileDialog.FileName;
+                // The chosen file becomes outputFilePath, so the next browse opens in its folder.
+                outputFilePath = (string)saveFileDialog.FileName;
+                outputPathTextBox.Text = saveFileDialog.FileName;
             }
 
             return sFileName;

@@ -19,21 +19,21 @@ namespace Free3DVideoMaker
 {
     public partial class Main : DvsMain
     {
-        private void OnFirstActionClicked(object sender, EventArgs e)
+        private void OnSwapSourcesClicked(object sender, EventArgs e)
         {
-            SyncVideoFramesPosition();
+            SwapSources();
         }
 
-        private void OnSecondActionClicked(object sender, EventArgs e)
+        private void OnBrowseOutputClicked(object sender, EventArgs e)
         {
             BrowseOutputFile();
         }
 
-        private void OnPlayInputClicked(object sender, EventArgs e)
+        private void OnPlayOutputClicked(object sender, EventArgs e)
         {
-            if (File.Exists(inputFilePath))
+            if (File.Exists(outputFilePath))
             {
-                MainFormHelper.RunVideoFile(inputFilePath);
+                MainFormHelper.RunVideoFile(outputFilePath);
             }
         }
 
@@ -58,7 +58,7 @@ namespace Free3DVideoMaker
 
             // The path text box holds the output file path here. When it is blank the user is
             // asked for one, and cancelling that dialog ends the method with nothing changed.
-            string strFilePath = inputPathTextBox.Text.Trim();
+            string strFilePath = outputPathTextBox.Text.Trim();
             if (String.IsNullOrEmpty(strFilePath))
             {
                 strFilePath = BrowseOutputFile();
@@ -89,7 +89,7 @@ namespace Free3DVideoMaker
             var converter = new Bootstrapper();
             converter.OutputFilePath = strFilePath;
 
-            browseButton.Text = ResourceHolder.Strings.Get(4022);
+            convertButton.Text = ResourceHolder.Strings.Get(4022);
             statusLabel.Visible = true;
             statusLabel.Text = ResM.GetString(ResIDs.ID_STR_VIEWING);
 
@@ -119,9 +119,9 @@ namespace Free3DVideoMaker
         private void OnOptionsClicked(object sender, EventArgs e)
         {
             OptionsForm frm = new OptionsForm(this);
-            frm.KeepFrameAspectRatio = isOutputLocked;
+            frm.KeepFrameAspectRatio = keepFrameAspectRatio;
             frm.AlignCenterImages = alignCenterImages;
-            frm.ShowImageFrameBorders = isPreviewActive;
+            frm.ShowImageFrameBorders = showFrameBorders;
             frm.UsePreviousMainWindowPosition = usePreviousMainWindowPosition;
             frm.OpenLastInputFilesAtStarting = openLastInputFilesAtStart;
 
@@ -135,9 +135,9 @@ namespace Free3DVideoMaker
             locMgr.Add(frm);
             if (frm.ShowModal(SettingsManager.GetInstance().PropertiesProvider) == DialogResult.OK)
             {
-                isOutputLocked = frm.KeepFrameAspectRatio;
+                keepFrameAspectRatio = frm.KeepFrameAspectRatio;
                 alignCenterImages = frm.AlignCenterImages;
-                isPreviewActive = frm.ShowImageFrameBorders;
+                showFrameBorders = frm.ShowImageFrameBorders;
                 usePreviousMainWindowPosition = frm.UsePreviousMainWindowPosition;
                 openLastInputFilesAtStart = frm.OpenLastInputFilesAtStarting;
                 compressorOptions = frm.SelectedCompressor;
@@ -170,7 +170,7 @@ namespace Free3DVideoMaker
             {
                 videoEngine.SetCurrentAnaglyphMethod(anaglyphMethod.Id);
             }
-            long pos = firstRangeSelector.Position;
+            long pos = positionTrackBar.Position;
 
             RequestVideoFramesAt(true, true, pos);
         }
@@ -183,7 +183,7 @@ namespace Free3DVideoMaker
         {
             bool wasFrameSyncChecked = isFrameSyncChecked;
             isFrameSyncChecked = syncCheckBox.Checked;
-            UpdateSyncButton();
+            UpdateOpenSecondButton();
 
             if (!videoEngine.IsStarted())
                 return;
@@ -212,55 +212,55 @@ namespace Free3DVideoMaker
                 ReopenFiles(filePath, filePath);
         }
 
-        private void OnStopPreviewClicked(object sender, EventArgs e)
+        private void UpdatePlayOutputButton(object sender, EventArgs e)
         {
-            UpdateSwapFlagOption();
+            UpdatePlayOutputButton();
         }
 
-        private void OnInputPathChanged(object sender, EventArgs e)
+        private void OnOutputPathChanged(object sender, EventArgs e)
         {
-            inputFilePath = inputPathTextBox.Text;
+            outputFilePath = outputPathTextBox.Text;
         }
 
         #region MenuStrip
 
-        private void OnFileMenuOpening(object sender, EventArgs e)
+        private void OnKeepAspectRatioClicked(object sender, EventArgs e)
         {
-            SetKeepAspectRatio(fileMenuItem.Checked);
+            SetKeepAspectRatio(keepAspectRatioMenuItem.Checked);
         }
 
-        private void OnEditMenuOpening(object sender, EventArgs e)
+        private void OnAlignCenterImagesClicked(object sender, EventArgs e)
         {
-            ApplyFirstSourceState(editMenuItem.Checked);
+            SetAlignCenterImages(alignCenterImagesMenuItem.Checked);
         }
 
-        private void OnHelpMenuOpening(object sender, EventArgs e)
+        private void OnShowFrameBordersClicked(object sender, EventArgs e)
         {
-            UpdatePreviewState(helpMenuItem.Checked);
+            SetShowFrameBorders(showFrameBordersMenuItem.Checked);
         }
 
-        private void OnEnableRangeSyncClicked(object sender, EventArgs e)
+        private void OnFirstSourceInformationClicked(object sender, EventArgs e)
         {
-            ShowFileInformation(true);
+            ShowSourceInformation(true);
         }
 
-        private void OnDisableRangeSyncClicked(object sender, EventArgs e)
+        private void OnSecondSourceInformationClicked(object sender, EventArgs e)
         {
-            ShowFileInformation(false);
+            ShowSourceInformation(false);
         }
 
-        private void OnResetRangesClicked(object sender, EventArgs e)
+        private void OnOutputInformationClicked(object sender, EventArgs e)
         {
-            PrepareFileInformationForm();
+            ShowOutputInformation();
         }
 
         #endregion
 
-        private void OnFormClosing(object sender, CancelEventArgs e)
+        private void OnFramesContextMenuOpening(object sender, CancelEventArgs e)
         {
-            fileMenuItem.Checked = isOutputLocked;
-            editMenuItem.Checked = alignCenterImages;
-            helpMenuItem.Checked = isPreviewActive;
+            keepAspectRatioMenuItem.Checked = keepFrameAspectRatio;
+            alignCenterImagesMenuItem.Checked = alignCenterImages;
+            showFrameBordersMenuItem.Checked = showFrameBorders;
         }
 
         private void OnShowAllFramesClicked(object sender, EventArgs e)
@@ -351,7 +351,7 @@ namespace Free3DVideoMaker
             if (!videoEngine.IsStarted())
                 return;
 
-            int position = firstRangeSelector.Position;
+            int position = positionTrackBar.Position;
             long frame = firstInterval.StartFrame + position;
 
             RequestVideoFramesAt(false, false, frame);
@@ -362,9 +362,9 @@ namespace Free3DVideoMaker
         /// rangeText is assigned before the early return, so the caller gets the selector's
         /// RangeFrom text even when the engine is not started.
         /// </summary>
-        private void BuildRangeText(out string rangeText)
+        private void OnFirstRangeFromChanged(out string rangeText)
         {
-            rangeText = secondRangeSelector.RangeFrom.ToString();
+            rangeText = firstRangeSelector.RangeFrom.ToString();
 
             if (!videoEngine.IsStarted())
                 return;
@@ -378,10 +378,10 @@ namespace Free3DVideoMaker
             {
                 long startFrame = long.Parse(rangeText);
 
-                // hasPendingRangeChange chooses which interval takes the new start frame, the
+                // areSourcesSwapped chooses which interval takes the new start frame, the
                 // second source when true and the first when false. The same flag later chooses
                 // which frames are applied and refreshed.
-                if (hasPendingRangeChange)
+                if (areSourcesSwapped)
                 {
                     secondInterval.StartFrame = startFrame;
                     isValidInterval = secondInterval.IsValidInterval();
@@ -404,19 +404,19 @@ namespace Free3DVideoMaker
 
             if (isValidInterval)
             {
-                if (hasPendingRangeChange)
+                if (areSourcesSwapped)
                     ApplySecondSourceFrames();
                 else
                     ApplyFirstSourceFrames();
             }
 
             // Keeps the second selector position from falling below the start of its range.
-            if (secondRangeSelector.Position < secondRangeSelector.RangeFrom)
+            if (firstRangeSelector.Position < firstRangeSelector.RangeFrom)
             {
-                secondRangeSelector.Position = secondRangeSelector.RangeFrom;
+                firstRangeSelector.Position = firstRangeSelector.RangeFrom;
             }
 
-            if (hasPendingRangeChange)
+            if (areSourcesSwapped)
                 RefreshVideoFrames(true, true);
             else
                 RefreshVideoFrames(false, false);

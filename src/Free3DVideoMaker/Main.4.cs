@@ -29,30 +29,30 @@ namespace Free3DVideoMaker
 			this.statusLabel = new System.Windows.Forms.Label();
 			this.optionsButton = new System.Windows.Forms.Button();
 			this.anaglyphMethodComboBox = new System.Windows.Forms.ComboBox();
-			this.firstCaptionLabel = new System.Windows.Forms.Label();
-			this.secondCaptionLabel = new System.Windows.Forms.Label();
-			this.firstValueLabel = new System.Windows.Forms.Label();
-			this.secondValueLabel = new System.Windows.Forms.Label();
-			this.secondActionButton = new System.Windows.Forms.Button();
-			this.firstActionButton = new System.Windows.Forms.Button();
-			this.inputPathTextBox = new System.Windows.Forms.TextBox();
-			this.browseButton = new System.Windows.Forms.Button();
-			this.syncButton = new System.Windows.Forms.Button();
-			this.thirdActionButton = new System.Windows.Forms.Button();
+			this.outputCaptionLabel = new System.Windows.Forms.Label();
+			this.anaglyphMethodLabel = new System.Windows.Forms.Label();
+			this.firstSeparatorLabel = new System.Windows.Forms.Label();
+			this.secondSeparatorLabel = new System.Windows.Forms.Label();
+			this.browseOutputButton = new System.Windows.Forms.Button();
+			this.swapSourcesButton = new System.Windows.Forms.Button();
+			this.outputPathTextBox = new System.Windows.Forms.TextBox();
+			this.convertButton = new System.Windows.Forms.Button();
+			this.openSecondButton = new System.Windows.Forms.Button();
+			this.openFirstButton = new System.Windows.Forms.Button();
 			this.rangePanel = new System.Windows.Forms.Panel();
 			this.firstRangeLabel = new System.Windows.Forms.Label();
 			this.secondRangeLabel = new System.Windows.Forms.Label();
+			this.firstRangeSelector = new DVDVideoSoft.Controls.RangeSelector();
 			this.secondRangeSelector = new DVDVideoSoft.Controls.RangeSelector();
-			this.firstRangeSelector2 = new DVDVideoSoft.Controls.RangeSelector();
 			this.framesTableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
 			this.framesContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-			this.fileMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.editMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.helpMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.keepAspectRatioMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.alignCenterImagesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.showFrameBordersMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-			this.enableRangeSyncMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.disableRangeSyncMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.resetRangesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.firstSourceInformationMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.secondSourceInformationMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.outputInformationMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuSeparator2 = new System.Windows.Forms.ToolStripSeparator();
 			this.showAllFramesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.showOutputFrameMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -74,9 +74,9 @@ namespace Free3DVideoMaker
 			this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
 			this.syncCheckBox = new System.Windows.Forms.CheckBox();
 			this.menuSeparator4 = new System.Windows.Forms.ToolStripSeparator();
-			this.playInputButton = new System.Windows.Forms.Button();
+			this.playOutputButton = new System.Windows.Forms.Button();
 			this.previewWorker = new System.ComponentModel.BackgroundWorker();
-			this.firstRangeSelector = new DVDVideoSoft.Controls.RangeSelector();
+			this.positionTrackBar = new DVDVideoSoft.Controls.RangeSelector();
 			// Layout is suspended on the form and every container before any property is set. This
 			// makes the many size and position changes below cause a single layout pass at the
 			// end, not one per property.
@@ -130,75 +130,75 @@ namespace Free3DVideoMaker
 			// line also fire it when an index is selected.
 			this.anaglyphMethodComboBox.SelectedIndexChanged += new System.EventHandler(this.OnAnaglyphMethodChanged);
 			// 
-			// firstCaptionLabel
+			// outputCaptionLabel
 			// 
-			resources.ApplyResources(this.firstCaptionLabel, ResourceHolder.Strings.GetString(4526));
-			this.firstCaptionLabel.BackColor = System.Drawing.Color.Transparent;
-			this.firstCaptionLabel.Name = ResourceHolder.Strings.GetString(4558);
+			resources.ApplyResources(this.outputCaptionLabel, ResourceHolder.Strings.GetString(4526));
+			this.outputCaptionLabel.BackColor = System.Drawing.Color.Transparent;
+			this.outputCaptionLabel.Name = ResourceHolder.Strings.GetString(4558);
 			// 
-			// secondCaptionLabel
+			// anaglyphMethodLabel
 			// 
-			resources.ApplyResources(this.secondCaptionLabel, ResourceHolder.Strings.GetString(4590));
-			this.secondCaptionLabel.BackColor = System.Drawing.Color.Transparent;
-			this.secondCaptionLabel.Name = ResourceHolder.Strings.GetString(4624);
+			resources.ApplyResources(this.anaglyphMethodLabel, ResourceHolder.Strings.GetString(4590));
+			this.anaglyphMethodLabel.BackColor = System.Drawing.Color.Transparent;
+			this.anaglyphMethodLabel.Name = ResourceHolder.Strings.GetString(4624);
 			// 
-			// firstValueLabel
+			// firstSeparatorLabel
 			// 
-			resources.ApplyResources(this.firstValueLabel, ResourceHolder.Strings.GetString(4658));
-			this.firstValueLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-			this.firstValueLabel.Name = ResourceHolder.Strings.GetString(4688);
+			resources.ApplyResources(this.firstSeparatorLabel, ResourceHolder.Strings.GetString(4658));
+			this.firstSeparatorLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+			this.firstSeparatorLabel.Name = ResourceHolder.Strings.GetString(4688);
 			// 
-			// secondValueLabel
+			// secondSeparatorLabel
 			// 
-			resources.ApplyResources(this.secondValueLabel, ResourceHolder.Strings.GetString(4718));
-			this.secondValueLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-			this.secondValueLabel.Name = ResourceHolder.Strings.GetString(4748);
+			resources.ApplyResources(this.secondSeparatorLabel, ResourceHolder.Strings.GetString(4718));
+			this.secondSeparatorLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+			this.secondSeparatorLabel.Name = ResourceHolder.Strings.GetString(4748);
 			// 
-			// secondActionButton
+			// browseOutputButton
 			// 
-			resources.ApplyResources(this.secondActionButton, ResourceHolder.Strings.GetString(4778));
-			this.secondActionButton.Name = ResourceHolder.Strings.GetString(4806);
-			this.secondActionButton.UseVisualStyleBackColor = true;
-			this.secondActionButton.Click += new System.EventHandler(this.OnSecondActionClicked);
+			resources.ApplyResources(this.browseOutputButton, ResourceHolder.Strings.GetString(4778));
+			this.browseOutputButton.Name = ResourceHolder.Strings.GetString(4806);
+			this.browseOutputButton.UseVisualStyleBackColor = true;
+			this.browseOutputButton.Click += new System.EventHandler(this.OnBrowseOutputClicked);
 			// 
-			// firstActionButton
+			// swapSourcesButton
 			// 
-			resources.ApplyResources(this.firstActionButton, ResourceHolder.Strings.GetString(4834));
-			this.firstActionButton.Name = ResourceHolder.Strings.GetString(4858);
-			this.firstActionButton.UseVisualStyleBackColor = true;
-			this.firstActionButton.Click += new System.EventHandler(this.OnFirstActionClicked);
+			resources.ApplyResources(this.swapSourcesButton, ResourceHolder.Strings.GetString(4834));
+			this.swapSourcesButton.Name = ResourceHolder.Strings.GetString(4858);
+			this.swapSourcesButton.UseVisualStyleBackColor = true;
+			this.swapSourcesButton.Click += new System.EventHandler(this.OnSwapSourcesClicked);
 			// 
-			// inputPathTextBox
+			// outputPathTextBox
 			// 
-			resources.ApplyResources(this.inputPathTextBox, ResourceHolder.Strings.GetString(4882));
-			this.inputPathTextBox.Name = ResourceHolder.Strings.GetString(4918);
+			resources.ApplyResources(this.outputPathTextBox, ResourceHolder.Strings.GetString(4882));
+			this.outputPathTextBox.Name = ResourceHolder.Strings.GetString(4918);
 			// Any edit to the path, typed or set from code, first takes it as the output path, then
 			// enables the play button only while it names a file.
-			this.inputPathTextBox.TextChanged += new System.EventHandler(this.OnInputPathChanged);
-			this.inputPathTextBox.TextChanged += new System.EventHandler(this.OnStopPreviewClicked);
+			this.outputPathTextBox.TextChanged += new System.EventHandler(this.OnOutputPathChanged);
+			this.outputPathTextBox.TextChanged += new System.EventHandler(this.UpdatePlayOutputButton);
 			// 
-			// browseButton
+			// convertButton
 			// 
-			resources.ApplyResources(this.browseButton, ResourceHolder.Strings.GetString(4954));
-			this.browseButton.Name = ResourceHolder.Strings.GetString(4984);
-			this.browseButton.UseVisualStyleBackColor = true;
+			resources.ApplyResources(this.convertButton, ResourceHolder.Strings.GetString(4954));
+			this.convertButton.Name = ResourceHolder.Strings.GetString(4984);
+			this.convertButton.UseVisualStyleBackColor = true;
 			// The browse button runs OnConvertClicked, not a file picker. Keep this wiring in mind
 			// before moving either handler.
-			this.browseButton.Click += new System.EventHandler(this.OnConvertClicked);
+			this.convertButton.Click += new System.EventHandler(this.OnConvertClicked);
 			// 
-			// syncButton
+			// openSecondButton
 			// 
-			resources.ApplyResources(this.syncButton, ResourceHolder.Strings.GetString(5014));
-			this.syncButton.Name = ResourceHolder.Strings.GetString(5048);
-			this.syncButton.UseVisualStyleBackColor = true;
-			this.syncButton.Click += new System.EventHandler(this.OnSyncClicked);
+			resources.ApplyResources(this.openSecondButton, ResourceHolder.Strings.GetString(5014));
+			this.openSecondButton.Name = ResourceHolder.Strings.GetString(5048);
+			this.openSecondButton.UseVisualStyleBackColor = true;
+			this.openSecondButton.Click += new System.EventHandler(this.OnOpenSecondClicked);
 			// 
-			// thirdActionButton
+			// openFirstButton
 			// 
-			resources.ApplyResources(this.thirdActionButton, ResourceHolder.Strings.GetString(5082));
-			this.thirdActionButton.Name = ResourceHolder.Strings.GetString(5114);
-			this.thirdActionButton.UseVisualStyleBackColor = true;
-			this.thirdActionButton.Click += new System.EventHandler(this.OnThirdActionClicked);
+			resources.ApplyResources(this.openFirstButton, ResourceHolder.Strings.GetString(5082));
+			this.openFirstButton.Name = ResourceHolder.Strings.GetString(5114);
+			this.openFirstButton.UseVisualStyleBackColor = true;
+			this.openFirstButton.Click += new System.EventHandler(this.OnOpenFirstClicked);
 			// 
 			// rangePanel
 			// 
@@ -208,8 +208,8 @@ namespace Free3DVideoMaker
 			// resources.
 			this.rangePanel.Controls.Add(this.firstRangeLabel);
 			this.rangePanel.Controls.Add(this.secondRangeLabel);
+			this.rangePanel.Controls.Add(this.firstRangeSelector);
 			this.rangePanel.Controls.Add(this.secondRangeSelector);
-			this.rangePanel.Controls.Add(this.firstRangeSelector2);
 			this.rangePanel.Controls.Add(this.framesTableLayoutPanel);
 			this.rangePanel.Name = ResourceHolder.Strings.GetString(5196);
 			// 
@@ -223,34 +223,64 @@ namespace Free3DVideoMaker
 			resources.ApplyResources(this.secondRangeLabel, ResourceHolder.Strings.GetString(5318));
 			this.secondRangeLabel.Name = ResourceHolder.Strings.GetString(5352);
 			// 
-			// secondRangeSelector
+			// firstRangeSelector
 			// 
-			resources.ApplyResources(this.secondRangeSelector, ResourceHolder.Strings.GetString(5386));
-			this.secondRangeSelector.AreaBorderColor = System.Drawing.Color.Gray;
+			resources.ApplyResources(this.firstRangeSelector, ResourceHolder.Strings.GetString(5386));
+			this.firstRangeSelector.AreaBorderColor = System.Drawing.Color.Gray;
 			// The two panel selectors share every visual setting: AreaHeight 9, AreaOffset 2,
 			// MarkerSize 5 and ThumbRadius 1. Keep them equal so the two eye ranges line up one
 			// above the other.
+			this.firstRangeSelector.AreaHeight = 9;
+			this.firstRangeSelector.AreaInternalColor = System.Drawing.Color.White;
+			this.firstRangeSelector.AreaOffset = 2;
+			this.firstRangeSelector.BackColor = System.Drawing.Color.Transparent;
+			this.firstRangeSelector.Editable = true;
+			this.firstRangeSelector.IntersectionColor = System.Drawing.Color.Orange;
+			// Both intersection values start at 0. The overlap between the two eye ranges is drawn
+			// in IntersectionColor once handlers set nonzero bounds.
+			this.firstRangeSelector.IntersectionFrom = 0;
+			this.firstRangeSelector.IntersectionTo = 0;
+			this.firstRangeSelector.MarkerSize = 5;
+			// Minimum 0 and Maximum 100 are only initial bounds. The whole range is 0..100 until
+			// the real source length is applied.
+			this.firstRangeSelector.Maximum = 100;
+			this.firstRangeSelector.Minimum = 0;
+			this.firstRangeSelector.Name = ResourceHolder.Strings.GetString(5426);
+			// Position, RangeFrom and RangeTo all start at 0, so the selected range is empty at
+			// startup.
+			this.firstRangeSelector.Position = 0;
+			// RangeColor is ARGB with R=0, G=148, B=255 and full alpha. All three selectors use
+			// this same blue.
+			this.firstRangeSelector.RangeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(148)))), ((int)(((byte)(255)))));
+			this.firstRangeSelector.RangeFrom = 0;
+			this.firstRangeSelector.RangeTo = 0;
+			this.firstRangeSelector.ShowCurrentPosMarker = true;
+			this.firstRangeSelector.ShowRangePos = true;
+			this.firstRangeSelector.ThumbColor = System.Drawing.Color.Gray;
+			this.firstRangeSelector.ThumbRadius = 1;
+			this.firstRangeSelector.Type = DVDVideoSoft.Controls.RangeSelector.SliderType.RangeSelector;
+			// Moving the start of the second range calls OnFirstRangeFromChanged. Moving its end calls
+			// OnFirstRangeToChanged. The first range has its own pair of handlers.
+			this.firstRangeSelector.RangeFromChanged += new DVDVideoSoft.Controls.RangeSelector.RangeFromChangedDelegate(this.OnFirstRangeFromChanged);
+			this.firstRangeSelector.RangeToChanged += new DVDVideoSoft.Controls.RangeSelector.RangeToChangedDelegate(this.OnFirstRangeToChanged);
+			// 
+			// secondRangeSelector
+			// 
+			resources.ApplyResources(this.secondRangeSelector, ResourceHolder.Strings.GetString(5466));
+			this.secondRangeSelector.AreaBorderColor = System.Drawing.Color.Gray;
 			this.secondRangeSelector.AreaHeight = 9;
 			this.secondRangeSelector.AreaInternalColor = System.Drawing.Color.White;
 			this.secondRangeSelector.AreaOffset = 2;
 			this.secondRangeSelector.BackColor = System.Drawing.Color.Transparent;
 			this.secondRangeSelector.Editable = true;
 			this.secondRangeSelector.IntersectionColor = System.Drawing.Color.Orange;
-			// Both intersection values start at 0. The overlap between the two eye ranges is drawn
-			// in IntersectionColor once handlers set nonzero bounds.
 			this.secondRangeSelector.IntersectionFrom = 0;
 			this.secondRangeSelector.IntersectionTo = 0;
 			this.secondRangeSelector.MarkerSize = 5;
-			// Minimum 0 and Maximum 100 are only initial bounds. The whole range is 0..100 until
-			// the real source length is applied.
 			this.secondRangeSelector.Maximum = 100;
 			this.secondRangeSelector.Minimum = 0;
-			this.secondRangeSelector.Name = ResourceHolder.Strings.GetString(5426);
-			// Position, RangeFrom and RangeTo all start at 0, so the selected range is empty at
-			// startup.
+			this.secondRangeSelector.Name = ResourceHolder.Strings.GetString(5508);
 			this.secondRangeSelector.Position = 0;
-			// RangeColor is ARGB with R=0, G=148, B=255 and full alpha. All three selectors use
-			// this same blue.
 			this.secondRangeSelector.RangeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(148)))), ((int)(((byte)(255)))));
 			this.secondRangeSelector.RangeFrom = 0;
 			this.secondRangeSelector.RangeTo = 0;
@@ -259,40 +289,10 @@ namespace Free3DVideoMaker
 			this.secondRangeSelector.ThumbColor = System.Drawing.Color.Gray;
 			this.secondRangeSelector.ThumbRadius = 1;
 			this.secondRangeSelector.Type = DVDVideoSoft.Controls.RangeSelector.SliderType.RangeSelector;
-			// Moving the start of the second range calls BuildRangeText. Moving its end calls
-			// OnSecondRangeToChanged. The first range has its own pair of handlers.
-			this.secondRangeSelector.RangeFromChanged += new DVDVideoSoft.Controls.RangeSelector.RangeFromChangedDelegate(this.BuildRangeText);
-			this.secondRangeSelector.RangeToChanged += new DVDVideoSoft.Controls.RangeSelector.RangeToChangedDelegate(this.OnSecondRangeToChanged);
-			// 
-			// firstRangeSelector2
-			// 
-			resources.ApplyResources(this.firstRangeSelector2, ResourceHolder.Strings.GetString(5466));
-			this.firstRangeSelector2.AreaBorderColor = System.Drawing.Color.Gray;
-			this.firstRangeSelector2.AreaHeight = 9;
-			this.firstRangeSelector2.AreaInternalColor = System.Drawing.Color.White;
-			this.firstRangeSelector2.AreaOffset = 2;
-			this.firstRangeSelector2.BackColor = System.Drawing.Color.Transparent;
-			this.firstRangeSelector2.Editable = true;
-			this.firstRangeSelector2.IntersectionColor = System.Drawing.Color.Orange;
-			this.firstRangeSelector2.IntersectionFrom = 0;
-			this.firstRangeSelector2.IntersectionTo = 0;
-			this.firstRangeSelector2.MarkerSize = 5;
-			this.firstRangeSelector2.Maximum = 100;
-			this.firstRangeSelector2.Minimum = 0;
-			this.firstRangeSelector2.Name = ResourceHolder.Strings.GetString(5508);
-			this.firstRangeSelector2.Position = 0;
-			this.firstRangeSelector2.RangeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(148)))), ((int)(((byte)(255)))));
-			this.firstRangeSelector2.RangeFrom = 0;
-			this.firstRangeSelector2.RangeTo = 0;
-			this.firstRangeSelector2.ShowCurrentPosMarker = true;
-			this.firstRangeSelector2.ShowRangePos = true;
-			this.firstRangeSelector2.ThumbColor = System.Drawing.Color.Gray;
-			this.firstRangeSelector2.ThumbRadius = 1;
-			this.firstRangeSelector2.Type = DVDVideoSoft.Controls.RangeSelector.SliderType.RangeSelector;
-			// Changes on firstRangeSelector2 go to the first-range handlers. firstRangeSelector,
+			// Changes on secondRangeSelector go to the first-range handlers. positionTrackBar,
 			// added further down, is a separate control with a different type.
-			this.firstRangeSelector2.RangeFromChanged += new DVDVideoSoft.Controls.RangeSelector.RangeFromChangedDelegate(this.OnFirstRangeFromChanged);
-			this.firstRangeSelector2.RangeToChanged += new DVDVideoSoft.Controls.RangeSelector.RangeToChangedDelegate(this.OnFirstRangeToChanged);
+			this.secondRangeSelector.RangeFromChanged += new DVDVideoSoft.Controls.RangeSelector.RangeFromChangedDelegate(this.OnSecondRangeFromChanged);
+			this.secondRangeSelector.RangeToChanged += new DVDVideoSoft.Controls.RangeSelector.RangeToChangedDelegate(this.OnSecondRangeToChanged);
 			// 
 			// framesTableLayoutPanel
 			// 
@@ -310,13 +310,13 @@ namespace Free3DVideoMaker
 			// framesContextMenu
 			// 
 			this.framesContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-									this.fileMenuItem,
-									this.editMenuItem,
-									this.helpMenuItem,
+									this.keepAspectRatioMenuItem,
+									this.alignCenterImagesMenuItem,
+									this.showFrameBordersMenuItem,
 									this.menuSeparator1,
-									this.enableRangeSyncMenuItem,
-									this.disableRangeSyncMenuItem,
-									this.resetRangesMenuItem,
+									this.firstSourceInformationMenuItem,
+									this.secondSourceInformationMenuItem,
+									this.outputInformationMenuItem,
 									this.menuSeparator2,
 									this.showAllFramesMenuItem,
 									this.showOutputFrameMenuItem,
@@ -332,55 +332,55 @@ namespace Free3DVideoMaker
 									this.copyScreenshotsMenuItem});
 			this.framesContextMenu.Name = ResourceHolder.Strings.GetString(5646);
 			resources.ApplyResources(this.framesContextMenu, ResourceHolder.Strings.GetString(5692));
-			// The menu's Opening event is handled by OnFormClosing. Opening passes
+			// The menu's Opening event is handled by OnFramesContextMenuOpening. Opening passes
 			// CancelEventArgs, so that handler can cancel the menu by setting Cancel.
-			this.framesContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.OnFormClosing);
+			this.framesContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.OnFramesContextMenuOpening);
 			// 
-			// fileMenuItem
+			// keepAspectRatioMenuItem
 			// 
-			this.fileMenuItem.CheckOnClick = true;
-			this.fileMenuItem.Name = ResourceHolder.Strings.GetString(5738);
-			resources.ApplyResources(this.fileMenuItem, ResourceHolder.Strings.GetString(5830));
-			this.fileMenuItem.Click += new System.EventHandler(this.OnFileMenuOpening);
+			this.keepAspectRatioMenuItem.CheckOnClick = true;
+			this.keepAspectRatioMenuItem.Name = ResourceHolder.Strings.GetString(5738);
+			resources.ApplyResources(this.keepAspectRatioMenuItem, ResourceHolder.Strings.GetString(5830));
+			this.keepAspectRatioMenuItem.Click += new System.EventHandler(this.OnKeepAspectRatioClicked);
 			// 
-			// editMenuItem
+			// alignCenterImagesMenuItem
 			// 
-			this.editMenuItem.CheckOnClick = true;
-			this.editMenuItem.Name = ResourceHolder.Strings.GetString(5922);
-			resources.ApplyResources(this.editMenuItem, ResourceHolder.Strings.GetString(5994));
-			this.editMenuItem.Click += new System.EventHandler(this.OnEditMenuOpening);
+			this.alignCenterImagesMenuItem.CheckOnClick = true;
+			this.alignCenterImagesMenuItem.Name = ResourceHolder.Strings.GetString(5922);
+			resources.ApplyResources(this.alignCenterImagesMenuItem, ResourceHolder.Strings.GetString(5994));
+			this.alignCenterImagesMenuItem.Click += new System.EventHandler(this.OnAlignCenterImagesClicked);
 			// 
-			// helpMenuItem
+			// showFrameBordersMenuItem
 			// 
-			this.helpMenuItem.Checked = true;
-			this.helpMenuItem.CheckOnClick = true;
-			this.helpMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.helpMenuItem.Name = ResourceHolder.Strings.GetString(6066);
-			resources.ApplyResources(this.helpMenuItem, ResourceHolder.Strings.GetString(6146));
-			this.helpMenuItem.Click += new System.EventHandler(this.OnHelpMenuOpening);
+			this.showFrameBordersMenuItem.Checked = true;
+			this.showFrameBordersMenuItem.CheckOnClick = true;
+			this.showFrameBordersMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
+			this.showFrameBordersMenuItem.Name = ResourceHolder.Strings.GetString(6066);
+			resources.ApplyResources(this.showFrameBordersMenuItem, ResourceHolder.Strings.GetString(6146));
+			this.showFrameBordersMenuItem.Click += new System.EventHandler(this.OnShowFrameBordersClicked);
 			// 
 			// menuSeparator1
 			// 
 			this.menuSeparator1.Name = ResourceHolder.Strings.GetString(6226);
 			resources.ApplyResources(this.menuSeparator1, ResourceHolder.Strings.GetString(6266));
 			// 
-			// enableRangeSyncMenuItem
+			// firstSourceInformationMenuItem
 			// 
-			this.enableRangeSyncMenuItem.Name = ResourceHolder.Strings.GetString(6306);
-			resources.ApplyResources(this.enableRangeSyncMenuItem, ResourceHolder.Strings.GetString(6382));
-			this.enableRangeSyncMenuItem.Click += new System.EventHandler(this.OnEnableRangeSyncClicked);
+			this.firstSourceInformationMenuItem.Name = ResourceHolder.Strings.GetString(6306);
+			resources.ApplyResources(this.firstSourceInformationMenuItem, ResourceHolder.Strings.GetString(6382));
+			this.firstSourceInformationMenuItem.Click += new System.EventHandler(this.OnFirstSourceInformationClicked);
 			// 
-			// disableRangeSyncMenuItem
+			// secondSourceInformationMenuItem
 			// 
-			this.disableRangeSyncMenuItem.Name = ResourceHolder.Strings.GetString(6458);
-			resources.ApplyResources(this.disableRangeSyncMenuItem, ResourceHolder.Strings.GetString(6536));
-			this.disableRangeSyncMenuItem.Click += new System.EventHandler(this.OnDisableRangeSyncClicked);
+			this.secondSourceInformationMenuItem.Name = ResourceHolder.Strings.GetString(6458);
+			resources.ApplyResources(this.secondSourceInformationMenuItem, ResourceHolder.Strings.GetString(6536));
+			this.secondSourceInformationMenuItem.Click += new System.EventHandler(this.OnSecondSourceInformationClicked);
 			// 
-			// resetRangesMenuItem
+			// outputInformationMenuItem
 			// 
-			this.resetRangesMenuItem.Name = ResourceHolder.Strings.GetString(6614);
-			resources.ApplyResources(this.resetRangesMenuItem, ResourceHolder.Strings.GetString(6694));
-			this.resetRangesMenuItem.Click += new System.EventHandler(this.OnResetRangesClicked);
+			this.outputInformationMenuItem.Name = ResourceHolder.Strings.GetString(6614);
+			resources.ApplyResources(this.outputInformationMenuItem, ResourceHolder.Strings.GetString(6694));
+			this.outputInformationMenuItem.Click += new System.EventHandler(this.OnOutputInformationClicked);
 			// 
 			// menuSeparator2
 			// 
@@ -510,76 +510,76 @@ namespace Free3DVideoMaker
 			this.menuSeparator4.Name = ResourceHolder.Strings.GetString(9386);
 			resources.ApplyResources(this.menuSeparator4, ResourceHolder.Strings.GetString(9426));
 			// 
-			// playInputButton
+			// playOutputButton
 			// 
-			resources.ApplyResources(this.playInputButton, ResourceHolder.Strings.GetString(9466));
-			this.playInputButton.Name = ResourceHolder.Strings.GetString(9502);
-			this.playInputButton.UseVisualStyleBackColor = true;
-			this.playInputButton.Click += new System.EventHandler(this.OnPlayInputClicked);
+			resources.ApplyResources(this.playOutputButton, ResourceHolder.Strings.GetString(9466));
+			this.playOutputButton.Name = ResourceHolder.Strings.GetString(9502);
+			this.playOutputButton.UseVisualStyleBackColor = true;
+			this.playOutputButton.Click += new System.EventHandler(this.OnPlayOutputClicked);
 			// 
 			// previewWorker
 			// 
 			this.previewWorker.WorkerSupportsCancellation = true;
 			this.previewWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.OnPreviewWorkerDoWork);
 			// 
-			// firstRangeSelector
+			// positionTrackBar
 			// 
-			resources.ApplyResources(this.firstRangeSelector, ResourceHolder.Strings.GetString(9538));
-			this.firstRangeSelector.AreaBorderColor = System.Drawing.Color.Gray;
+			resources.ApplyResources(this.positionTrackBar, ResourceHolder.Strings.GetString(9538));
+			this.positionTrackBar.AreaBorderColor = System.Drawing.Color.Gray;
 			// This selector is drawn differently from the other two: a track bar, AreaHeight 8,
 			// AreaOffset 0, a red thumb of radius 7 and no current-position marker. It only
 			// reports Position changes.
-			this.firstRangeSelector.AreaHeight = 8;
-			this.firstRangeSelector.AreaInternalColor = System.Drawing.Color.White;
-			this.firstRangeSelector.AreaOffset = 0;
-			this.firstRangeSelector.Editable = true;
+			this.positionTrackBar.AreaHeight = 8;
+			this.positionTrackBar.AreaInternalColor = System.Drawing.Color.White;
+			this.positionTrackBar.AreaOffset = 0;
+			this.positionTrackBar.Editable = true;
 			// A yellow intersection here, where the panel selectors use orange, keeps this track
 			// visually distinct.
-			this.firstRangeSelector.IntersectionColor = System.Drawing.Color.Yellow;
-			this.firstRangeSelector.IntersectionFrom = 0;
-			this.firstRangeSelector.IntersectionTo = 0;
-			this.firstRangeSelector.MarkerSize = 5;
-			this.firstRangeSelector.Maximum = 100;
-			this.firstRangeSelector.Minimum = 0;
-			this.firstRangeSelector.Name = ResourceHolder.Strings.GetString(9566);
-			this.firstRangeSelector.Position = 0;
-			this.firstRangeSelector.RangeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(148)))), ((int)(((byte)(255)))));
-			this.firstRangeSelector.RangeFrom = 0;
-			this.firstRangeSelector.RangeTo = 0;
-			this.firstRangeSelector.ShowCurrentPosMarker = false;
-			this.firstRangeSelector.ShowRangePos = true;
-			this.firstRangeSelector.ThumbColor = System.Drawing.Color.Red;
-			this.firstRangeSelector.ThumbRadius = 7;
-			this.firstRangeSelector.Type = DVDVideoSoft.Controls.RangeSelector.SliderType.RangeTrackBar;
+			this.positionTrackBar.IntersectionColor = System.Drawing.Color.Yellow;
+			this.positionTrackBar.IntersectionFrom = 0;
+			this.positionTrackBar.IntersectionTo = 0;
+			this.positionTrackBar.MarkerSize = 5;
+			this.positionTrackBar.Maximum = 100;
+			this.positionTrackBar.Minimum = 0;
+			this.positionTrackBar.Name = ResourceHolder.Strings.GetString(9566);
+			this.positionTrackBar.Position = 0;
+			this.positionTrackBar.RangeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(148)))), ((int)(((byte)(255)))));
+			this.positionTrackBar.RangeFrom = 0;
+			this.positionTrackBar.RangeTo = 0;
+			this.positionTrackBar.ShowCurrentPosMarker = false;
+			this.positionTrackBar.ShowRangePos = true;
+			this.positionTrackBar.ThumbColor = System.Drawing.Color.Red;
+			this.positionTrackBar.ThumbRadius = 7;
+			this.positionTrackBar.Type = DVDVideoSoft.Controls.RangeSelector.SliderType.RangeTrackBar;
 			// Dragging the thumb calls UpdatePreviewPosition on every position change, so that
 			// handler runs often while the user drags.
-			this.firstRangeSelector.PositionChanged += new DVDVideoSoft.Controls.RangeSelector.PositionChangedDelegate(this.UpdatePreviewPosition);
+			this.positionTrackBar.PositionChanged += new DVDVideoSoft.Controls.RangeSelector.PositionChangedDelegate(this.UpdatePreviewPosition);
 			// 
 			// Main
 			// 
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 			resources.ApplyResources(this, ResourceHolder.Strings.GetString(9594));
 			// Add order sets the z-order. Earlier controls end up in front of later ones where
-			// they overlap, so firstRangeSelector sits on top.
-			this.Controls.Add(this.firstRangeSelector);
+			// they overlap, so positionTrackBar sits on top.
+			this.Controls.Add(this.positionTrackBar);
 			this.Controls.Add(this.syncCheckBox);
 			this.Controls.Add(this.rangePanel);
 			this.Controls.Add(this.spareButton);
-			this.Controls.Add(this.playInputButton);
+			this.Controls.Add(this.playOutputButton);
 			this.Controls.Add(this.progressBar);
 			this.Controls.Add(this.statusLabel);
 			this.Controls.Add(this.optionsButton);
 			this.Controls.Add(this.anaglyphMethodComboBox);
-			this.Controls.Add(this.firstValueLabel);
-			this.Controls.Add(this.firstCaptionLabel);
-			this.Controls.Add(this.secondValueLabel);
-			this.Controls.Add(this.secondCaptionLabel);
-			this.Controls.Add(this.secondActionButton);
-			this.Controls.Add(this.firstActionButton);
-			this.Controls.Add(this.inputPathTextBox);
-			this.Controls.Add(this.browseButton);
-			this.Controls.Add(this.syncButton);
-			this.Controls.Add(this.thirdActionButton);
+			this.Controls.Add(this.firstSeparatorLabel);
+			this.Controls.Add(this.outputCaptionLabel);
+			this.Controls.Add(this.secondSeparatorLabel);
+			this.Controls.Add(this.anaglyphMethodLabel);
+			this.Controls.Add(this.browseOutputButton);
+			this.Controls.Add(this.swapSourcesButton);
+			this.Controls.Add(this.outputPathTextBox);
+			this.Controls.Add(this.convertButton);
+			this.Controls.Add(this.openSecondButton);
+			this.Controls.Add(this.openFirstButton);
 			this.Name = ResourceHolder.Strings.GetString(9608);
 			// The size grip is shown because the form can be resized. Resize and ResizeEnd are
 			// both handled below.

@@ -23,30 +23,30 @@ namespace Free3DVideoMaker
         private System.Windows.Forms.Label statusLabel;
         private System.Windows.Forms.Button optionsButton;
         private System.Windows.Forms.ComboBox anaglyphMethodComboBox;
-        private System.Windows.Forms.Label firstCaptionLabel;
-        private System.Windows.Forms.Label secondCaptionLabel;
-        private System.Windows.Forms.Label firstValueLabel;
-        private System.Windows.Forms.Label secondValueLabel;
-        private System.Windows.Forms.Button secondActionButton;
-        private System.Windows.Forms.Button firstActionButton;
-        private System.Windows.Forms.TextBox inputPathTextBox;
-        private System.Windows.Forms.Button browseButton;
-        private System.Windows.Forms.Button syncButton;
-        private System.Windows.Forms.Button thirdActionButton;
+        private System.Windows.Forms.Label outputCaptionLabel;
+        private System.Windows.Forms.Label anaglyphMethodLabel;
+        private System.Windows.Forms.Label firstSeparatorLabel;
+        private System.Windows.Forms.Label secondSeparatorLabel;
+        private System.Windows.Forms.Button browseOutputButton;
+        private System.Windows.Forms.Button swapSourcesButton;
+        private System.Windows.Forms.TextBox outputPathTextBox;
+        private System.Windows.Forms.Button convertButton;
+        private System.Windows.Forms.Button openSecondButton;
+        private System.Windows.Forms.Button openFirstButton;
         private System.Windows.Forms.Panel rangePanel;
         private System.Windows.Forms.Label firstRangeLabel;
         private System.Windows.Forms.Label secondRangeLabel;
+        private DVDVideoSoft.Controls.RangeSelector firstRangeSelector;
         private DVDVideoSoft.Controls.RangeSelector secondRangeSelector;
-        private DVDVideoSoft.Controls.RangeSelector firstRangeSelector2;
         private System.Windows.Forms.TableLayoutPanel framesTableLayoutPanel;
         private System.Windows.Forms.ContextMenuStrip framesContextMenu;
-        private System.Windows.Forms.ToolStripMenuItem fileMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem editMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem helpMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem keepAspectRatioMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem alignCenterImagesMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem showFrameBordersMenuItem;
         private System.Windows.Forms.ToolStripSeparator menuSeparator1;
-        private System.Windows.Forms.ToolStripMenuItem enableRangeSyncMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem disableRangeSyncMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem resetRangesMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem firstSourceInformationMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem secondSourceInformationMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem outputInformationMenuItem;
         private System.Windows.Forms.ToolStripSeparator menuSeparator2;
         private System.Windows.Forms.ToolStripMenuItem showAllFramesMenuItem;
         private System.Windows.Forms.ToolStripMenuItem showOutputFrameMenuItem;
@@ -68,9 +68,9 @@ namespace Free3DVideoMaker
         private System.Windows.Forms.SaveFileDialog saveFileDialog;
         private System.Windows.Forms.CheckBox syncCheckBox;
         private System.Windows.Forms.ToolStripSeparator menuSeparator4;
-        private System.Windows.Forms.Button playInputButton;
+        private System.Windows.Forms.Button playOutputButton;
         private System.ComponentModel.BackgroundWorker previewWorker;
-        private DVDVideoSoft.Controls.RangeSelector firstRangeSelector;
+        private DVDVideoSoft.Controls.RangeSelector positionTrackBar;
 
         private readonly VDWrapper videoEngine;
         private readonly IntervalProcessor intervalProcessor;
@@ -88,20 +88,20 @@ namespace Free3DVideoMaker
         /// <summary>
         /// The output file's path (the path text box).
         /// </summary>
-        private string inputFilePath;
+        private string outputFilePath;
         /// <summary>
         /// Keep the frames' aspect ratio.
         /// </summary>
-        private bool isOutputLocked;
+        private bool keepFrameAspectRatio;
         private bool alignCenterImages;
         /// <summary>
         /// Show frame borders.
         /// </summary>
-        private bool isPreviewActive;
+        private bool showFrameBorders;
         /// <summary>
         /// The sources are swapped: the first source shows on the second side.
         /// </summary>
-        private bool hasPendingRangeChange;
+        private bool areSourcesSwapped;
         private bool isFrameSyncChecked;
         private VideoFramesDisplayMethodType framesDisplayMethod;
         private bool usePreviousMainWindowPosition;
@@ -134,8 +134,8 @@ namespace Free3DVideoMaker
             secondAudioStreams = new List<VDInteropDefs.AudioStreamOptions>();
             firstFilePath = "";
             lastSecondInputFile = "";
-            inputFilePath = "";
-            isPreviewActive = true;
+            outputFilePath = "";
+            showFrameBorders = true;
             framesDisplayMethod = VideoFramesDisplayMethodType.DisplayAll;
             locMgr = new LocalizationManager();
             InitializeControls();
@@ -173,9 +173,9 @@ namespace Free3DVideoMaker
         private void OnMainLoad(object sender, EventArgs e)
         {
             SettingsManager settings = SettingsManager.GetInstance();
-            isOutputLocked = settings.GetProperty(SettingsKeysFx.KEEP_ASPECT_RATIO, false);
+            keepFrameAspectRatio = settings.GetProperty(SettingsKeysFx.KEEP_ASPECT_RATIO, false);
             alignCenterImages = settings.GetProperty(SettingsKeysFx.ALIGN_CENTER_IMAGES, false);
-            isPreviewActive = settings.GetProperty(SettingsKeysFx.SHOW_FRAME_BORDERS, true);
+            showFrameBorders = settings.GetProperty(SettingsKeysFx.SHOW_FRAME_BORDERS, true);
             usePreviousMainWindowPosition = settings.GetProperty(SettingsKeysFx.USE_PREVIOUS_WINDOW_POSITION, false);
             openLastInputFilesAtStart = settings.GetProperty(SettingsKeysFx.OPEN_LAST_FILES_AT_START, false);
             if (usePreviousMainWindowPosition)
@@ -191,14 +191,14 @@ namespace Free3DVideoMaker
                     Bounds = bounds;
                 }
             }
-            fileMenuItem.Checked = isOutputLocked;
-            editMenuItem.Checked = alignCenterImages;
-            helpMenuItem.Checked = isPreviewActive;
+            keepAspectRatioMenuItem.Checked = keepFrameAspectRatio;
+            alignCenterImagesMenuItem.Checked = alignCenterImages;
+            showFrameBordersMenuItem.Checked = showFrameBorders;
 
             try
             {
                 videoEngine.Start();
-                MainFormHelper.UpdateVideoDubKeepAspectRatio(videoEngine, isOutputLocked);
+                MainFormHelper.UpdateVideoDubKeepAspectRatio(videoEngine, keepFrameAspectRatio);
                 string compressorName = settings.GetProperty(SettingsKeysFx.COMPRESSOR_NAME, "");
                 if (!String.IsNullOrEmpty(compressorName))
                     compressorOptions = videoEngine.GetCompressorByName(compressorName);
@@ -220,7 +220,7 @@ namespace Free3DVideoMaker
             anaglyphMethodComboBox.Enabled = videoEngine.IsStarted();
             SetSourceControlsEnabled(false, false);
             RefreshFrameBorders();
-            UpdateSyncButton();
+            UpdateOpenSecondButton();
             UpdateControlStates();
             if (openLastInputFilesAtStart)
             {
@@ -259,9 +259,9 @@ namespace Free3DVideoMaker
             }
 
             SettingsManager settings = SettingsManager.GetInstance();
-            settings.SetProperty(SettingsKeysFx.KEEP_ASPECT_RATIO, isOutputLocked);
+            settings.SetProperty(SettingsKeysFx.KEEP_ASPECT_RATIO, keepFrameAspectRatio);
             settings.SetProperty(SettingsKeysFx.ALIGN_CENTER_IMAGES, alignCenterImages);
-            settings.SetProperty(SettingsKeysFx.SHOW_FRAME_BORDERS, isPreviewActive);
+            settings.SetProperty(SettingsKeysFx.SHOW_FRAME_BORDERS, showFrameBorders);
             settings.SetProperty(SettingsKeysFx.USE_PREVIOUS_WINDOW_POSITION, usePreviousMainWindowPosition);
             settings.SetProperty(SettingsKeysFx.OPEN_LAST_FILES_AT_START, openLastInputFilesAtStart);
             settings.SetProperty(SettingsKeysFx.COMPRESSOR_NAME, compressorOptions.name);
@@ -309,7 +309,7 @@ namespace Free3DVideoMaker
         /// <summary>
         /// Opens a source into the second slot.
         /// </summary>
-        private void OnSyncClicked(object sender, EventArgs e)
+        private void OnOpenSecondClicked(object sender, EventArgs e)
         {
             isOpeningSecondSource = true;
             openFileDialog.ShowDialog(this);
@@ -318,7 +318,7 @@ namespace Free3DVideoMaker
         /// <summary>
         /// Opens a source into the first slot.
         /// </summary>
-        private void OnThirdActionClicked(object sender, EventArgs e)
+        private void OnOpenFirstClicked(object sender, EventArgs e)
         {
             isOpeningSecondSource = false;
             openFileDialog.ShowDialog(this);
@@ -347,14 +347,9 @@ namespace Free3DVideoMaker
             }
         }
 
-        private void OnFirstRangeFromChanged(out string rangeText)
+        private void OnSecondRangeFromChanged(out string rangeText)
         {
-            ApplyRangeChange(firstRangeSelector2, true, out rangeText);
-        }
-
-        private void OnFirstRangeToChanged(out string rangeText)
-        {
-            ApplyRangeChange(firstRangeSelector2, false, out rangeText);
+            ApplyRangeChange(secondRangeSelector, true, out rangeText);
         }
 
         private void OnSecondRangeToChanged(out string rangeText)
@@ -362,9 +357,14 @@ namespace Free3DVideoMaker
             ApplyRangeChange(secondRangeSelector, false, out rangeText);
         }
 
+        private void OnFirstRangeToChanged(out string rangeText)
+        {
+            ApplyRangeChange(firstRangeSelector, false, out rangeText);
+        }
+
         /// <summary>
-        /// The model of BuildRangeText for the other ends: the moved end goes into the interval of
-        /// the source the selector shows (secondRangeSelector shows the first source unless the
+        /// The model of OnFirstRangeFromChanged for the other ends: the moved end goes into the interval of
+        /// the source the selector shows (firstRangeSelector shows the first source unless the
         /// sources are swapped), and the engine gets the new frames when the interval is valid.
         /// </summary>
         private void ApplyRangeChange(RangeSelector selector, bool isRangeFrom, out string rangeText)
@@ -377,7 +377,7 @@ namespace Free3DVideoMaker
 
             UpdateHintToolTip(false);
 
-            bool isFirstSource = (selector == secondRangeSelector) != hasPendingRangeChange;
+            bool isFirstSource = (selector == firstRangeSelector) != areSourcesSwapped;
             FrameInterval interval = isFirstSource ? firstInterval : secondInterval;
             if (isRangeFrom)
                 interval.StartFrame = frame;
@@ -397,7 +397,7 @@ namespace Free3DVideoMaker
             if (selector.Position > selector.RangeTo)
                 selector.Position = selector.RangeTo;
 
-            RefreshVideoFrames(hasPendingRangeChange, hasPendingRangeChange);
+            RefreshVideoFrames(areSourcesSwapped, areSourcesSwapped);
         }
 
         /// <summary>
@@ -437,17 +437,17 @@ namespace Free3DVideoMaker
             }
 
             ComponentResourceManager resources = new ComponentResourceManager(typeof(Main));
-            browseButton.Text = resources.GetString(ResourceHolder.Strings.GetString(4954) + ".Text");
+            convertButton.Text = resources.GetString(ResourceHolder.Strings.GetString(4954) + ".Text");
             progressBar.Visible = false;
             statusLabel.Text = e.Error == null ? String.Format(CultureInfo.CurrentCulture, "{0} 100%", ResM.GetString(ResIDs.ID_STR_VIEWING)) : "";
 
-            MainFormHelper.CreateVideoFrames(videoEngine, hasPendingRangeChange, firstFramePictureBox, secondFramePictureBox, outputFramePictureBox);
+            MainFormHelper.CreateVideoFrames(videoEngine, areSourcesSwapped, firstFramePictureBox, secondFramePictureBox, outputFramePictureBox);
             ApplyFirstSourceFrames();
             ApplySecondSourceFrames();
             if (settingsChanged)
             {
                 settingsChanged = false;
-                MainFormHelper.UpdateVideoDubKeepAspectRatio(videoEngine, isOutputLocked);
+                MainFormHelper.UpdateVideoDubKeepAspectRatio(videoEngine, keepFrameAspectRatio);
             }
             RefreshFrameBorders();
             UpdateControlStates();
@@ -474,10 +474,10 @@ namespace Free3DVideoMaker
                 Thread.Sleep((int)(1000 / frameRate));
                 Invoke((MethodInvoker)delegate
                 {
-                    if (previewWorker.CancellationPending || !videoEngine.IsStarted() || !videoEngine.IsAnyMediaFilesOpened() || firstRangeSelector.Position >= firstRangeSelector.Maximum)
+                    if (previewWorker.CancellationPending || !videoEngine.IsStarted() || !videoEngine.IsAnyMediaFilesOpened() || positionTrackBar.Position >= positionTrackBar.Maximum)
                         playing = false;
                     else
-                        firstRangeSelector.Position++;
+                        positionTrackBar.Position++;
                 });
             }
         }
@@ -510,9 +510,9 @@ namespace Free3DVideoMaker
         private void SetSourceControlsEnabled(bool rangesEnabled, bool positionEnabled)
         {
             bool isAnyOpened = videoEngine.IsStarted() && videoEngine.IsAnyMediaFilesOpened();
+            firstRangeSelector.Enabled = rangesEnabled && isAnyOpened;
             secondRangeSelector.Enabled = rangesEnabled && isAnyOpened;
-            firstRangeSelector2.Enabled = rangesEnabled && isAnyOpened;
-            firstRangeSelector.Enabled = positionEnabled && isAnyOpened;
+            positionTrackBar.Enabled = positionEnabled && isAnyOpened;
         }
 
         /// <summary>
@@ -525,12 +525,12 @@ namespace Free3DVideoMaker
                 return;
 
             FrameInterval shown = intervalProcessor.GetResultIntervalToDisplay(firstInterval, secondInterval);
-            firstRangeSelector.Minimum = 0;
-            firstRangeSelector.Maximum = shown != null ? (int)shown.EndFrame : 0;
-            if (firstRangeSelector.Position > firstRangeSelector.Maximum)
-                firstRangeSelector.Position = firstRangeSelector.Maximum;
+            positionTrackBar.Minimum = 0;
+            positionTrackBar.Maximum = shown != null ? (int)shown.EndFrame : 0;
+            if (positionTrackBar.Position > positionTrackBar.Maximum)
+                positionTrackBar.Position = positionTrackBar.Maximum;
 
-            int position = firstRangeSelector.Position;
+            int position = positionTrackBar.Position;
             RequestVideoFramesAt(exactFrame, forceUpdate, firstInterval.StartFrame + position);
             UpdatePositionIndicator(position);
             RepaintPreviews(forceUpdate);
@@ -542,8 +542,8 @@ namespace Free3DVideoMaker
         /// </summary>
         private void UpdatePositionIndicator(int position)
         {
-            RangeSelector firstSourceSelector = hasPendingRangeChange ? firstRangeSelector2 : secondRangeSelector;
-            RangeSelector secondSourceSelector = hasPendingRangeChange ? secondRangeSelector : firstRangeSelector2;
+            RangeSelector firstSourceSelector = areSourcesSwapped ? secondRangeSelector : firstRangeSelector;
+            RangeSelector secondSourceSelector = areSourcesSwapped ? firstRangeSelector : secondRangeSelector;
             if (firstInterval.IsValidInterval())
                 firstSourceSelector.Position = (int)firstInterval.AdjustFrame(firstInterval.StartFrame + position);
             if (secondInterval.IsValidInterval())
@@ -552,7 +552,7 @@ namespace Free3DVideoMaker
 
         private void SetFramePosition(long position)
         {
-            firstRangeSelector.Position = (int)position;
+            positionTrackBar.Position = (int)position;
             RefreshVideoFrames(false, false);
         }
     }

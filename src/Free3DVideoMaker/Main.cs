@@ -18,7 +18,7 @@ namespace Free3DVideoMaker
     {
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ApplyFirstSourceState(bool alignCenter)
+        private void SetAlignCenterImages(bool alignCenter)
         {
             if (!videoEngine.IsStarted())
             {
@@ -26,7 +26,7 @@ namespace Free3DVideoMaker
             }
             // Centre alignment only matters while output is locked; ResetFrameSizes passes it to
             // the engine only when both are true.
-            if (!isOutputLocked)
+            if (!keepFrameAspectRatio)
             {
                 return;
             }
@@ -43,18 +43,18 @@ namespace Free3DVideoMaker
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void UpdatePreviewState(bool active)
+        private void SetShowFrameBorders(bool active)
         {
             if (!videoEngine.IsStarted())
             {
                 return;
             }
             // Returning when nothing changed skips the border update and repaint.
-            if (isPreviewActive == active)
+            if (showFrameBorders == active)
             {
                 return;
             }
-            isPreviewActive = active;
+            showFrameBorders = active;
             MainFormHelper.UpdateVideoFramesBorderStyles(
                 videoEngine,
                 firstFramePictureBox,
@@ -62,7 +62,7 @@ namespace Free3DVideoMaker
                 outputFramePictureBox,
                 videoEngine.IsFirstMediaFileOpened() && videoEngine.IsSecondMediaFileOpened(),
                 active,
-                hasPendingRangeChange);
+                areSourcesSwapped);
             RefreshFrameTable();
             ResetFrameSizes();
             RepaintPreviews(true);
@@ -85,12 +85,12 @@ namespace Free3DVideoMaker
             {
                 // The first source also drives the output frame size, so the output is resized
                 // only when the first source is open.
-                videoEngine.ResetInputVideoFrameSizeFromFirstSrc(firstFramePictureBox.Size, isOutputLocked && alignCenterImages);
-                videoEngine.ResetOutputVideoFrameSize(outputFramePictureBox.Size, isOutputLocked && alignCenterImages);
+                videoEngine.ResetInputVideoFrameSizeFromFirstSrc(firstFramePictureBox.Size, keepFrameAspectRatio && alignCenterImages);
+                videoEngine.ResetOutputVideoFrameSize(outputFramePictureBox.Size, keepFrameAspectRatio && alignCenterImages);
             }
             if (videoEngine.IsSecondMediaFileOpened())
             {
-                videoEngine.ResetInputVideoFrameSizeFromSecondSrc(secondFramePictureBox.Size, isOutputLocked && alignCenterImages);
+                videoEngine.ResetInputVideoFrameSizeFromSecondSrc(secondFramePictureBox.Size, keepFrameAspectRatio && alignCenterImages);
             }
         }
 
@@ -108,8 +108,8 @@ namespace Free3DVideoMaker
                 secondFramePictureBox,
                 outputFramePictureBox,
                 videoEngine.IsFirstMediaFileOpened() && videoEngine.IsSecondMediaFileOpened(),
-                isPreviewActive,
-                hasPendingRangeChange);
+                showFrameBorders,
+                areSourcesSwapped);
             // Order matters: the frame table is rebuilt before sizes are reset and previews
             // repainted from it.
             RefreshFrameTable();
@@ -256,7 +256,7 @@ namespace Free3DVideoMaker
             videoEngine.CloseFirstMediaFile();
             // A pending range change is discarded because its source range is gone. The selected
             // range itself is kept so a later open can reuse it.
-            hasPendingRangeChange = false;
+            areSourcesSwapped = false;
             intervalProcessor.IntervalFromFirstSource.Clear();
             if (updateControls)
             {
@@ -387,7 +387,7 @@ namespace Free3DVideoMaker
             // Playback stops before closing, for the same reason as in CloseFirstFile.
             SetPlaybackState(false);
             videoEngine.CloseSecondMediaFile();
-            hasPendingRangeChange = false;
+            areSourcesSwapped = false;
             intervalProcessor.IntervalFromSecondSource.Clear();
             lastSecondInputFile = "";
             if (updateControls)
@@ -427,10 +427,10 @@ namespace Free3DVideoMaker
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void UpdateSyncButton()
+        private void UpdateOpenSecondButton()
         {
             // The sync button is usable only while frame sync is off.
-            syncButton.Enabled = !isFrameSyncChecked;
+            openSecondButton.Enabled = !isFrameSyncChecked;
         }
     }
 }

@@ -15,51 +15,51 @@ namespace Free3DVideoMaker
         {
             // These flags start from the state with nothing loaded. The checks below only widen or
             // narrow them, and every control is set once at the end.
-            var isDualSourceEnabled = false;
             var isSwapEnabled = false;
-            var isBrowseEnabled = false;
-            var isPlaybackEnabled = true;
+            var isPlayEnabled = false;
+            var isConvertEnabled = false;
+            var isOpenFirstEnabled = true;
             // The sync button stays disabled while frame sync is checked. It can be turned off
             // further below but is never turned back on.
-            var isSyncButtonEnabled = !isFrameSyncChecked;
+            var isOpenSecondEnabled = !isFrameSyncChecked;
             var isSyncCheckBoxEnabled = true;
-            var isOutputEnabled = true;
+            var isBrowseEnabled = true;
 
-            if (!VDWrapper.IsStringEmpty(inputFilePath) && VDWrapper.FileExists(inputFilePath))
+            if (!VDWrapper.IsStringEmpty(outputFilePath) && VDWrapper.FileExists(outputFilePath))
             {
-                isSwapEnabled = true;
+                isPlayEnabled = true;
             }
 
             if (!videoEngine.IsStarted())
             {
-                isPlaybackEnabled = false;
-                isSyncButtonEnabled = false;
+                isOpenFirstEnabled = false;
+                isOpenSecondEnabled = false;
             }
             else if (videoEngine.IsBothMediaFilesOpened())
             {
-                isBrowseEnabled = true;
+                isConvertEnabled = true;
 
                 // A media file conversion turns off swapping, playback and every sync control,
                 // even when both files are open.
                 if (GetCurrentAction() != ActionType.MediaFileConversion)
                 {
-                    isDualSourceEnabled = true;
+                    isSwapEnabled = true;
                 }
                 else
                 {
-                    isSwapEnabled = false;
-                    isPlaybackEnabled = false;
-                    isSyncButtonEnabled = false;
+                    isPlayEnabled = false;
+                    isOpenFirstEnabled = false;
+                    isOpenSecondEnabled = false;
                     isSyncCheckBoxEnabled = false;
                 }
             }
 
-            SetControlEnabled(firstActionButton, isDualSourceEnabled);
-            SetControlEnabled(playInputButton, isSwapEnabled);
-            SetControlEnabled(thirdActionButton, isPlaybackEnabled);
-            SetControlEnabled(syncButton, isSyncButtonEnabled);
-            SetControlEnabled(browseButton, isBrowseEnabled);
-            SetControlEnabled(secondActionButton, isOutputEnabled);
+            SetControlEnabled(swapSourcesButton, isSwapEnabled);
+            SetControlEnabled(playOutputButton, isPlayEnabled);
+            SetControlEnabled(openFirstButton, isOpenFirstEnabled);
+            SetControlEnabled(openSecondButton, isOpenSecondEnabled);
+            SetControlEnabled(convertButton, isConvertEnabled);
+            SetControlEnabled(browseOutputButton, isBrowseEnabled);
             SetControlEnabled(syncCheckBox, isSyncCheckBoxEnabled);
         }
 
@@ -101,12 +101,12 @@ namespace Free3DVideoMaker
             SetToolTipShowAlways(hintToolTip, true);
             // The tooltip is placed 15 pixels to the left of the second selector's range position
             // and 82 pixels above it. It shows for 10000 milliseconds.
-            ShowToolTip(hintToolTip, StringResources.HintString, secondRangeSelector, (int)secondRangeSelector.GetRangePositions().X - 15, -82, 10000);
+            ShowToolTip(hintToolTip, StringResources.HintString, firstRangeSelector, (int)firstRangeSelector.GetRangePositions().X - 15, -82, 10000);
             isHintShown = true;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ShowFileInformation(bool isFirstSource)
+        private void ShowSourceInformation(bool isFirstSource)
         {
             if (!videoEngine.IsStarted())
             {
@@ -118,7 +118,7 @@ namespace Free3DVideoMaker
             // A true first-source request while swapped shows the second file, and the other way
             // round. The result is that the dialog always describes the file on the side the user
             // clicked.
-            if (isFirstSource != hasPendingRangeChange)
+            if (isFirstSource != areSourcesSwapped)
             {
                 if (videoEngine.IsFirstMediaFileOpened())
                 {
@@ -143,7 +143,7 @@ namespace Free3DVideoMaker
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void PrepareFileInformationForm()
+        private void ShowOutputInformation()
         {
             if (!videoEngine.IsStarted())
             {
@@ -171,7 +171,7 @@ namespace Free3DVideoMaker
                     videoOptions.codec.desc = compressorOptions.desc;
                 }
 
-                form.FileName = inputFilePath;
+                form.FileName = outputFilePath;
                 // The interval shown is the combined result of both sources, not the first
                 // source's interval alone.
                 form.VideoFrameInterval = intervalProcessor.GetResultIntervalToDisplay(firstInterval, secondInterval);
@@ -199,7 +199,7 @@ namespace Free3DVideoMaker
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SyncVideoFramesPosition()
+        private void SwapSources()
         {
             if (!videoEngine.IsStarted())
             {
@@ -213,13 +213,13 @@ namespace Free3DVideoMaker
 
             // Each call flips the swap state, so calling this twice returns the sources to their
             // original order. Every step below reads the new value of the flag.
-            hasPendingRangeChange = !hasPendingRangeChange;
+            areSourcesSwapped = !areSourcesSwapped;
             UpdateHintToolTip(false);
             // The frames are destroyed and rebuilt around the engine's swap setting, so that the
             // picture boxes are bound to the sources in their new order.
             MainFormHelper.DestroyVideoFrames(videoEngine);
-            videoEngine.SetIsSwap3DVideoSources(hasPendingRangeChange);
-            MainFormHelper.CreateVideoFrames(videoEngine, hasPendingRangeChange, firstFramePictureBox, secondFramePictureBox, outputFramePictureBox);
+            videoEngine.SetIsSwap3DVideoSources(areSourcesSwapped);
+            MainFormHelper.CreateVideoFrames(videoEngine, areSourcesSwapped, firstFramePictureBox, secondFramePictureBox, outputFramePictureBox);
             // A frame is requested before the range selectors are rebuilt and again at the end, so
             // the preview shows the current position both before and after the positions move.
             videoEngine.RequestInputVideoFrameExFromFirstSrc(true, true, videoEngine.GetCurrentInputVideoFrameFromFirstSrc());
@@ -228,36 +228,36 @@ namespace Free3DVideoMaker
             // This captures the offset within the first selector before the two dependent
             // selectors are moved. Each target becomes that source's start frame plus this offset,
             // e.g. start 120 and offset 30 give 150.
-            var position = firstRangeSelector.Position;
+            var position = positionTrackBar.Position;
             var firstResultInterval = intervalProcessor.GetResultIntervalForFirstSource(firstInterval, secondInterval);
             var secondResultInterval = intervalProcessor.GetResultIntervalForSecondSource(firstInterval, secondInterval);
 
             // When swapped, each source's start frame goes to the selector that now shows that
             // source. When not swapped, the assignments cross over.
-            if (hasPendingRangeChange)
+            if (areSourcesSwapped)
             {
                 if (videoEngine.IsFirstMediaFileOpened())
                 {
                     // The start from the result interval is used when one exists. Otherwise the
                     // raw interval's start is used. The cast to int narrows a long frame number.
-                    firstRangeSelector2.Position = (int)(firstResultInterval != null ? firstResultInterval.StartFrame : firstInterval.StartFrame) + position;
+                    secondRangeSelector.Position = (int)(firstResultInterval != null ? firstResultInterval.StartFrame : firstInterval.StartFrame) + position;
                 }
 
                 if (videoEngine.IsSecondMediaFileOpened())
                 {
-                    secondRangeSelector.Position = (int)(secondResultInterval != null ? secondResultInterval.StartFrame : secondInterval.StartFrame) + position;
+                    firstRangeSelector.Position = (int)(secondResultInterval != null ? secondResultInterval.StartFrame : secondInterval.StartFrame) + position;
                 }
             }
             else
             {
                 if (videoEngine.IsFirstMediaFileOpened())
                 {
-                    secondRangeSelector.Position = (int)(firstResultInterval != null ? firstResultInterval.StartFrame : firstInterval.StartFrame) + position;
+                    firstRangeSelector.Position = (int)(firstResultInterval != null ? firstResultInterval.StartFrame : firstInterval.StartFrame) + position;
                 }
 
                 if (videoEngine.IsSecondMediaFileOpened())
                 {
-                    firstRangeSelector2.Position = (int)(secondResultInterval != null ? secondResultInterval.StartFrame : secondInterval.StartFrame) + position;
+                    secondRangeSelector.Position = (int)(secondResultInterval != null ? secondResultInterval.StartFrame : secondInterval.StartFrame) + position;
                 }
             }
 
@@ -266,15 +266,15 @@ namespace Free3DVideoMaker
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void UpdateSwapFlagOption()
+        private void UpdatePlayOutputButton()
         {
             // The control is enabled first and then disabled for an invalid path. The end result
             // depends only on whether the path is valid.
-            SetControlEnabled(playInputButton, true);
+            SetControlEnabled(playOutputButton, true);
 
-            if (!VDWrapper.FileExists(inputFilePath))
+            if (!VDWrapper.FileExists(outputFilePath))
             {
-                SetControlEnabled(playInputButton, false);
+                SetControlEnabled(playOutputButton, false);
             }
         }
 
@@ -340,12 +340,12 @@ namespace Free3DVideoMaker
             // The guard compares against the current value, so repeated calls with the same value
             // cost nothing. The table is rebuilt before the sizes are reset, and the repaint comes
             // last.
-            if (isOutputLocked == keepAspectRatio)
+            if (keepFrameAspectRatio == keepAspectRatio)
             {
                 return;
             }
 
-            isOutputLocked = keepAspectRatio;
+            keepFrameAspectRatio = keepAspectRatio;
             MainFormHelper.UpdateVideoDubKeepAspectRatio(videoEngine, keepAspectRatio);
             RefreshFrameTable();
             ResetFrameSizes();
@@ -361,7 +361,7 @@ namespace Free3DVideoMaker
             }
 
             // The last pair of dimensions is taken from the first source's stream options.
-            MainFormHelper.UpdateTableWithVideoFrames(framesTableLayoutPanel, firstFramePictureBox, secondFramePictureBox, outputFramePictureBox, framesDisplayMethod, isOutputLocked, alignCenterImages, videoEngine.IsFirstMediaFileOpened(), videoEngine.IsSecondMediaFileOpened(), videoEngine.IsFirstMediaFileOpened() || videoEngine.IsSecondMediaFileOpened(), firstVideoStreamOptions.width, firstVideoStreamOptions.height, secondVideoStreamOptions.width, secondVideoStreamOptions.height, firstVideoStreamOptions.width, firstVideoStreamOptions.height);
+            MainFormHelper.UpdateTableWithVideoFrames(framesTableLayoutPanel, firstFramePictureBox, secondFramePictureBox, outputFramePictureBox, framesDisplayMethod, keepFrameAspectRatio, alignCenterImages, videoEngine.IsFirstMediaFileOpened(), videoEngine.IsSecondMediaFileOpened(), videoEngine.IsFirstMediaFileOpened() || videoEngine.IsSecondMediaFileOpened(), firstVideoStreamOptions.width, firstVideoStreamOptions.height, secondVideoStreamOptions.width, secondVideoStreamOptions.height, firstVideoStreamOptions.width, firstVideoStreamOptions.height);
         }
     }
 }
