@@ -78,8 +78,8 @@ namespace Free3DVideoMaker
                     if (!firstRangeSelector.ShowCurrentPosMarker)
                         firstRangeSelector.ShowCurrentPosMarker = true;
 
-                    // With no pending change, the first source's interval drives
-                    // firstRangeSelector and its handlers. The pending branch
+                    // With the sources in order, the first source's interval drives
+                    // firstRangeSelector and its handlers. The swapped branch
                     // pairs it with secondRangeSelector instead.
                     firstRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(OnFirstRangeFromChanged);
                     firstRangeSelector.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(OnFirstRangeToChanged);

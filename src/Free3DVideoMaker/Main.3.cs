@@ -161,7 +161,7 @@ namespace Free3DVideoMaker
 
         /// <summary>
         /// The anaglyph method is passed to the engine only once it has started, but previews are
-        /// requested either way at the first range selector position.
+        /// requested either way at the position track bar's position.
         /// </summary>
         private void OnAnaglyphMethodChanged(object sender, EventArgs e)
         {
@@ -410,7 +410,7 @@ namespace Free3DVideoMaker
                     ApplyFirstSourceFrames();
             }
 
-            // Keeps the second selector position from falling below the start of its range.
+            // Keeps the first selector's position from falling below the start of its range.
             if (firstRangeSelector.Position < firstRangeSelector.RangeFrom)
             {
                 firstRangeSelector.Position = firstRangeSelector.RangeFrom;

@@ -182,8 +182,6 @@ namespace Free3DVideoMaker
 			resources.ApplyResources(this.convertButton, ResourceHolder.Strings.GetString(4954));
 			this.convertButton.Name = ResourceHolder.Strings.GetString(4984);
 			this.convertButton.UseVisualStyleBackColor = true;
-			// The browse button runs OnConvertClicked, not a file picker. Keep this wiring in mind
-			// before moving either handler.
 			this.convertButton.Click += new System.EventHandler(this.OnConvertClicked);
 			// 
 			// openSecondButton
@@ -259,8 +257,8 @@ namespace Free3DVideoMaker
 			this.firstRangeSelector.ThumbColor = System.Drawing.Color.Gray;
 			this.firstRangeSelector.ThumbRadius = 1;
 			this.firstRangeSelector.Type = DVDVideoSoft.Controls.RangeSelector.SliderType.RangeSelector;
-			// Moving the start of the second range calls OnFirstRangeFromChanged. Moving its end calls
-			// OnFirstRangeToChanged. The first range has its own pair of handlers.
+			// Moving the start of the first range calls OnFirstRangeFromChanged. Moving its end calls
+			// OnFirstRangeToChanged. The second range has its own pair of handlers.
 			this.firstRangeSelector.RangeFromChanged += new DVDVideoSoft.Controls.RangeSelector.RangeFromChangedDelegate(this.OnFirstRangeFromChanged);
 			this.firstRangeSelector.RangeToChanged += new DVDVideoSoft.Controls.RangeSelector.RangeToChangedDelegate(this.OnFirstRangeToChanged);
 			// 
@@ -289,7 +287,7 @@ namespace Free3DVideoMaker
 			this.secondRangeSelector.ThumbColor = System.Drawing.Color.Gray;
 			this.secondRangeSelector.ThumbRadius = 1;
 			this.secondRangeSelector.Type = DVDVideoSoft.Controls.RangeSelector.SliderType.RangeSelector;
-			// Changes on secondRangeSelector go to the first-range handlers. positionTrackBar,
+			// Changes on secondRangeSelector go to the second-range handlers. positionTrackBar,
 			// added further down, is a separate control with a different type.
 			this.secondRangeSelector.RangeFromChanged += new DVDVideoSoft.Controls.RangeSelector.RangeFromChangedDelegate(this.OnSecondRangeFromChanged);
 			this.secondRangeSelector.RangeToChanged += new DVDVideoSoft.Controls.RangeSelector.RangeToChangedDelegate(this.OnSecondRangeToChanged);
@@ -332,8 +330,7 @@ namespace Free3DVideoMaker
 									this.copyScreenshotsMenuItem});
 			this.framesContextMenu.Name = ResourceHolder.Strings.GetString(5646);
 			resources.ApplyResources(this.framesContextMenu, ResourceHolder.Strings.GetString(5692));
-			// The menu's Opening event is handled by OnFramesContextMenuOpening. Opening passes
-			// CancelEventArgs, so that handler can cancel the menu by setting Cancel.
+			// Opening the menu sets each option item's check mark from the option it shows.
 			this.framesContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.OnFramesContextMenuOpening);
 			// 
 			// keepAspectRatioMenuItem

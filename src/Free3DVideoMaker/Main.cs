@@ -24,7 +24,7 @@ namespace Free3DVideoMaker
             {
                 return;
             }
-            // Centre alignment only matters while output is locked; ResetFrameSizes passes it to
+            // Centre alignment only matters while the aspect ratio is kept; ResetFrameSizes passes it to
             // the engine only when both are true.
             if (!keepFrameAspectRatio)
             {
@@ -254,8 +254,8 @@ namespace Free3DVideoMaker
             // closed file.
             SetPlaybackState(false);
             videoEngine.CloseFirstMediaFile();
-            // A pending range change is discarded because its source range is gone. The selected
-            // range itself is kept so a later open can reuse it.
+            // The sources are no longer swapped once one of them is gone. The selected range
+            // itself is kept so a later open can reuse it.
             areSourcesSwapped = false;
             intervalProcessor.IntervalFromFirstSource.Clear();
             if (updateControls)
@@ -429,7 +429,7 @@ namespace Free3DVideoMaker
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateOpenSecondButton()
         {
-            // The sync button is usable only while frame sync is off.
+            // The right video's open button is usable only while frame sync is off.
             openSecondButton.Enabled = !isFrameSyncChecked;
         }
     }

@@ -19,8 +19,8 @@ namespace Free3DVideoMaker
             var isPlayEnabled = false;
             var isConvertEnabled = false;
             var isOpenFirstEnabled = true;
-            // The sync button stays disabled while frame sync is checked. It can be turned off
-            // further below but is never turned back on.
+            // The right video's open button stays disabled while frame sync is checked. It can be
+            // turned off further below but is never turned back on.
             var isOpenSecondEnabled = !isFrameSyncChecked;
             var isSyncCheckBoxEnabled = true;
             var isBrowseEnabled = true;
@@ -39,8 +39,8 @@ namespace Free3DVideoMaker
             {
                 isConvertEnabled = true;
 
-                // A media file conversion turns off swapping, playback and every sync control,
-                // even when both files are open.
+                // A media file conversion turns off swapping, playing the output, both open
+                // buttons and the sync check box, even when both files are open.
                 if (GetCurrentAction() != ActionType.MediaFileConversion)
                 {
                     isSwapEnabled = true;
@@ -99,7 +99,7 @@ namespace Free3DVideoMaker
             SetToolTipIsBalloon(hintToolTip, false);
             SetToolTipUseFading(hintToolTip, false);
             SetToolTipShowAlways(hintToolTip, true);
-            // The tooltip is placed 15 pixels to the left of the second selector's range position
+            // The tooltip is placed 15 pixels to the left of the first selector's range position
             // and 82 pixels above it. It shows for 10000 milliseconds.
             ShowToolTip(hintToolTip, StringResources.HintString, firstRangeSelector, (int)firstRangeSelector.GetRangePositions().X - 15, -82, 10000);
             isHintShown = true;
@@ -225,7 +225,7 @@ namespace Free3DVideoMaker
             videoEngine.RequestInputVideoFrameExFromFirstSrc(true, true, videoEngine.GetCurrentInputVideoFrameFromFirstSrc());
             SetupRangeSelectors();
 
-            // This captures the offset within the first selector before the two dependent
+            // This captures the offset on the position track bar before the two range
             // selectors are moved. Each target becomes that source's start frame plus this offset,
             // e.g. start 120 and offset 30 give 150.
             var position = positionTrackBar.Position;
