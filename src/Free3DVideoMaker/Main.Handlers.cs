@@ -86,8 +86,8 @@ namespace Free3DVideoMaker
                 }
             }
 
-            var converter = new Bootstrapper();
-            converter.OutputFilePath = strFilePath;
+            var job = new ConversionJob();
+            job.OutputFilePath = strFilePath;
 
             convertButton.Text = ResourceHolder.Strings.Get(4022);
             statusLabel.Visible = true;
@@ -108,7 +108,7 @@ namespace Free3DVideoMaker
             // Preview frames are destroyed before the worker starts, so the engine is never asked
             // to render previews and convert at the same time.
             MainFormHelper.DestroyVideoFrames(videoEngine);
-            conversionWorker.RunWorkerAsync(converter);
+            conversionWorker.RunWorkerAsync(job);
         }
 
         /// <summary>

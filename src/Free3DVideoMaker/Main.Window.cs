@@ -405,7 +405,7 @@ namespace Free3DVideoMaker
         /// </summary>
         private void OnConversionWorkerDoWork(object sender, DoWorkEventArgs e)
         {
-            Bootstrapper converter = (Bootstrapper)e.Argument;
+            ConversionJob job = (ConversionJob)e.Argument;
             FrameInterval firstResultInterval = intervalProcessor.GetResultIntervalForFirstSource(firstInterval, secondInterval);
             FrameInterval secondResultInterval = intervalProcessor.GetResultIntervalForSecondSource(firstInterval, secondInterval);
             if (firstResultInterval != null && secondResultInterval != null)
@@ -415,7 +415,7 @@ namespace Free3DVideoMaker
             }
             if (!String.IsNullOrEmpty(compressorOptions.name))
                 videoEngine.SetCurrentCompressor(compressorOptions.id);
-            videoEngine.ConvertMediaFile(converter.OutputFilePath, percent => conversionWorker.ReportProgress(percent));
+            videoEngine.ConvertMediaFile(job.OutputFilePath, percent => conversionWorker.ReportProgress(percent));
         }
 
         private void OnConversionProgressChanged(object sender, ProgressChangedEventArgs e)

@@ -3,7 +3,7 @@ namespace Startup
     /// <summary>
     /// What one conversion is asked to do; handed to the conversion worker.
     /// </summary>
-    public class Bootstrapper
+    public class ConversionJob
     {
         public string OutputFilePath { get; set; }
     }
