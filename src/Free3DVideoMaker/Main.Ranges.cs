@@ -160,9 +160,6 @@ namespace Free3DVideoMaker
             if (GetCurrentAction() == Defs.ActionType.ApplicationClosing)
                 return;
 
-            if (!videoEngine.IsStarted())
-                return;
-
             if (videoEngine.IsFirstMediaFileOpened())
             {
                 if (forceRepaint)
@@ -200,16 +197,16 @@ namespace Free3DVideoMaker
             {
                 // The dialog starts in the folder of outputFilePath only if that folder still
                 // exists. Otherwise its current InitialDirectory is kept.
-                string sDirectory = (string)Path.GetDirectoryName(outputFilePath);
+                string sDirectory = Path.GetDirectoryName(outputFilePath);
                 if (Directory.Exists(sDirectory))
                     saveFileDialog.InitialDirectory = sDirectory;
             }
 
             if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
             {
-                sFileName = (string)saveFileDialog.FileName;
+                sFileName = saveFileDialog.FileName;
                 // The chosen file becomes outputFilePath, so the next browse opens in its folder.
-                outputFilePath = (string)saveFileDialog.FileName;
+                outputFilePath = saveFileDialog.FileName;
                 outputPathTextBox.Text = saveFileDialog.FileName;
             }
 

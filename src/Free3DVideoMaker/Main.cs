@@ -144,15 +144,15 @@ namespace Free3DVideoMaker
                 bool resetCompressor = false;
                 // The window handle is passed to the engine as an unsigned 64-bit value so it fits
                 // both 32 and 64 bit processes.
-                UInt64 strideSrcFirst = (UInt64)firstFramePictureBox.Handle.ToInt64();
-                UInt64 strideDst = (UInt64)outputFramePictureBox.Handle.ToInt64();
-                videoEngine.InitInputVideoFrameWindowFromFirstSrc(strideSrcFirst, firstFramePictureBox.Size);
+                UInt64 firstWindowHandle = (UInt64)firstFramePictureBox.Handle.ToInt64();
+                UInt64 outputWindowHandle = (UInt64)outputFramePictureBox.Handle.ToInt64();
+                videoEngine.InitInputVideoFrameWindowFromFirstSrc(firstWindowHandle, firstFramePictureBox.Size);
                 // The output window is bound only once both sources are open, since output needs
                 // both inputs. The other open method does the same, so whichever file opens second
                 // binds it.
                 if (videoEngine.IsSecondMediaFileOpened())
                 {
-                    videoEngine.InitOutputVideoFrameWindow(strideDst, outputFramePictureBox.Size);
+                    videoEngine.InitOutputVideoFrameWindow(outputWindowHandle, outputFramePictureBox.Size);
                 }
                 videoEngine.OpenFirstMediaFile(path);
                 firstFileOptions = videoEngine.GetMediaFileOptionsFromFirstSrc();
@@ -290,12 +290,12 @@ namespace Free3DVideoMaker
             }
             try
             {
-                UInt64 strideSrcSec = (UInt64)secondFramePictureBox.Handle.ToInt64();
-                UInt64 strideDst = (UInt64)outputFramePictureBox.Handle.ToInt64();
-                videoEngine.InitInputVideoFrameWindowFromSecondSrc(strideSrcSec, secondFramePictureBox.Size);
+                UInt64 secondWindowHandle = (UInt64)secondFramePictureBox.Handle.ToInt64();
+                UInt64 outputWindowHandle = (UInt64)outputFramePictureBox.Handle.ToInt64();
+                videoEngine.InitInputVideoFrameWindowFromSecondSrc(secondWindowHandle, secondFramePictureBox.Size);
                 if (videoEngine.IsFirstMediaFileOpened())
                 {
-                    videoEngine.InitOutputVideoFrameWindow(strideDst, outputFramePictureBox.Size);
+                    videoEngine.InitOutputVideoFrameWindow(outputWindowHandle, outputFramePictureBox.Size);
                 }
                 videoEngine.OpenSecondMediaFile(path);
                 secondFileOptions = videoEngine.GetMediaFileOptionsFromSecondSrc();
