@@ -25,8 +25,6 @@ namespace AppLauncher
 			SetTextRenderingCompatibility(false);
 			Cleanup();
 			appName = (string)GetAssemblyNameText(GetAssemblyName(CurrentAssembly()));
-			mainForm = null;
-			splash = null;
 			// A missing logo resource or a failing splash only loses the splash; startup carries
 			// on with splash left null.
 			try

@@ -9,12 +9,12 @@ namespace FrameLayout
 	internal class FrameLayoutHelper
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void ResetFrameBounds(ref VideoFrameDisplayOptions e)
+		public static void ResetFrameBounds(ref VideoFrameDisplayOptions options)
 		{
-			e.X = 0d;
-			e.Y = 0d;
-			e.Width = 0d;
-			e.Height = 0d;
+			options.X = 0d;
+			options.Y = 0d;
+			options.Width = 0d;
+			options.Height = 0d;
 		}
 	}
 }
