@@ -31,46 +31,46 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetFramesCountDelegate>)e).Init(h);
     }
     /// <summary>
-    /// The holder must be NativeProcedureHolder&lt;ConfigureProcedure&gt;. Init receives the native
+    /// The holder must be NativeProcedureHolder&lt;GetSizeDelegate&gt;. Init receives the native
     /// address unchanged; this method does no check on it.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindConfigure(global::System.Object e, global::System.IntPtr h)
     {
-        ((NativeProcedureHolder<VDWrapper.ConfigureProcedure>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetSizeDelegate>)e).Init(h);
     }
     /// <summary>
-    /// Binds the OpenMediaCallback holder. That delegate passes MediaFileOptions by ref, so the
+    /// Binds the GetMediaFileOptionsDelegate holder. That delegate passes MediaFileOptions by ref, so the
     /// native side gets a pointer to the caller's struct.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindOpenMedia(global::System.Object e, global::System.IntPtr h)
     {
-        ((NativeProcedureHolder<VDWrapper.OpenMediaCallback>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetMediaFileOptionsDelegate>)e).Init(h);
     }
     /// <summary>
-    /// Binds a GetTotalCountDelegate holder. ReleaseRender clears the same delegate type.
+    /// Binds a GetVideoStreamsCountDelegate holder. ReleaseRender clears the same delegate type.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindRender(global::System.Object e, global::System.IntPtr h)
     {
-        ((NativeProcedureHolder<VDWrapper.GetTotalCountDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetVideoStreamsCountDelegate>)e).Init(h);
     }
     /// <summary>
-    /// Binds the EncodeProcedure holder. ReleaseEncode is its matching release.
+    /// Binds the GetVideoStreamOptionsDelegate holder. ReleaseEncode is its matching release.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindEncode(global::System.Object e, global::System.IntPtr h)
     {
-        ((NativeProcedureHolder<VDWrapper.EncodeProcedure>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetVideoStreamOptionsDelegate>)e).Init(h);
     }
     /// <summary>
-    /// Binds the DecodeProcedure holder. ReleaseDecode is its matching release.
+    /// Binds the GetAudioStreamsCountDelegate holder. ReleaseDecode is its matching release.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindDecode(global::System.Object e, global::System.IntPtr h)
     {
-        ((NativeProcedureHolder<VDWrapper.DecodeProcedure>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetAudioStreamsCountDelegate>)e).Init(h);
     }
     /// <summary>
     /// Binds a GetAudioStreamOptionsDelegate holder. ReleaseSeek clears the same type, so a holder
@@ -90,13 +90,13 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetSwapStateDelegate>)e).Init(h);
     }
     /// <summary>
-    /// SwapBuffersCallback takes a bool. Without a MarshalAs attribute it is marshalled as a 4-byte
+    /// SetSwapStateDelegate takes a bool. Without a MarshalAs attribute it is marshalled as a 4-byte
     /// Win32 BOOL, so the native signature must match that size.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindSwapBuffers(global::System.Object e, global::System.IntPtr h)
     {
-        ((NativeProcedureHolder<VDWrapper.SwapBuffersCallback>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.SetSwapStateDelegate>)e).Init(h);
     }
     /// <summary>
     /// Binds a GetMethodIdDelegate holder. ReleasePause clears the same type.
@@ -115,21 +115,21 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.MethodSelector>)e).Init(h);
     }
     /// <summary>
-    /// Binds the CaptureProcedure holder. ReleaseCapture is its counterpart.
+    /// Binds the GetMethodsCountDelegate holder. ReleaseCapture is its counterpart.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindCapture(global::System.Object e, global::System.IntPtr h)
     {
-        ((NativeProcedureHolder<VDWrapper.CaptureProcedure>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetMethodsCountDelegate>)e).Init(h);
     }
     /// <summary>
-    /// LookupMethodCallback returns its result through a ref int. The caller must supply a variable
+    /// LookupMethodDelegate returns its result through a ref int. The caller must supply a variable
     /// for the native code to write into.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindLookupMethod(global::System.Object e, global::System.IntPtr h)
     {
-        ((NativeProcedureHolder<VDWrapper.LookupMethodCallback>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.LookupMethodDelegate>)e).Init(h);
     }
     /// <summary>
     /// Binds the ExportProcedure holder. ReleaseExport is its counterpart.
@@ -154,17 +154,17 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseReset(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.InputFilterProc>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.StartServerDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseLoad(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.GetStateDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.StopServerDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseSave(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.ConfigProc>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.IsStartedDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseOpen(global::System.Object e)
@@ -174,17 +174,17 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseClose(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.CloseProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetLastErrorDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseStop(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.EncodeProc>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetPrimaryServerKeyDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseMute(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.DecodeProc>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetSlaveServerKeyDelegate>)e).Clear();
     }
     /// <summary>
     /// Casts to the BindSlaveServerKeyDelegate holder. The cast depends on the delegate type alone;
@@ -220,18 +220,18 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.CountFiltersDelegate>)e).Clear();
     }
     /// <summary>
-    /// Clears the GetFilterCallback holder. That delegate takes an index and fills a FilterOptions
+    /// Clears the GetFilterDelegate holder. That delegate takes an index and fills a FilterOptions
     /// struct passed by ref.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseGetFilter(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.GetFilterCallback>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetFilterDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseSetVolume(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.BlendProc>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetFilterOptionsCountDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseTrim(global::System.Object e)
@@ -241,12 +241,12 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseGetFilterParameters(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.GetFilterParametersCallback>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetFilterParametersCountDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseMix(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.AudioProc>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetFilterParameterDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseFade(global::System.Object e)
@@ -291,17 +291,17 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseMeasure(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.ExportProc>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetCurrentCompressorDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseSample(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.CompressorIdFunc>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.SetCurrentCompressorDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseDenoise(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.DenoiseProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.IsMediaFileOpenedDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseSharpen(global::System.Object e)
@@ -311,7 +311,7 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseBlur(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.BlurProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.CloseFileDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseInvert(global::System.Object e)
@@ -325,56 +325,56 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseConvertFile(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.ConvertFileCallback>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ConvertFileDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseAnalyze(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.AnalyzeProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.StopConversionDelegate>)e).Clear();
     }
     /// <summary>
-    /// Clears the ResizeWindowCallback holder. Its window handle is a 64-bit ulong on every
+    /// Clears the SetInputFrameWindowDelegate holder. Its window handle is a 64-bit ulong on every
     /// platform.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseResizeWindow(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.ResizeWindowCallback>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.SetInputFrameWindowDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleasePreview(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.PreviewProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.SetOutputFrameWindowDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseThumbnail(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.FrameResizer>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ResetInputFrameSizeDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseSubtitle(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.SetSizeDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ResetOutputFrameSizeDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseCaption(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.CaptionProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ShowInputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseWatermark(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.ShowPreviewDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ShowOutputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseStabilize(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.StabilizeProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.RepaintInputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseNormalize(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.FinishDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.RepaintOutputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseEqualize(global::System.Object e)
@@ -384,12 +384,12 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseGetStatus(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.GetStatusCallback>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ForceRepaintInputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseProbe(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.FrameRateGetter>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ForceRepaintOutputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseTerminate(global::System.Object e)
@@ -399,52 +399,52 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseSnapshot(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.ReleaseDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.CopyInputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseRecord(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.CloseDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.CopyOutputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseDuplicate(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.DuplicateProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.KeepInputAspectRatioDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseMerge(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.MergeProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.KeepOutputAspectRatioDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseSplit(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.FrameSeeker>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.RequestInputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseConcat(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.ConcatProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.RequestInputFrameExDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseLoop(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.FrameStepper>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.RequestOutputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseReverse(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.FrameRefresher>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.RequestOutputFrameExDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseSpeed(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.DisplayProc>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetCurrentInputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseDelay(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.CaptureProc>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetCurrentOutputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleasePitch(global::System.Object e)
@@ -479,7 +479,7 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseConfigure(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.ConfigureProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetSizeDelegate>)e).Clear();
     }
     /// <summary>
     /// Counterpart of BindOpenMedia.
@@ -487,25 +487,25 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseOpenMedia(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.OpenMediaCallback>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetMediaFileOptionsDelegate>)e).Clear();
     }
     /// <summary>
-    /// Counterpart of BindRender. Both use GetTotalCountDelegate.
+    /// Counterpart of BindRender. Both use GetVideoStreamsCountDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseRender(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.GetTotalCountDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetVideoStreamsCountDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseEncode(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.EncodeProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetVideoStreamOptionsDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseDecode(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.DecodeProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetAudioStreamsCountDelegate>)e).Clear();
     }
     /// <summary>
     /// Counterpart of BindSeek. Both use GetAudioStreamOptionsDelegate.
@@ -526,7 +526,7 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseSwapBuffers(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.SwapBuffersCallback>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.SetSwapStateDelegate>)e).Clear();
     }
     /// <summary>
     /// Counterpart of BindPause. Both use GetMethodIdDelegate.
@@ -547,12 +547,12 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseCapture(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.CaptureProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetMethodsCountDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseLookupMethod(global::System.Object e)
     {
-        ((NativeProcedureHolder<VDWrapper.LookupMethodCallback>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.LookupMethodDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseExport(global::System.Object e)
@@ -620,28 +620,28 @@ public partial class VDWrapper
     /// The ref parameter passes the MediaFileOptions struct by address. Native changes to it are
     /// visible to the caller after the call.
     /// </summary>
-    private delegate uint OpenMediaCallback(ref global::Free3DVideoMaker.VDInterop.VDInteropDefs.MediaFileOptions mediaFileOptions);
-    private delegate uint LookupMethodCallback(uint index, ref int methodId);
+    private delegate uint GetMediaFileOptionsDelegate(ref global::Free3DVideoMaker.VDInterop.VDInteropDefs.MediaFileOptions mediaFileOptions);
+    private delegate uint LookupMethodDelegate(uint index, ref int methodId);
     /// <summary>
     /// FileConversionCallbackOptions is passed by value, not by ref. Changes the native side makes
     /// to it are not seen by the caller.
     /// </summary>
-    private delegate uint ConvertFileCallback([rs::MarshalAsAttribute(rs::UnmanagedType.LPWStr)] string fileName, global::Free3DVideoMaker.VDInterop.VDInteropDefs.FileConversionCallbackOptions callback);
-    private delegate uint GetFilterCallback(uint nIndex, ref global::Free3DVideoMaker.VDInterop.VDInteropDefs.FilterOptions filter);
-    private delegate uint SwapBuffersCallback(bool swap);
+    private delegate uint ConvertFileDelegate([rs::MarshalAsAttribute(rs::UnmanagedType.LPWStr)] string fileName, global::Free3DVideoMaker.VDInterop.VDInteropDefs.FileConversionCallbackOptions callback);
+    private delegate uint GetFilterDelegate(uint nIndex, ref global::Free3DVideoMaker.VDInterop.VDInteropDefs.FilterOptions filter);
+    private delegate uint SetSwapStateDelegate(bool swap);
     /// <summary>
     /// The filter id is a 64-bit value. The parameter count is written back through the ref uint.
     /// </summary>
-    private delegate uint GetFilterParametersCallback(ulong filterId, ref uint parametersCount);
+    private delegate uint GetFilterParametersCountDelegate(ulong filterId, ref uint parametersCount);
     /// <summary>
     /// The window handle is declared as ulong rather than IntPtr, so it is 64 bits even in a 32-bit
     /// process.
     /// </summary>
-    private delegate uint ResizeWindowCallback(ulong hwnd, int width, int height);
+    private delegate uint SetInputFrameWindowDelegate(ulong hwnd, int width, int height);
     /// <summary>
-    /// The status and count delegates take no arguments, and each returns a uint.
+    /// These three delegates take no arguments, and each returns a uint.
     /// </summary>
-    private delegate uint GetStatusCallback();
+    private delegate uint ForceRepaintInputFrameDelegate();
     private delegate uint FrameCountGetter();
     private delegate uint EngineCallback();
 }

@@ -26,18 +26,18 @@ namespace Free3DVideoMaker
 		private IntPtr InitialHandle;
 		private IntPtr SecondaryHandle;
 
-		private readonly NativeProcedureHolder<InputFilterProc> inputFilterProc1;
-		private readonly NativeProcedureHolder<InputFilterProc> inputFilterProc2;
-		private readonly NativeProcedureHolder<GetStateDelegate> getStateDelegate1;
-		private readonly NativeProcedureHolder<GetStateDelegate> getStateDelegate2;
-		private readonly NativeProcedureHolder<ConfigProc> configProc1;
-		private readonly NativeProcedureHolder<ConfigProc> configProc2;
+		private readonly NativeProcedureHolder<StartServerDelegate> startServerDelegate1;
+		private readonly NativeProcedureHolder<StartServerDelegate> startServerDelegate2;
+		private readonly NativeProcedureHolder<StopServerDelegate> stopServerDelegate1;
+		private readonly NativeProcedureHolder<StopServerDelegate> stopServerDelegate2;
+		private readonly NativeProcedureHolder<IsStartedDelegate> isStartedDelegate1;
+		private readonly NativeProcedureHolder<IsStartedDelegate> isStartedDelegate2;
 		private readonly NativeProcedureHolder<IsBusyDelegate> isBusyDelegate1;
 		private readonly NativeProcedureHolder<IsBusyDelegate> isBusyDelegate2;
-		private readonly NativeProcedureHolder<CloseProcedure> closeProcedure1;
-		private readonly NativeProcedureHolder<CloseProcedure> closeProcedure2;
-		private readonly NativeProcedureHolder<EncodeProc> encodeProc;
-		private readonly NativeProcedureHolder<DecodeProc> decodeProc;
+		private readonly NativeProcedureHolder<GetLastErrorDelegate> getLastErrorDelegate1;
+		private readonly NativeProcedureHolder<GetLastErrorDelegate> getLastErrorDelegate2;
+		private readonly NativeProcedureHolder<GetPrimaryServerKeyDelegate> getPrimaryServerKeyDelegate;
+		private readonly NativeProcedureHolder<GetSlaveServerKeyDelegate> getSlaveServerKeyDelegate;
 		private readonly NativeProcedureHolder<BindSlaveServerKeyDelegate> bindSlaveServerKeyDelegate;
 		private readonly NativeProcedureHolder<BindPrimaryServerKeyDelegate> bindPrimaryServerKeyDelegate;
 		private readonly NativeProcedureHolder<CropProcedure> cropProcedure1;
@@ -46,98 +46,98 @@ namespace Free3DVideoMaker
 		private readonly NativeProcedureHolder<ClearDelegate> clearDelegate2;
 		private readonly NativeProcedureHolder<CountFiltersDelegate> countFiltersDelegate1;
 		private readonly NativeProcedureHolder<CountFiltersDelegate> countFiltersDelegate2;
-		private readonly NativeProcedureHolder<GetFilterCallback> getFilterCallback1;
-		private readonly NativeProcedureHolder<GetFilterCallback> getFilterCallback2;
-		private readonly NativeProcedureHolder<BlendProc> blendProc1;
-		private readonly NativeProcedureHolder<BlendProc> blendProc2;
+		private readonly NativeProcedureHolder<GetFilterDelegate> getFilterDelegate1;
+		private readonly NativeProcedureHolder<GetFilterDelegate> getFilterDelegate2;
+		private readonly NativeProcedureHolder<GetFilterOptionsCountDelegate> getFilterOptionsCountDelegate1;
+		private readonly NativeProcedureHolder<GetFilterOptionsCountDelegate> getFilterOptionsCountDelegate2;
 		private readonly NativeProcedureHolder<GetFilterOptionsDelegate> getFilterOptionsDelegate1;
 		private readonly NativeProcedureHolder<GetFilterOptionsDelegate> getFilterOptionsDelegate2;
-		private readonly NativeProcedureHolder<GetFilterParametersCallback> getFilterParametersCallback1;
-		private readonly NativeProcedureHolder<GetFilterParametersCallback> getFilterParametersCallback2;
-		private readonly NativeProcedureHolder<AudioProc> audioProc1;
-		private readonly NativeProcedureHolder<AudioProc> audioProc2;
+		private readonly NativeProcedureHolder<GetFilterParametersCountDelegate> getFilterParametersCountDelegate1;
+		private readonly NativeProcedureHolder<GetFilterParametersCountDelegate> getFilterParametersCountDelegate2;
+		private readonly NativeProcedureHolder<GetFilterParameterDelegate> getFilterParameterDelegate1;
+		private readonly NativeProcedureHolder<GetFilterParameterDelegate> getFilterParameterDelegate2;
 		private readonly NativeProcedureHolder<EnableFilterDelegate> enableFilterDelegate1;
 		private readonly NativeProcedureHolder<EnableFilterDelegate> enableFilterDelegate2;
 		private readonly NativeProcedureHolder<FilterCountFunc> filterCountFunc1;
 		private readonly NativeProcedureHolder<FilterCountFunc> filterCountFunc2;
-		private readonly NativeProcedureHolder<MoveFilterDelegate> probeProcedure1;
-		private readonly NativeProcedureHolder<MoveFilterDelegate> probeProcedure2;
+		private readonly NativeProcedureHolder<MoveFilterDelegate> moveFilterDelegate1;
+		private readonly NativeProcedureHolder<MoveFilterDelegate> moveFilterDelegate2;
 		private readonly NativeProcedureHolder<FilterOptionsSetter> filterOptionsSetter1;
 		private readonly NativeProcedureHolder<FilterOptionsSetter> filterOptionsSetter2;
 		private readonly NativeProcedureHolder<EngineCallback> engineCallback;
 		private readonly NativeProcedureHolder<GetCompressorsCountDelegate> getCompressorsCountDelegate;
 		private readonly NativeProcedureHolder<GetMediaCompressorDelegate> getMediaCompressorDelegate;
 		private readonly NativeProcedureHolder<GetCompressorOptionsDelegate> getCompressorOptionsDelegate;
-		private readonly NativeProcedureHolder<ExportProc> exportProc;
-		private readonly NativeProcedureHolder<CompressorIdFunc> compressorIdFunc;
-		private readonly NativeProcedureHolder<DenoiseProcedure> denoiseProcedure1;
-		private readonly NativeProcedureHolder<DenoiseProcedure> denoiseProcedure2;
+		private readonly NativeProcedureHolder<GetCurrentCompressorDelegate> getCurrentCompressorDelegate;
+		private readonly NativeProcedureHolder<SetCurrentCompressorDelegate> setCurrentCompressorDelegate;
+		private readonly NativeProcedureHolder<IsMediaFileOpenedDelegate> isMediaFileOpenedDelegate1;
+		private readonly NativeProcedureHolder<IsMediaFileOpenedDelegate> isMediaFileOpenedDelegate2;
 		private readonly NativeProcedureHolder<OpenFileDelegate> openFileDelegate1;
 		private readonly NativeProcedureHolder<OpenFileDelegate> openFileDelegate2;
-		private readonly NativeProcedureHolder<BlurProcedure> blurProcedure1;
-		private readonly NativeProcedureHolder<BlurProcedure> blurProcedure2;
+		private readonly NativeProcedureHolder<CloseFileDelegate> closeFileDelegate1;
+		private readonly NativeProcedureHolder<CloseFileDelegate> closeFileDelegate2;
 		private readonly NativeProcedureHolder<GetFileNameDelegate> getFileNameDelegate1;
 		private readonly NativeProcedureHolder<GetFileNameDelegate> getFileNameDelegate2;
-		private readonly NativeProcedureHolder<ConvertFileCallback> convertFileCallback;
-		private readonly NativeProcedureHolder<AnalyzeProcedure> analyzeProcedure;
-		private readonly NativeProcedureHolder<ResizeWindowCallback> resizeWindowCallback1;
-		private readonly NativeProcedureHolder<ResizeWindowCallback> resizeWindowCallback2;
-		private readonly NativeProcedureHolder<PreviewProcedure> previewProcedure;
-		private readonly NativeProcedureHolder<FrameResizer> frameResizer1;
-		private readonly NativeProcedureHolder<FrameResizer> frameResizer2;
-		private readonly NativeProcedureHolder<SetSizeDelegate> setSizeDelegate;
-		private readonly NativeProcedureHolder<CaptionProcedure> captionProcedure1;
-		private readonly NativeProcedureHolder<CaptionProcedure> captionProcedure2;
-		private readonly NativeProcedureHolder<ShowPreviewDelegate> auxiliaryProcedure;
-		private readonly NativeProcedureHolder<StabilizeProcedure> stabilizeProcedure1;
-		private readonly NativeProcedureHolder<StabilizeProcedure> stabilizeProcedure2;
-		private readonly NativeProcedureHolder<FinishDelegate> finishDelegate;
+		private readonly NativeProcedureHolder<ConvertFileDelegate> convertFileDelegate;
+		private readonly NativeProcedureHolder<StopConversionDelegate> stopConversionDelegate;
+		private readonly NativeProcedureHolder<SetInputFrameWindowDelegate> setInputFrameWindowDelegate1;
+		private readonly NativeProcedureHolder<SetInputFrameWindowDelegate> setInputFrameWindowDelegate2;
+		private readonly NativeProcedureHolder<SetOutputFrameWindowDelegate> setOutputFrameWindowDelegate;
+		private readonly NativeProcedureHolder<ResetInputFrameSizeDelegate> resetInputFrameSizeDelegate1;
+		private readonly NativeProcedureHolder<ResetInputFrameSizeDelegate> resetInputFrameSizeDelegate2;
+		private readonly NativeProcedureHolder<ResetOutputFrameSizeDelegate> resetOutputFrameSizeDelegate;
+		private readonly NativeProcedureHolder<ShowInputFrameDelegate> showInputFrameDelegate1;
+		private readonly NativeProcedureHolder<ShowInputFrameDelegate> showInputFrameDelegate2;
+		private readonly NativeProcedureHolder<ShowOutputFrameDelegate> showOutputFrameDelegate;
+		private readonly NativeProcedureHolder<RepaintInputFrameDelegate> repaintInputFrameDelegate1;
+		private readonly NativeProcedureHolder<RepaintInputFrameDelegate> repaintInputFrameDelegate2;
+		private readonly NativeProcedureHolder<RepaintOutputFrameDelegate> repaintOutputFrameDelegate;
 		private readonly NativeProcedureHolder<EqualizeProcedure> equalizeProcedure;
-		private readonly NativeProcedureHolder<GetStatusCallback> getStatusCallback1;
-		private readonly NativeProcedureHolder<GetStatusCallback> getStatusCallback2;
-		private readonly NativeProcedureHolder<FrameRateGetter> frameRateGetter;
+		private readonly NativeProcedureHolder<ForceRepaintInputFrameDelegate> forceRepaintInputFrameDelegate1;
+		private readonly NativeProcedureHolder<ForceRepaintInputFrameDelegate> forceRepaintInputFrameDelegate2;
+		private readonly NativeProcedureHolder<ForceRepaintOutputFrameDelegate> forceRepaintOutputFrameDelegate;
 		private readonly NativeProcedureHolder<FrameCountGetter> frameCountGetter;
-		private readonly NativeProcedureHolder<ReleaseDelegate> releaseDelegate1;
-		private readonly NativeProcedureHolder<ReleaseDelegate> releaseDelegate2;
-		private readonly NativeProcedureHolder<CloseDelegate> closeDelegate;
-		private readonly NativeProcedureHolder<DuplicateProcedure> duplicateProcedure1;
-		private readonly NativeProcedureHolder<DuplicateProcedure> duplicateProcedure2;
-		private readonly NativeProcedureHolder<MergeProcedure> mergeProcedure;
-		private readonly NativeProcedureHolder<FrameSeeker> frameSeeker1;
-		private readonly NativeProcedureHolder<FrameSeeker> frameSeeker2;
-		private readonly NativeProcedureHolder<ConcatProcedure> concatProcedure1;
-		private readonly NativeProcedureHolder<ConcatProcedure> concatProcedure2;
-		private readonly NativeProcedureHolder<FrameStepper> frameStepper;
-		private readonly NativeProcedureHolder<FrameRefresher> frameRefresher;
-		private readonly NativeProcedureHolder<DisplayProc> displayProc1;
-		private readonly NativeProcedureHolder<DisplayProc> displayProc2;
-		private readonly NativeProcedureHolder<CaptureProc> captureProc;
+		private readonly NativeProcedureHolder<CopyInputFrameDelegate> copyInputFrameDelegate1;
+		private readonly NativeProcedureHolder<CopyInputFrameDelegate> copyInputFrameDelegate2;
+		private readonly NativeProcedureHolder<CopyOutputFrameDelegate> copyOutputFrameDelegate;
+		private readonly NativeProcedureHolder<KeepInputAspectRatioDelegate> keepInputAspectRatioDelegate1;
+		private readonly NativeProcedureHolder<KeepInputAspectRatioDelegate> keepInputAspectRatioDelegate2;
+		private readonly NativeProcedureHolder<KeepOutputAspectRatioDelegate> keepOutputAspectRatioDelegate;
+		private readonly NativeProcedureHolder<RequestInputFrameDelegate> requestInputFrameDelegate1;
+		private readonly NativeProcedureHolder<RequestInputFrameDelegate> requestInputFrameDelegate2;
+		private readonly NativeProcedureHolder<RequestInputFrameExDelegate> requestInputFrameExDelegate1;
+		private readonly NativeProcedureHolder<RequestInputFrameExDelegate> requestInputFrameExDelegate2;
+		private readonly NativeProcedureHolder<RequestOutputFrameDelegate> requestOutputFrameDelegate;
+		private readonly NativeProcedureHolder<RequestOutputFrameExDelegate> requestOutputFrameExDelegate;
+		private readonly NativeProcedureHolder<GetCurrentInputFrameDelegate> getCurrentInputFrameDelegate1;
+		private readonly NativeProcedureHolder<GetCurrentInputFrameDelegate> getCurrentInputFrameDelegate2;
+		private readonly NativeProcedureHolder<GetCurrentOutputFrameDelegate> getCurrentOutputFrameDelegate;
 		private readonly NativeProcedureHolder<FrameRangeSetter> frameRangeSetter1;
 		private readonly NativeProcedureHolder<FrameRangeSetter> frameRangeSetter2;
-		private readonly NativeProcedureHolder<GetCurrentFrameDelegate> sourceProcedure1;
-		private readonly NativeProcedureHolder<GetCurrentFrameDelegate> sourceProcedure2;
+		private readonly NativeProcedureHolder<GetCurrentFrameDelegate> getCurrentFrameDelegate1;
+		private readonly NativeProcedureHolder<GetCurrentFrameDelegate> getCurrentFrameDelegate2;
 		private readonly NativeProcedureHolder<GetLastFrameDelegate> getLastFrameDelegate1;
 		private readonly NativeProcedureHolder<GetLastFrameDelegate> getLastFrameDelegate2;
 		private readonly NativeProcedureHolder<GetFramesCountDelegate> getFramesCountDelegate1;
 		private readonly NativeProcedureHolder<GetFramesCountDelegate> getFramesCountDelegate2;
-		private readonly NativeProcedureHolder<ConfigureProcedure> configureProcedure1;
-		private readonly NativeProcedureHolder<ConfigureProcedure> configureProcedure2;
-		private readonly NativeProcedureHolder<OpenMediaCallback> openMediaCallback1;
-		private readonly NativeProcedureHolder<OpenMediaCallback> openMediaCallback2;
-		private readonly NativeProcedureHolder<GetTotalCountDelegate> getTotalCountDelegate1;
-		private readonly NativeProcedureHolder<GetTotalCountDelegate> getTotalCountDelegate2;
-		private readonly NativeProcedureHolder<EncodeProcedure> encodeProcedure1;
-		private readonly NativeProcedureHolder<EncodeProcedure> encodeProcedure2;
-		private readonly NativeProcedureHolder<DecodeProcedure> decodeProcedure1;
-		private readonly NativeProcedureHolder<DecodeProcedure> decodeProcedure2;
+		private readonly NativeProcedureHolder<GetSizeDelegate> getSizeDelegate1;
+		private readonly NativeProcedureHolder<GetSizeDelegate> getSizeDelegate2;
+		private readonly NativeProcedureHolder<GetMediaFileOptionsDelegate> getMediaFileOptionsDelegate1;
+		private readonly NativeProcedureHolder<GetMediaFileOptionsDelegate> getMediaFileOptionsDelegate2;
+		private readonly NativeProcedureHolder<GetVideoStreamsCountDelegate> getVideoStreamsCountDelegate1;
+		private readonly NativeProcedureHolder<GetVideoStreamsCountDelegate> getVideoStreamsCountDelegate2;
+		private readonly NativeProcedureHolder<GetVideoStreamOptionsDelegate> getVideoStreamOptionsDelegate1;
+		private readonly NativeProcedureHolder<GetVideoStreamOptionsDelegate> getVideoStreamOptionsDelegate2;
+		private readonly NativeProcedureHolder<GetAudioStreamsCountDelegate> getAudioStreamsCountDelegate1;
+		private readonly NativeProcedureHolder<GetAudioStreamsCountDelegate> getAudioStreamsCountDelegate2;
 		private readonly NativeProcedureHolder<GetAudioStreamOptionsDelegate> getAudioStreamOptionsDelegate1;
 		private readonly NativeProcedureHolder<GetAudioStreamOptionsDelegate> getAudioStreamOptionsDelegate2;
 		private readonly NativeProcedureHolder<GetSwapStateDelegate> getSwapStateDelegate;
-		private readonly NativeProcedureHolder<SwapBuffersCallback> swapBuffersCallback;
+		private readonly NativeProcedureHolder<SetSwapStateDelegate> setSwapStateDelegate;
 		private readonly NativeProcedureHolder<GetMethodIdDelegate> getMethodIdDelegate;
 		private readonly NativeProcedureHolder<MethodSelector> methodSelector;
-		private readonly NativeProcedureHolder<CaptureProcedure> captureProcedure;
-		private readonly NativeProcedureHolder<LookupMethodCallback> lookupMethodCallback;
+		private readonly NativeProcedureHolder<GetMethodsCountDelegate> getMethodsCountDelegate;
+		private readonly NativeProcedureHolder<LookupMethodDelegate> lookupMethodDelegate;
 		private readonly NativeProcedureHolder<ExportProcedure> exportProcedure1;
 		private readonly NativeProcedureHolder<ExportProcedure> exportProcedure2;
 		private readonly NativeProcedureHolder<FlushProcedure> flushProcedure;
@@ -156,12 +156,12 @@ namespace Free3DVideoMaker
 				RunLibraryInitSequence();
 				try
 				{
-					Check(inputFilterProc1, inputFilterProc1.Procedure(true), true);
-					Check(inputFilterProc2, inputFilterProc2.Procedure(false), false);
+					Check(startServerDelegate1, startServerDelegate1.Procedure(true), true);
+					Check(startServerDelegate2, startServerDelegate2.Procedure(false), false);
 					VDInteropDefs.KeyToBindWithPrimaryServer primaryKey = new VDInteropDefs.KeyToBindWithPrimaryServer();
 					VDInteropDefs.KeyToBindWithSlaveServer slaveKey = new VDInteropDefs.KeyToBindWithSlaveServer();
-					Check(encodeProc, encodeProc.Procedure(ref primaryKey), true);
-					Check(decodeProc, decodeProc.Procedure(ref slaveKey), false);
+					Check(getPrimaryServerKeyDelegate, getPrimaryServerKeyDelegate.Procedure(ref primaryKey), true);
+					Check(getSlaveServerKeyDelegate, getSlaveServerKeyDelegate.Procedure(ref slaveKey), false);
 					Check(bindSlaveServerKeyDelegate, bindSlaveServerKeyDelegate.Procedure(slaveKey), true);
 					Check(bindPrimaryServerKeyDelegate, bindPrimaryServerKeyDelegate.Procedure(primaryKey), false);
 				}
@@ -183,22 +183,22 @@ namespace Free3DVideoMaker
 			{
 				if (InitialHandle == IntPtr.Zero && SecondaryHandle == IntPtr.Zero)
 					return;
-				if (getStateDelegate1.Procedure != null)
-					getStateDelegate1.Procedure();
-				if (getStateDelegate2.Procedure != null)
-					getStateDelegate2.Procedure();
-				ReleaseReset(inputFilterProc1);
-				ReleaseReset(inputFilterProc2);
-				ReleaseLoad(getStateDelegate1);
-				ReleaseLoad(getStateDelegate2);
-				ReleaseSave(configProc1);
-				ReleaseSave(configProc2);
+				if (stopServerDelegate1.Procedure != null)
+					stopServerDelegate1.Procedure();
+				if (stopServerDelegate2.Procedure != null)
+					stopServerDelegate2.Procedure();
+				ReleaseReset(startServerDelegate1);
+				ReleaseReset(startServerDelegate2);
+				ReleaseLoad(stopServerDelegate1);
+				ReleaseLoad(stopServerDelegate2);
+				ReleaseSave(isStartedDelegate1);
+				ReleaseSave(isStartedDelegate2);
 				ReleaseOpen(isBusyDelegate1);
 				ReleaseOpen(isBusyDelegate2);
-				ReleaseClose(closeProcedure1);
-				ReleaseClose(closeProcedure2);
-				ReleaseStop(encodeProc);
-				ReleaseMute(decodeProc);
+				ReleaseClose(getLastErrorDelegate1);
+				ReleaseClose(getLastErrorDelegate2);
+				ReleaseStop(getPrimaryServerKeyDelegate);
+				ReleaseMute(getSlaveServerKeyDelegate);
 				ReleaseUnmute(bindSlaveServerKeyDelegate);
 				ReleaseTransform(bindPrimaryServerKeyDelegate);
 				ReleaseCrop(cropProcedure1);
@@ -207,98 +207,98 @@ namespace Free3DVideoMaker
 				ReleaseScale(clearDelegate2);
 				ReleaseRotate(countFiltersDelegate1);
 				ReleaseRotate(countFiltersDelegate2);
-				ReleaseGetFilter(getFilterCallback1);
-				ReleaseGetFilter(getFilterCallback2);
-				ReleaseSetVolume(blendProc1);
-				ReleaseSetVolume(blendProc2);
+				ReleaseGetFilter(getFilterDelegate1);
+				ReleaseGetFilter(getFilterDelegate2);
+				ReleaseSetVolume(getFilterOptionsCountDelegate1);
+				ReleaseSetVolume(getFilterOptionsCountDelegate2);
 				ReleaseTrim(getFilterOptionsDelegate1);
 				ReleaseTrim(getFilterOptionsDelegate2);
-				ReleaseGetFilterParameters(getFilterParametersCallback1);
-				ReleaseGetFilterParameters(getFilterParametersCallback2);
-				ReleaseMix(audioProc1);
-				ReleaseMix(audioProc2);
+				ReleaseGetFilterParameters(getFilterParametersCountDelegate1);
+				ReleaseGetFilterParameters(getFilterParametersCountDelegate2);
+				ReleaseMix(getFilterParameterDelegate1);
+				ReleaseMix(getFilterParameterDelegate2);
 				ReleaseFade(enableFilterDelegate1);
 				ReleaseFade(enableFilterDelegate2);
 				ReleaseOverlay(filterCountFunc1);
 				ReleaseOverlay(filterCountFunc2);
-				ReleaseBlend(probeProcedure1);
-				ReleaseBlend(probeProcedure2);
+				ReleaseBlend(moveFilterDelegate1);
+				ReleaseBlend(moveFilterDelegate2);
 				ReleaseMirror(filterOptionsSetter1);
 				ReleaseMirror(filterOptionsSetter2);
 				ReleaseEngine(engineCallback);
 				ReleaseZoom(getCompressorsCountDelegate);
 				ReleasePan(getMediaCompressorDelegate);
 				ReleaseTilt(getCompressorOptionsDelegate);
-				ReleaseMeasure(exportProc);
-				ReleaseSample(compressorIdFunc);
-				ReleaseDenoise(denoiseProcedure1);
-				ReleaseDenoise(denoiseProcedure2);
+				ReleaseMeasure(getCurrentCompressorDelegate);
+				ReleaseSample(setCurrentCompressorDelegate);
+				ReleaseDenoise(isMediaFileOpenedDelegate1);
+				ReleaseDenoise(isMediaFileOpenedDelegate2);
 				ReleaseSharpen(openFileDelegate1);
 				ReleaseSharpen(openFileDelegate2);
-				ReleaseBlur(blurProcedure1);
-				ReleaseBlur(blurProcedure2);
+				ReleaseBlur(closeFileDelegate1);
+				ReleaseBlur(closeFileDelegate2);
 				ReleaseInvert(getFileNameDelegate1);
 				ReleaseInvert(getFileNameDelegate2);
-				ReleaseConvertFile(convertFileCallback);
-				ReleaseAnalyze(analyzeProcedure);
-				ReleaseResizeWindow(resizeWindowCallback1);
-				ReleaseResizeWindow(resizeWindowCallback2);
-				ReleasePreview(previewProcedure);
-				ReleaseThumbnail(frameResizer1);
-				ReleaseThumbnail(frameResizer2);
-				ReleaseSubtitle(setSizeDelegate);
-				ReleaseCaption(captionProcedure1);
-				ReleaseCaption(captionProcedure2);
-				ReleaseWatermark(auxiliaryProcedure);
-				ReleaseStabilize(stabilizeProcedure1);
-				ReleaseStabilize(stabilizeProcedure2);
-				ReleaseNormalize(finishDelegate);
+				ReleaseConvertFile(convertFileDelegate);
+				ReleaseAnalyze(stopConversionDelegate);
+				ReleaseResizeWindow(setInputFrameWindowDelegate1);
+				ReleaseResizeWindow(setInputFrameWindowDelegate2);
+				ReleasePreview(setOutputFrameWindowDelegate);
+				ReleaseThumbnail(resetInputFrameSizeDelegate1);
+				ReleaseThumbnail(resetInputFrameSizeDelegate2);
+				ReleaseSubtitle(resetOutputFrameSizeDelegate);
+				ReleaseCaption(showInputFrameDelegate1);
+				ReleaseCaption(showInputFrameDelegate2);
+				ReleaseWatermark(showOutputFrameDelegate);
+				ReleaseStabilize(repaintInputFrameDelegate1);
+				ReleaseStabilize(repaintInputFrameDelegate2);
+				ReleaseNormalize(repaintOutputFrameDelegate);
 				ReleaseEqualize(equalizeProcedure);
-				ReleaseGetStatus(getStatusCallback1);
-				ReleaseGetStatus(getStatusCallback2);
-				ReleaseProbe(frameRateGetter);
+				ReleaseGetStatus(forceRepaintInputFrameDelegate1);
+				ReleaseGetStatus(forceRepaintInputFrameDelegate2);
+				ReleaseProbe(forceRepaintOutputFrameDelegate);
 				ReleaseTerminate(frameCountGetter);
-				ReleaseSnapshot(releaseDelegate1);
-				ReleaseSnapshot(releaseDelegate2);
-				ReleaseRecord(closeDelegate);
-				ReleaseDuplicate(duplicateProcedure1);
-				ReleaseDuplicate(duplicateProcedure2);
-				ReleaseMerge(mergeProcedure);
-				ReleaseSplit(frameSeeker1);
-				ReleaseSplit(frameSeeker2);
-				ReleaseConcat(concatProcedure1);
-				ReleaseConcat(concatProcedure2);
-				ReleaseLoop(frameStepper);
-				ReleaseReverse(frameRefresher);
-				ReleaseSpeed(displayProc1);
-				ReleaseSpeed(displayProc2);
-				ReleaseDelay(captureProc);
+				ReleaseSnapshot(copyInputFrameDelegate1);
+				ReleaseSnapshot(copyInputFrameDelegate2);
+				ReleaseRecord(copyOutputFrameDelegate);
+				ReleaseDuplicate(keepInputAspectRatioDelegate1);
+				ReleaseDuplicate(keepInputAspectRatioDelegate2);
+				ReleaseMerge(keepOutputAspectRatioDelegate);
+				ReleaseSplit(requestInputFrameDelegate1);
+				ReleaseSplit(requestInputFrameDelegate2);
+				ReleaseConcat(requestInputFrameExDelegate1);
+				ReleaseConcat(requestInputFrameExDelegate2);
+				ReleaseLoop(requestOutputFrameDelegate);
+				ReleaseReverse(requestOutputFrameExDelegate);
+				ReleaseSpeed(getCurrentInputFrameDelegate1);
+				ReleaseSpeed(getCurrentInputFrameDelegate2);
+				ReleaseDelay(getCurrentOutputFrameDelegate);
 				ReleasePitch(frameRangeSetter1);
 				ReleasePitch(frameRangeSetter2);
-				ReleaseGain(sourceProcedure1);
-				ReleaseGain(sourceProcedure2);
+				ReleaseGain(getCurrentFrameDelegate1);
+				ReleaseGain(getCurrentFrameDelegate2);
 				ReleaseStartup(getLastFrameDelegate1);
 				ReleaseStartup(getLastFrameDelegate2);
 				ReleaseShutdown(getFramesCountDelegate1);
 				ReleaseShutdown(getFramesCountDelegate2);
-				ReleaseConfigure(configureProcedure1);
-				ReleaseConfigure(configureProcedure2);
-				ReleaseOpenMedia(openMediaCallback1);
-				ReleaseOpenMedia(openMediaCallback2);
-				ReleaseRender(getTotalCountDelegate1);
-				ReleaseRender(getTotalCountDelegate2);
-				ReleaseEncode(encodeProcedure1);
-				ReleaseEncode(encodeProcedure2);
-				ReleaseDecode(decodeProcedure1);
-				ReleaseDecode(decodeProcedure2);
+				ReleaseConfigure(getSizeDelegate1);
+				ReleaseConfigure(getSizeDelegate2);
+				ReleaseOpenMedia(getMediaFileOptionsDelegate1);
+				ReleaseOpenMedia(getMediaFileOptionsDelegate2);
+				ReleaseRender(getVideoStreamsCountDelegate1);
+				ReleaseRender(getVideoStreamsCountDelegate2);
+				ReleaseEncode(getVideoStreamOptionsDelegate1);
+				ReleaseEncode(getVideoStreamOptionsDelegate2);
+				ReleaseDecode(getAudioStreamsCountDelegate1);
+				ReleaseDecode(getAudioStreamsCountDelegate2);
 				ReleaseSeek(getAudioStreamOptionsDelegate1);
 				ReleaseSeek(getAudioStreamOptionsDelegate2);
 				ReleasePlay(getSwapStateDelegate);
-				ReleaseSwapBuffers(swapBuffersCallback);
+				ReleaseSwapBuffers(setSwapStateDelegate);
 				ReleasePause(getMethodIdDelegate);
 				ReleaseResume(methodSelector);
-				ReleaseCapture(captureProcedure);
-				ReleaseLookupMethod(lookupMethodCallback);
+				ReleaseCapture(getMethodsCountDelegate);
+				ReleaseLookupMethod(lookupMethodDelegate);
 				ReleaseExport(exportProcedure1);
 				ReleaseExport(exportProcedure2);
 				ReleaseFlush(flushProcedure);
@@ -348,7 +348,7 @@ namespace Free3DVideoMaker
 				return;
 			ulong systemError = 0;
 			ulong customError = 0;
-			CloseProcedure lastError = fromPrimaryServer ? closeProcedure1.Procedure : closeProcedure2.Procedure;
+			GetLastErrorDelegate lastError = fromPrimaryServer ? getLastErrorDelegate1.Procedure : getLastErrorDelegate2.Procedure;
 			if (lastError != null)
 				lastError(ref systemError, ref customError);
 			throw new VDException(systemError, customError, string.Format(CultureInfo.InvariantCulture, "{0}: {1} ({2})", holder.ProcedureName, customError, systemError));
@@ -360,8 +360,8 @@ namespace Free3DVideoMaker
 				return false;
 			bool primaryStarted = false;
 			bool slaveStarted = false;
-			Check(configProc1, configProc1.Procedure(ref primaryStarted), true);
-			Check(configProc2, configProc2.Procedure(ref slaveStarted), false);
+			Check(isStartedDelegate1, isStartedDelegate1.Procedure(ref primaryStarted), true);
+			Check(isStartedDelegate2, isStartedDelegate2.Procedure(ref slaveStarted), false);
 			return primaryStarted && slaveStarted;
 		}
 
@@ -375,14 +375,14 @@ namespace Free3DVideoMaker
 		public bool IsFirstMediaFileOpened()
 		{
 			bool opened = false;
-			Check(denoiseProcedure1, denoiseProcedure1.Procedure(ref opened), true);
+			Check(isMediaFileOpenedDelegate1, isMediaFileOpenedDelegate1.Procedure(ref opened), true);
 			return opened;
 		}
 
 		public bool IsSecondMediaFileOpened()
 		{
 			bool opened = false;
-			Check(denoiseProcedure2, denoiseProcedure2.Procedure(ref opened), false);
+			Check(isMediaFileOpenedDelegate2, isMediaFileOpenedDelegate2.Procedure(ref opened), false);
 			return opened;
 		}
 
@@ -408,12 +408,12 @@ namespace Free3DVideoMaker
 
 		public void CloseFirstMediaFile()
 		{
-			Check(blurProcedure1, InvokeUintGetter(blurProcedure1.Procedure), true);
+			Check(closeFileDelegate1, InvokeUintGetter(closeFileDelegate1.Procedure), true);
 		}
 
 		public void CloseSecondMediaFile()
 		{
-			Check(blurProcedure2, InvokeUintGetter(blurProcedure2.Procedure), false);
+			Check(closeFileDelegate2, InvokeUintGetter(closeFileDelegate2.Procedure), false);
 		}
 
 		public string GetFirstMediaFileName()
@@ -442,14 +442,14 @@ namespace Free3DVideoMaker
 		public VDInteropDefs.MediaFileOptions GetMediaFileOptionsFromFirstSrc()
 		{
 			VDInteropDefs.MediaFileOptions options = new VDInteropDefs.MediaFileOptions();
-			Check(openMediaCallback1, openMediaCallback1.Procedure(ref options), true);
+			Check(getMediaFileOptionsDelegate1, getMediaFileOptionsDelegate1.Procedure(ref options), true);
 			return options;
 		}
 
 		public VDInteropDefs.MediaFileOptions GetMediaFileOptionsFromSecondSrc()
 		{
 			VDInteropDefs.MediaFileOptions options = new VDInteropDefs.MediaFileOptions();
-			Check(openMediaCallback2, openMediaCallback2.Procedure(ref options), false);
+			Check(getMediaFileOptionsDelegate2, getMediaFileOptionsDelegate2.Procedure(ref options), false);
 			return options;
 		}
 
@@ -458,15 +458,15 @@ namespace Free3DVideoMaker
 		/// </summary>
 		public VDInteropDefs.VideoStreamOptions GetVideoStreamOptionsFromFirstSrc()
 		{
-			return GetVideoStreamOptions(getTotalCountDelegate1, encodeProcedure1, true);
+			return GetVideoStreamOptions(getVideoStreamsCountDelegate1, getVideoStreamOptionsDelegate1, true);
 		}
 
 		public VDInteropDefs.VideoStreamOptions GetVideoStreamOptionsFromSecondSrc()
 		{
-			return GetVideoStreamOptions(getTotalCountDelegate2, encodeProcedure2, false);
+			return GetVideoStreamOptions(getVideoStreamsCountDelegate2, getVideoStreamOptionsDelegate2, false);
 		}
 
-		private VDInteropDefs.VideoStreamOptions GetVideoStreamOptions(NativeProcedureHolder<GetTotalCountDelegate> countHolder, NativeProcedureHolder<EncodeProcedure> holder, bool fromPrimaryServer)
+		private VDInteropDefs.VideoStreamOptions GetVideoStreamOptions(NativeProcedureHolder<GetVideoStreamsCountDelegate> countHolder, NativeProcedureHolder<GetVideoStreamOptionsDelegate> holder, bool fromPrimaryServer)
 		{
 			uint count = 0;
 			VDInteropDefs.VideoStreamOptions options = new VDInteropDefs.VideoStreamOptions();
@@ -478,15 +478,15 @@ namespace Free3DVideoMaker
 
 		public List<VDInteropDefs.AudioStreamOptions> GetAudioStreamsFromFirstSrc()
 		{
-			return GetAudioStreams(decodeProcedure1, getAudioStreamOptionsDelegate1, true);
+			return GetAudioStreams(getAudioStreamsCountDelegate1, getAudioStreamOptionsDelegate1, true);
 		}
 
 		public List<VDInteropDefs.AudioStreamOptions> GetAudioStreamsFromSecondSrc()
 		{
-			return GetAudioStreams(decodeProcedure2, getAudioStreamOptionsDelegate2, false);
+			return GetAudioStreams(getAudioStreamsCountDelegate2, getAudioStreamOptionsDelegate2, false);
 		}
 
-		private List<VDInteropDefs.AudioStreamOptions> GetAudioStreams(NativeProcedureHolder<DecodeProcedure> countHolder, NativeProcedureHolder<GetAudioStreamOptionsDelegate> holder, bool fromPrimaryServer)
+		private List<VDInteropDefs.AudioStreamOptions> GetAudioStreams(NativeProcedureHolder<GetAudioStreamsCountDelegate> countHolder, NativeProcedureHolder<GetAudioStreamOptionsDelegate> holder, bool fromPrimaryServer)
 		{
 			uint count = 0;
 			Check(countHolder, countHolder.Procedure(ref count), fromPrimaryServer);
@@ -529,105 +529,105 @@ namespace Free3DVideoMaker
 
 		public void SetCurrentCompressor(ulong compressorId)
 		{
-			Check(compressorIdFunc, InvokeCompressorId(compressorIdFunc.Procedure, compressorId), true);
+			Check(setCurrentCompressorDelegate, InvokeCompressorId(setCurrentCompressorDelegate.Procedure, compressorId), true);
 		}
 
 		public void InitInputVideoFrameWindowFromFirstSrc(ulong hwnd, Size size)
 		{
-			Check(resizeWindowCallback1, InvokeSetWindowSize(resizeWindowCallback1.Procedure, hwnd, size.Width, size.Height), true);
+			Check(setInputFrameWindowDelegate1, InvokeSetWindowSize(setInputFrameWindowDelegate1.Procedure, hwnd, size.Width, size.Height), true);
 		}
 
 		public void InitInputVideoFrameWindowFromSecondSrc(ulong hwnd, Size size)
 		{
-			Check(resizeWindowCallback2, InvokeSetWindowSize(resizeWindowCallback2.Procedure, hwnd, size.Width, size.Height), false);
+			Check(setInputFrameWindowDelegate2, InvokeSetWindowSize(setInputFrameWindowDelegate2.Procedure, hwnd, size.Width, size.Height), false);
 		}
 
 		public void InitOutputVideoFrameWindow(ulong hwnd, Size size)
 		{
-			Check(previewProcedure, InvokeSetWindowBounds(previewProcedure.Procedure, hwnd, size.Width, size.Height), true);
+			Check(setOutputFrameWindowDelegate, InvokeSetWindowBounds(setOutputFrameWindowDelegate.Procedure, hwnd, size.Width, size.Height), true);
 		}
 
 		public void ResetInputVideoFrameSizeFromFirstSrc(Size size, bool recalculate)
 		{
-			Check(frameResizer1, InvokeResizeFrame(frameResizer1.Procedure, size.Width, size.Height, recalculate), true);
+			Check(resetInputFrameSizeDelegate1, InvokeResizeFrame(resetInputFrameSizeDelegate1.Procedure, size.Width, size.Height, recalculate), true);
 		}
 
 		public void ResetInputVideoFrameSizeFromSecondSrc(Size size, bool recalculate)
 		{
-			Check(frameResizer2, InvokeResizeFrame(frameResizer2.Procedure, size.Width, size.Height, recalculate), false);
+			Check(resetInputFrameSizeDelegate2, InvokeResizeFrame(resetInputFrameSizeDelegate2.Procedure, size.Width, size.Height, recalculate), false);
 		}
 
 		public void ResetOutputVideoFrameSize(Size size, bool recalculate)
 		{
-			Check(setSizeDelegate, InvokeResizeView(setSizeDelegate.Procedure, size.Width, size.Height, recalculate), true);
+			Check(resetOutputFrameSizeDelegate, InvokeResizeView(resetOutputFrameSizeDelegate.Procedure, size.Width, size.Height, recalculate), true);
 		}
 
 		public void ShowInputVideoFrameFromFirstSrc(bool show)
 		{
-			Check(captionProcedure1, InvokeSetPreviewVisible(captionProcedure1.Procedure, show), true);
+			Check(showInputFrameDelegate1, InvokeSetPreviewVisible(showInputFrameDelegate1.Procedure, show), true);
 		}
 
 		public void ShowInputVideoFrameFromSecondSrc(bool show)
 		{
-			Check(captionProcedure2, InvokeSetPreviewVisible(captionProcedure2.Procedure, show), false);
+			Check(showInputFrameDelegate2, InvokeSetPreviewVisible(showInputFrameDelegate2.Procedure, show), false);
 		}
 
 		public void ShowOutputVideoFrame(bool show)
 		{
-			Check(auxiliaryProcedure, InvokeSetControlsVisible(auxiliaryProcedure.Procedure, show), true);
+			Check(showOutputFrameDelegate, InvokeSetControlsVisible(showOutputFrameDelegate.Procedure, show), true);
 		}
 
 		public void SetKeepAspectRatioForInputVideoFrameFromFirstSrc(bool keep)
 		{
-			Check(duplicateProcedure1, InvokeSetKeepFlag(duplicateProcedure1.Procedure, keep), true);
+			Check(keepInputAspectRatioDelegate1, InvokeSetKeepFlag(keepInputAspectRatioDelegate1.Procedure, keep), true);
 		}
 
 		public void SetKeepAspectRatioForInputVideoFrameFromSecondSrc(bool keep)
 		{
-			Check(duplicateProcedure2, InvokeSetKeepFlag(duplicateProcedure2.Procedure, keep), false);
+			Check(keepInputAspectRatioDelegate2, InvokeSetKeepFlag(keepInputAspectRatioDelegate2.Procedure, keep), false);
 		}
 
 		public void SetKeepAspectRatioForOutputVideoFrame(bool keep)
 		{
-			Check(mergeProcedure, InvokeSetRetainFlag(mergeProcedure.Procedure, keep), true);
+			Check(keepOutputAspectRatioDelegate, InvokeSetRetainFlag(keepOutputAspectRatioDelegate.Procedure, keep), true);
 		}
 
 		public void RequestInputVideoFrameFromFirstSrc(long frameNumber)
 		{
-			Check(frameSeeker1, InvokeSeekFrame(frameSeeker1.Procedure, frameNumber), true);
+			Check(requestInputFrameDelegate1, InvokeSeekFrame(requestInputFrameDelegate1.Procedure, frameNumber), true);
 		}
 
 		public void RequestInputVideoFrameFromSecondSrc(long frameNumber)
 		{
-			Check(frameSeeker2, InvokeSeekFrame(frameSeeker2.Procedure, frameNumber), false);
+			Check(requestInputFrameDelegate2, InvokeSeekFrame(requestInputFrameDelegate2.Procedure, frameNumber), false);
 		}
 
 		public void RequestInputVideoFrameExFromFirstSrc(bool exactFrame, bool forceUpdate, long frameNumber)
 		{
-			Check(concatProcedure1, InvokeUpdateFrame(concatProcedure1.Procedure, exactFrame, forceUpdate, frameNumber), true);
+			Check(requestInputFrameExDelegate1, InvokeUpdateFrame(requestInputFrameExDelegate1.Procedure, exactFrame, forceUpdate, frameNumber), true);
 		}
 
 		public void RequestInputVideoFrameExFromSecondSrc(bool exactFrame, bool forceUpdate, long frameNumber)
 		{
-			Check(concatProcedure2, InvokeUpdateFrame(concatProcedure2.Procedure, exactFrame, forceUpdate, frameNumber), false);
+			Check(requestInputFrameExDelegate2, InvokeUpdateFrame(requestInputFrameExDelegate2.Procedure, exactFrame, forceUpdate, frameNumber), false);
 		}
 
 		public void RequestOutputVideoFrame(long frameNumber)
 		{
-			Check(frameStepper, InvokeStepFrame(frameStepper.Procedure, frameNumber), true);
+			Check(requestOutputFrameDelegate, InvokeStepFrame(requestOutputFrameDelegate.Procedure, frameNumber), true);
 		}
 
 		public long GetCurrentInputVideoFrameFromFirstSrc()
 		{
 			long frameNumber = 0;
-			Check(displayProc1, displayProc1.Procedure(ref frameNumber), true);
+			Check(getCurrentInputFrameDelegate1, getCurrentInputFrameDelegate1.Procedure(ref frameNumber), true);
 			return frameNumber;
 		}
 
 		public long GetCurrentInputVideoFrameFromSecondSrc()
 		{
 			long frameNumber = 0;
-			Check(displayProc2, displayProc2.Procedure(ref frameNumber), false);
+			Check(getCurrentInputFrameDelegate2, getCurrentInputFrameDelegate2.Procedure(ref frameNumber), false);
 			return frameNumber;
 		}
 
@@ -643,58 +643,58 @@ namespace Free3DVideoMaker
 
 		public void RepaintInputVideoFrameFromFirstSrc()
 		{
-			Check(stabilizeProcedure1, InvokeGetState(stabilizeProcedure1.Procedure), true);
+			Check(repaintInputFrameDelegate1, InvokeGetState(repaintInputFrameDelegate1.Procedure), true);
 		}
 
 		public void RepaintInputVideoFrameFromSecondSrc()
 		{
-			Check(stabilizeProcedure2, InvokeGetState(stabilizeProcedure2.Procedure), false);
+			Check(repaintInputFrameDelegate2, InvokeGetState(repaintInputFrameDelegate2.Procedure), false);
 		}
 
 		public void RepaintOutputVideoFrame()
 		{
-			Check(finishDelegate, InvokeGetProgress(finishDelegate.Procedure), true);
+			Check(repaintOutputFrameDelegate, InvokeGetProgress(repaintOutputFrameDelegate.Procedure), true);
 		}
 
 		public void ForceRepaintInputVideoFrameFromFirstSrc()
 		{
-			Check(getStatusCallback1, InvokeGetLength(getStatusCallback1.Procedure), true);
+			Check(forceRepaintInputFrameDelegate1, InvokeGetLength(forceRepaintInputFrameDelegate1.Procedure), true);
 		}
 
 		public void ForceRepaintInputVideoFrameFromSecondSrc()
 		{
-			Check(getStatusCallback2, InvokeGetLength(getStatusCallback2.Procedure), false);
+			Check(forceRepaintInputFrameDelegate2, InvokeGetLength(forceRepaintInputFrameDelegate2.Procedure), false);
 		}
 
 		public void ForceRepaintOutputVideoFrame()
 		{
-			Check(frameRateGetter, InvokeGetFrameRate(frameRateGetter.Procedure), true);
+			Check(forceRepaintOutputFrameDelegate, InvokeGetFrameRate(forceRepaintOutputFrameDelegate.Procedure), true);
 		}
 
 		public void CopyInputFrameFromFirstSrcToClipboard()
 		{
-			Check(releaseDelegate1, InvokeGetWidth(releaseDelegate1.Procedure), true);
+			Check(copyInputFrameDelegate1, InvokeGetWidth(copyInputFrameDelegate1.Procedure), true);
 		}
 
 		public void CopyInputFrameFromSecondSrcToClipboard()
 		{
-			Check(releaseDelegate2, InvokeGetWidth(releaseDelegate2.Procedure), false);
+			Check(copyInputFrameDelegate2, InvokeGetWidth(copyInputFrameDelegate2.Procedure), false);
 		}
 
 		public void CopyOutputFrameToClipboard()
 		{
-			Check(closeDelegate, InvokeGetHeight(closeDelegate.Procedure), true);
+			Check(copyOutputFrameDelegate, InvokeGetHeight(copyOutputFrameDelegate.Procedure), true);
 		}
 
 		public List<AnaglyphMethod> GetListOfAnaglyphMethods()
 		{
 			uint count = 0;
-			Check(captureProcedure, captureProcedure.Procedure(ref count), true);
+			Check(getMethodsCountDelegate, getMethodsCountDelegate.Procedure(ref count), true);
 			List<AnaglyphMethod> methods = new List<AnaglyphMethod>();
 			for (uint i = 0; i < count; i++)
 			{
 				int methodId = 0;
-				Check(lookupMethodCallback, lookupMethodCallback.Procedure(i, ref methodId), true);
+				Check(lookupMethodDelegate, lookupMethodDelegate.Procedure(i, ref methodId), true);
 				methods.Add(new AnaglyphMethod(methodId));
 			}
 			return methods;
@@ -721,7 +721,7 @@ namespace Free3DVideoMaker
 
 		public void SetIsSwap3DVideoSources(bool swap)
 		{
-			Check(swapBuffersCallback, InvokeSetSwapFlag(swapBuffersCallback.Procedure, swap), true);
+			Check(setSwapStateDelegate, InvokeSetSwapFlag(setSwapStateDelegate.Procedure, swap), true);
 		}
 
 		/// <summary>
@@ -732,13 +732,13 @@ namespace Free3DVideoMaker
 		{
 			VDInteropDefs.FileConversionCallbackOptions options = new VDInteropDefs.FileConversionCallbackOptions();
 			options.onProgress = progress;
-			Check(convertFileCallback, convertFileCallback.Procedure(outputFileName, options), true);
+			Check(convertFileDelegate, convertFileDelegate.Procedure(outputFileName, options), true);
 			GC.KeepAlive(progress);
 		}
 
 		public void StopMediaFileConversion()
 		{
-			Check(analyzeProcedure, InvokeCountGetter(analyzeProcedure.Procedure), true);
+			Check(stopConversionDelegate, InvokeCountGetter(stopConversionDelegate.Procedure), true);
 		}
 	}
 }

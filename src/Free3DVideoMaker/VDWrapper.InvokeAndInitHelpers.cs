@@ -50,10 +50,10 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static int CompareStrings(object value, object other, bool ignoreCase) => string.Compare((string)value, (string)other, ignoreCase);
     /// <summary>
-    /// The procedure must be a CompressorIdFunc, the type InitCompressorProc stores.
+    /// The procedure must be a SetCurrentCompressorDelegate, the type InitCompressorProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeCompressorId(object procedure, ulong compressorId) => ((CompressorIdFunc)procedure)(compressorId);
+    internal static uint InvokeCompressorId(object procedure, ulong compressorId) => ((SetCurrentCompressorDelegate)procedure)(compressorId);
     /// <summary>
     /// Any null part is treated as empty, so ("a", null, "b") gives "ab". The result is never null.
     /// A non-string part throws InvalidCastException.
@@ -61,10 +61,10 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static object ConcatStrings(object first, object second, object third) => string.Concat((string)first, (string)second, (string)third);
     /// <summary>
-    /// The procedure must be a BlurProcedure, the type InitGetterProc stores.
+    /// The procedure must be a CloseFileDelegate, the type InitGetterProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeUintGetter(object procedure) => ((BlurProcedure)procedure)();
+    internal static uint InvokeUintGetter(object procedure) => ((CloseFileDelegate)procedure)();
     /// <summary>
     /// This returns the same builder it was given, so calls can be chained. The builder is changed
     /// in place.
@@ -72,10 +72,10 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static object AppendChar(object builder, char value) => ((System.Text.StringBuilder)builder).Append(value);
     /// <summary>
-    /// The procedure must be an AnalyzeProcedure, the type InitCountProc stores.
+    /// The procedure must be a StopConversionDelegate, the type InitCountProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeCountGetter(object procedure) => ((AnalyzeProcedure)procedure)();
+    internal static uint InvokeCountGetter(object procedure) => ((StopConversionDelegate)procedure)();
     /// <summary>
     /// The format may use only placeholder {0}, since it gets one argument. "{1}" throws
     /// FormatException, and a null format throws ArgumentNullException. A null arg formats as empty
@@ -90,110 +90,110 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static bool FileExists(object path) => System.IO.File.Exists((string)path);
     /// <summary>
-    /// The procedure must be a ResizeWindowCallback, the type InitWindowSizeProc stores. Width and
+    /// The procedure must be a SetInputFrameWindowDelegate, the type InitWindowSizeProc stores. Width and
     /// height are passed unchecked, including zero or negative values.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetWindowSize(object procedure, ulong hwnd, int width, int height) => ((ResizeWindowCallback)procedure)(hwnd, width, height);
+    internal static uint InvokeSetWindowSize(object procedure, ulong hwnd, int width, int height) => ((SetInputFrameWindowDelegate)procedure)(hwnd, width, height);
     /// <summary>
-    /// The procedure must be a PreviewProcedure, the type InitWindowBoundsProc stores.
+    /// The procedure must be a SetOutputFrameWindowDelegate, the type InitWindowBoundsProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetWindowBounds(object procedure, ulong hwnd, int width, int height) => ((PreviewProcedure)procedure)(hwnd, width, height);
+    internal static uint InvokeSetWindowBounds(object procedure, ulong hwnd, int width, int height) => ((SetOutputFrameWindowDelegate)procedure)(hwnd, width, height);
     /// <summary>
-    /// The procedure must be a FrameResizer, the type InitResizeProc stores. The recalculate flag
+    /// The procedure must be a ResetInputFrameSizeDelegate, the type InitResizeProc stores. The recalculate flag
     /// goes to the engine as given.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeResizeFrame(object procedure, int width, int height, bool recalculate) => ((FrameResizer)procedure)(width, height, recalculate);
+    internal static uint InvokeResizeFrame(object procedure, int width, int height, bool recalculate) => ((ResetInputFrameSizeDelegate)procedure)(width, height, recalculate);
     /// <summary>
-    /// The procedure must be a SetSizeDelegate, the type InitViewResizeProc stores.
+    /// The procedure must be a ResetOutputFrameSizeDelegate, the type InitViewResizeProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeResizeView(object procedure, int width, int height, bool recalculate) => ((SetSizeDelegate)procedure)(width, height, recalculate);
+    internal static uint InvokeResizeView(object procedure, int width, int height, bool recalculate) => ((ResetOutputFrameSizeDelegate)procedure)(width, height, recalculate);
     /// <summary>
-    /// The procedure must be a CaptionProcedure, the type InitPreviewVisibilityProc stores.
+    /// The procedure must be a ShowInputFrameDelegate, the type InitPreviewVisibilityProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetPreviewVisible(object procedure, bool show) => ((CaptionProcedure)procedure)(show);
+    internal static uint InvokeSetPreviewVisible(object procedure, bool show) => ((ShowInputFrameDelegate)procedure)(show);
     /// <summary>
-    /// The procedure must be a ShowPreviewDelegate, the type InitControlVisibilityProc stores.
+    /// The procedure must be a ShowOutputFrameDelegate, the type InitControlVisibilityProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetControlsVisible(object procedure, bool show) => ((ShowPreviewDelegate)procedure)(show);
+    internal static uint InvokeSetControlsVisible(object procedure, bool show) => ((ShowOutputFrameDelegate)procedure)(show);
     /// <summary>
-    /// The procedure must be a StabilizeProcedure, the type InitStateProc stores.
+    /// The procedure must be a RepaintInputFrameDelegate, the type InitStateProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetState(object procedure) => ((StabilizeProcedure)procedure)();
+    internal static uint InvokeGetState(object procedure) => ((RepaintInputFrameDelegate)procedure)();
     /// <summary>
-    /// The procedure must be a FinishDelegate, the type InitProgressProc stores.
+    /// The procedure must be a RepaintOutputFrameDelegate, the type InitProgressProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetProgress(object procedure) => ((FinishDelegate)procedure)();
+    internal static uint InvokeGetProgress(object procedure) => ((RepaintOutputFrameDelegate)procedure)();
     /// <summary>
     /// The procedure must be an EqualizeProcedure, the type InitPositionProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeGetPosition(object procedure) => ((EqualizeProcedure)procedure)();
     /// <summary>
-    /// The procedure must be a GetStatusCallback, the type InitLengthProc stores.
+    /// The procedure must be a ForceRepaintInputFrameDelegate, the type InitLengthProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetLength(object procedure) => ((GetStatusCallback)procedure)();
+    internal static uint InvokeGetLength(object procedure) => ((ForceRepaintInputFrameDelegate)procedure)();
     /// <summary>
-    /// The procedure must be a FrameRateGetter, the type InitFrameRateProc stores.
+    /// The procedure must be a ForceRepaintOutputFrameDelegate, the type InitFrameRateProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetFrameRate(object procedure) => ((FrameRateGetter)procedure)();
+    internal static uint InvokeGetFrameRate(object procedure) => ((ForceRepaintOutputFrameDelegate)procedure)();
     /// <summary>
     /// The procedure must be a FrameCountGetter, the type InitFrameCountProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeGetFrameCount(object procedure) => ((FrameCountGetter)procedure)();
     /// <summary>
-    /// The procedure must be a ReleaseDelegate, the type InitWidthProc stores.
+    /// The procedure must be a CopyInputFrameDelegate, the type InitWidthProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetWidth(object procedure) => ((ReleaseDelegate)procedure)();
+    internal static uint InvokeGetWidth(object procedure) => ((CopyInputFrameDelegate)procedure)();
     /// <summary>
-    /// The procedure must be a CloseDelegate, the type InitHeightProc stores.
+    /// The procedure must be a CopyOutputFrameDelegate, the type InitHeightProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetHeight(object procedure) => ((CloseDelegate)procedure)();
+    internal static uint InvokeGetHeight(object procedure) => ((CopyOutputFrameDelegate)procedure)();
     /// <summary>
-    /// The procedure must be a DuplicateProcedure, the type InitKeepProc stores.
+    /// The procedure must be a KeepInputAspectRatioDelegate, the type InitKeepProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetKeepFlag(object procedure, bool keep) => ((DuplicateProcedure)procedure)(keep);
+    internal static uint InvokeSetKeepFlag(object procedure, bool keep) => ((KeepInputAspectRatioDelegate)procedure)(keep);
     /// <summary>
-    /// The procedure must be a MergeProcedure, the type InitRetainProc stores.
+    /// The procedure must be a KeepOutputAspectRatioDelegate, the type InitRetainProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetRetainFlag(object procedure, bool keep) => ((MergeProcedure)procedure)(keep);
+    internal static uint InvokeSetRetainFlag(object procedure, bool keep) => ((KeepOutputAspectRatioDelegate)procedure)(keep);
     /// <summary>
-    /// The procedure must be a FrameSeeker, the type InitSeekFrameProc stores. The frame number is
+    /// The procedure must be a RequestInputFrameDelegate, the type InitSeekFrameProc stores. The frame number is
     /// a long and is not checked against the frame count here.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSeekFrame(object procedure, long frameNumber) => ((FrameSeeker)procedure)(frameNumber);
+    internal static uint InvokeSeekFrame(object procedure, long frameNumber) => ((RequestInputFrameDelegate)procedure)(frameNumber);
     /// <summary>
-    /// The procedure must be a FrameStepper, the type InitStepFrameProc stores.
+    /// The procedure must be a RequestOutputFrameDelegate, the type InitStepFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeStepFrame(object procedure, long frameNumber) => ((FrameStepper)procedure)(frameNumber);
+    internal static uint InvokeStepFrame(object procedure, long frameNumber) => ((RequestOutputFrameDelegate)procedure)(frameNumber);
     /// <summary>
-    /// The procedure must be a ConcatProcedure, the type InitUpdateFrameProc stores. The arguments
+    /// The procedure must be a RequestInputFrameExDelegate, the type InitUpdateFrameProc stores. The arguments
     /// keep this order: force flag, ask-again flag, then frame number.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeUpdateFrame(object procedure, bool forceUpdate, bool askFrameAgain, long frameNumber) => ((ConcatProcedure)procedure)(forceUpdate, askFrameAgain, frameNumber);
+    internal static uint InvokeUpdateFrame(object procedure, bool forceUpdate, bool askFrameAgain, long frameNumber) => ((RequestInputFrameExDelegate)procedure)(forceUpdate, askFrameAgain, frameNumber);
     /// <summary>
-    /// The procedure must be a FrameRefresher, the type InitRefreshFrameProc stores. Its arguments
+    /// The procedure must be a RequestOutputFrameExDelegate, the type InitRefreshFrameProc stores. Its arguments
     /// use the same order as InvokeUpdateFrame.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeRefreshFrame(object procedure, bool forceUpdate, bool askFrameAgain, long frameNumber) => ((FrameRefresher)procedure)(forceUpdate, askFrameAgain, frameNumber);
+    internal static uint InvokeRefreshFrame(object procedure, bool forceUpdate, bool askFrameAgain, long frameNumber) => ((RequestOutputFrameExDelegate)procedure)(forceUpdate, askFrameAgain, frameNumber);
 
     /// <summary>
     /// The procedure must be a FrameRangeSetter, the type InitFrameRangeProc stores. Start and end
@@ -202,11 +202,11 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeSetFrameRange(object procedure, long startFrameNumber, long endFrameNumber) => ((FrameRangeSetter)procedure)(startFrameNumber, endFrameNumber);
     /// <summary>
-    /// The procedure must be a SwapBuffersCallback, the type InitSwapProc would need; no Init
+    /// The procedure must be a SetSwapStateDelegate, the type InitSwapProc would need; no Init
     /// helper here stores that type.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetSwapFlag(object procedure, bool swap) => ((SwapBuffersCallback)procedure)(swap);
+    internal static uint InvokeSetSwapFlag(object procedure, bool swap) => ((SetSwapStateDelegate)procedure)(swap);
     /// <summary>
     /// The procedure must be a MethodSelector, and the method id goes through unchecked.
     /// </summary>
@@ -236,25 +236,25 @@ public partial class VDWrapper
     /// same type.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitInputFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<InputFilterProc>)holder).Init(procAddress);
+    internal static void InitInputFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<StartServerDelegate>)holder).Init(procAddress);
     /// <summary>
-    /// The holder must be typed for GetStateDelegate.
+    /// The holder must be typed for StopServerDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitOutputFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetStateDelegate>)holder).Init(procAddress);
+    internal static void InitOutputFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<StopServerDelegate>)holder).Init(procAddress);
     /// <summary>
-    /// The holder must be typed for ConfigProc.
+    /// The holder must be typed for IsStartedDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitConfigProc(object holder, nint procAddress) => ((NativeProcedureHolder<ConfigProc>)holder).Init(procAddress);
+    internal static void InitConfigProc(object holder, nint procAddress) => ((NativeProcedureHolder<IsStartedDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitPreviewProc(object holder, nint procAddress) => ((NativeProcedureHolder<IsBusyDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitRenderProc(object holder, nint procAddress) => ((NativeProcedureHolder<CloseProcedure>)holder).Init(procAddress);
+    internal static void InitRenderProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetLastErrorDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitEncodeProc(object holder, nint procAddress) => ((NativeProcedureHolder<EncodeProc>)holder).Init(procAddress);
+    internal static void InitEncodeProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetPrimaryServerKeyDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitDecodeProc(object holder, nint procAddress) => ((NativeProcedureHolder<DecodeProc>)holder).Init(procAddress);
+    internal static void InitDecodeProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetSlaveServerKeyDelegate>)holder).Init(procAddress);
     /// <summary>
     /// The holder must be typed for BindSlaveServerKeyDelegate, whatever the helper's name
     /// suggests.
@@ -273,15 +273,15 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitTransitionProc(object holder, nint procAddress) => ((NativeProcedureHolder<CountFiltersDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitMaskProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterCallback>)holder).Init(procAddress);
+    internal static void InitMaskProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitBlendProc(object holder, nint procAddress) => ((NativeProcedureHolder<BlendProc>)holder).Init(procAddress);
+    internal static void InitBlendProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterOptionsCountDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitOverlayProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterOptionsDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitTextProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterParametersCallback>)holder).Init(procAddress);
+    internal static void InitTextProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterParametersCountDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitAudioProc(object holder, nint procAddress) => ((NativeProcedureHolder<AudioProc>)holder).Init(procAddress);
+    internal static void InitAudioProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterParameterDelegate>)holder).Init(procAddress);
     /// <summary>
     /// This pairs with InvokeEnableFilter, which casts to the same EnableFilterDelegate type.
     /// </summary>
@@ -305,77 +305,77 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitSaveProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCompressorOptionsDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitExportProc(object holder, nint procAddress) => ((NativeProcedureHolder<ExportProc>)holder).Init(procAddress);
+    internal static void InitExportProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentCompressorDelegate>)holder).Init(procAddress);
     /// <summary>
-    /// This pairs with InvokeCompressorId through CompressorIdFunc.
+    /// This pairs with InvokeCompressorId through SetCurrentCompressorDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitCompressorProc(object holder, nint procAddress) => ((NativeProcedureHolder<CompressorIdFunc>)holder).Init(procAddress);
+    internal static void InitCompressorProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetCurrentCompressorDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitImportProc(object holder, nint procAddress) => ((NativeProcedureHolder<DenoiseProcedure>)holder).Init(procAddress);
+    internal static void InitImportProc(object holder, nint procAddress) => ((NativeProcedureHolder<IsMediaFileOpenedDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitPlayerProc(object holder, nint procAddress) => ((NativeProcedureHolder<OpenFileDelegate>)holder).Init(procAddress);
     /// <summary>
-    /// This pairs with InvokeUintGetter through BlurProcedure.
+    /// This pairs with InvokeUintGetter through CloseFileDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetterProc(object holder, nint procAddress) => ((NativeProcedureHolder<BlurProcedure>)holder).Init(procAddress);
+    internal static void InitGetterProc(object holder, nint procAddress) => ((NativeProcedureHolder<CloseFileDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitMonitorProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFileNameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitSizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ConvertFileCallback>)holder).Init(procAddress);
+    internal static void InitSizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ConvertFileDelegate>)holder).Init(procAddress);
     /// <summary>
-    /// This pairs with InvokeCountGetter through AnalyzeProcedure.
+    /// This pairs with InvokeCountGetter through StopConversionDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<AnalyzeProcedure>)holder).Init(procAddress);
+    internal static void InitCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<StopConversionDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitWindowSizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ResizeWindowCallback>)holder).Init(procAddress);
+    internal static void InitWindowSizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetInputFrameWindowDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitWindowBoundsProc(object holder, nint procAddress) => ((NativeProcedureHolder<PreviewProcedure>)holder).Init(procAddress);
+    internal static void InitWindowBoundsProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetOutputFrameWindowDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitResizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameResizer>)holder).Init(procAddress);
+    internal static void InitResizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ResetInputFrameSizeDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitViewResizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetSizeDelegate>)holder).Init(procAddress);
+    internal static void InitViewResizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ResetOutputFrameSizeDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitPreviewVisibilityProc(object holder, nint procAddress) => ((NativeProcedureHolder<CaptionProcedure>)holder).Init(procAddress);
+    internal static void InitPreviewVisibilityProc(object holder, nint procAddress) => ((NativeProcedureHolder<ShowInputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitControlVisibilityProc(object holder, nint procAddress) => ((NativeProcedureHolder<ShowPreviewDelegate>)holder).Init(procAddress);
+    internal static void InitControlVisibilityProc(object holder, nint procAddress) => ((NativeProcedureHolder<ShowOutputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitStateProc(object holder, nint procAddress) => ((NativeProcedureHolder<StabilizeProcedure>)holder).Init(procAddress);
+    internal static void InitStateProc(object holder, nint procAddress) => ((NativeProcedureHolder<RepaintInputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitProgressProc(object holder, nint procAddress) => ((NativeProcedureHolder<FinishDelegate>)holder).Init(procAddress);
+    internal static void InitProgressProc(object holder, nint procAddress) => ((NativeProcedureHolder<RepaintOutputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitPositionProc(object holder, nint procAddress) => ((NativeProcedureHolder<EqualizeProcedure>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitLengthProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetStatusCallback>)holder).Init(procAddress);
+    internal static void InitLengthProc(object holder, nint procAddress) => ((NativeProcedureHolder<ForceRepaintInputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitFrameRateProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameRateGetter>)holder).Init(procAddress);
+    internal static void InitFrameRateProc(object holder, nint procAddress) => ((NativeProcedureHolder<ForceRepaintOutputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitFrameCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameCountGetter>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitWidthProc(object holder, nint procAddress) => ((NativeProcedureHolder<ReleaseDelegate>)holder).Init(procAddress);
+    internal static void InitWidthProc(object holder, nint procAddress) => ((NativeProcedureHolder<CopyInputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitHeightProc(object holder, nint procAddress) => ((NativeProcedureHolder<CloseDelegate>)holder).Init(procAddress);
+    internal static void InitHeightProc(object holder, nint procAddress) => ((NativeProcedureHolder<CopyOutputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitKeepProc(object holder, nint procAddress) => ((NativeProcedureHolder<DuplicateProcedure>)holder).Init(procAddress);
+    internal static void InitKeepProc(object holder, nint procAddress) => ((NativeProcedureHolder<KeepInputAspectRatioDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitRetainProc(object holder, nint procAddress) => ((NativeProcedureHolder<MergeProcedure>)holder).Init(procAddress);
+    internal static void InitRetainProc(object holder, nint procAddress) => ((NativeProcedureHolder<KeepOutputAspectRatioDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitSeekFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameSeeker>)holder).Init(procAddress);
+    internal static void InitSeekFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestInputFrameDelegate>)holder).Init(procAddress);
     /// <summary>
-    /// This pairs with InvokeUpdateFrame through ConcatProcedure.
+    /// This pairs with InvokeUpdateFrame through RequestInputFrameExDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitUpdateFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<ConcatProcedure>)holder).Init(procAddress);
+    internal static void InitUpdateFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestInputFrameExDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitStepFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameStepper>)holder).Init(procAddress);
+    internal static void InitStepFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestOutputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitRefreshFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameRefresher>)holder).Init(procAddress);
+    internal static void InitRefreshFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestOutputFrameExDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitDisplayProc(object holder, nint procAddress) => ((NativeProcedureHolder<DisplayProc>)holder).Init(procAddress);
+    internal static void InitDisplayProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentInputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitCaptureProc(object holder, nint procAddress) => ((NativeProcedureHolder<CaptureProc>)holder).Init(procAddress);
+    internal static void InitCaptureProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentOutputFrameDelegate>)holder).Init(procAddress);
     /// <summary>
     /// This pairs with InvokeSetFrameRange through FrameRangeSetter.
     /// </summary>

@@ -17,11 +17,11 @@ namespace Free3DVideoMaker
         /// managed error. No UnmanagedFunctionPointer attribute is given, so the platform default
         /// calling convention applies.
         /// </summary>
-        private delegate uint ExportProc(ref ulong compressorId);
+        private delegate uint GetCurrentCompressorDelegate(ref ulong compressorId);
         private delegate uint EqualizeProcedure();
-        private delegate uint DuplicateProcedure(bool keep);
-        private delegate uint CaptureProcedure(ref uint methodsCount);
-        private delegate uint BlurProcedure();
+        private delegate uint KeepInputAspectRatioDelegate(bool keep);
+        private delegate uint GetMethodsCountDelegate(ref uint methodsCount);
+        private delegate uint CloseFileDelegate();
         private delegate uint GetCurrentFrameDelegate(ref long frameNumber);
         /// <summary>
         /// A plain bool is marshalled as a 4-byte Win32 BOOL by default, so the native side must
@@ -34,71 +34,71 @@ namespace Free3DVideoMaker
         /// </summary>
         private delegate uint GetCompressorOptionsDelegate(ulong compressorId, ref VDInteropDefs.MediaCompressorOptions compressor);
         private delegate uint GetFramesCountDelegate(ref long framesCount);
-        private delegate uint ShowPreviewDelegate(bool show);
+        private delegate uint ShowOutputFrameDelegate(bool show);
         /// <summary>
         /// The name comes back as UTF-16 code units in a caller-allocated array. The size is passed
         /// by reference so the native side can both read and write it.
         /// </summary>
         private delegate uint GetFileNameDelegate([MarshalAs(UnmanagedType.LPArray)] ushort[] fileName, [MarshalAs(UnmanagedType.U4)] ref uint bufferSize);
-        private delegate uint EncodeProcedure(uint index, ref VDInteropDefs.VideoStreamOptions streamOptions);
-        private delegate uint StabilizeProcedure();
+        private delegate uint GetVideoStreamOptionsDelegate(uint index, ref VDInteropDefs.VideoStreamOptions streamOptions);
+        private delegate uint RepaintInputFrameDelegate();
         private delegate uint FlushProcedure();
         private delegate uint GetAudioStreamOptionsDelegate(uint index, ref VDInteropDefs.AudioStreamOptions streamOptions);
-        private delegate uint MergeProcedure(bool keep);
-        private delegate uint BlendProc(ref uint filtersCount);
+        private delegate uint KeepOutputAspectRatioDelegate(bool keep);
+        private delegate uint GetFilterOptionsCountDelegate(ref uint filtersCount);
         private delegate uint GetMethodIdDelegate(ref int methodId);
-        private delegate uint FinishDelegate();
+        private delegate uint RepaintOutputFrameDelegate();
         private delegate uint GetFilterOptionsDelegate(uint nIndex, ref VDInteropDefs.FilterOptions filter);
         private delegate uint MoveFilterDelegate(ulong filterId, uint newGroupIndex);
-        private delegate uint SetSizeDelegate(int width, int height, bool recalculate);
-        private delegate uint DisplayProc(ref long frameNumber);
-        private delegate uint FrameResizer(int width, int height, bool recalculate);
-        private delegate uint ConfigureProcedure(ref int width, ref int height);
-        private delegate uint ConcatProcedure(bool forceUpdate, bool askFrameAgain, long frameNumber);
+        private delegate uint ResetOutputFrameSizeDelegate(int width, int height, bool recalculate);
+        private delegate uint GetCurrentInputFrameDelegate(ref long frameNumber);
+        private delegate uint ResetInputFrameSizeDelegate(int width, int height, bool recalculate);
+        private delegate uint GetSizeDelegate(ref int width, ref int height);
+        private delegate uint RequestInputFrameExDelegate(bool forceUpdate, bool askFrameAgain, long frameNumber);
         private delegate uint BindPrimaryServerKeyDelegate(VDInteropDefs.KeyToBindWithPrimaryServer key);
         private delegate uint ExportProcedure();
-        private delegate uint DenoiseProcedure(ref bool opened);
-        private delegate uint CaptionProcedure(bool show);
+        private delegate uint IsMediaFileOpenedDelegate(ref bool opened);
+        private delegate uint ShowInputFrameDelegate(bool show);
         private delegate uint FilterOptionsSetter(ulong filterId, VDInteropDefs.FilterOptions filter);
         private delegate uint GetLastFrameDelegate(ref long frameNumber);
-        private delegate uint AnalyzeProcedure();
+        private delegate uint StopConversionDelegate();
         private delegate uint MethodSelector(int methodId);
         private delegate uint GetMediaCompressorDelegate(uint index, ref VDInteropDefs.MediaCompressorOptions compressor);
         private delegate uint FilterCountFunc(ulong filterId);
-        private delegate uint CloseProcedure(ref ulong systemErrorCode, ref ulong customErrorCode);
-        private delegate uint CloseDelegate();
+        private delegate uint GetLastErrorDelegate(ref ulong systemErrorCode, ref ulong customErrorCode);
+        private delegate uint CopyOutputFrameDelegate();
         /// <summary>
         /// The window handle is passed as a 64-bit value whatever the process bitness, so the
         /// native parameter must be 64 bits wide too.
         /// </summary>
-        private delegate uint PreviewProcedure(ulong hwnd, int width, int height);
-        private delegate uint FrameStepper(long frameNumber);
-        private delegate uint FrameSeeker(long frameNumber);
+        private delegate uint SetOutputFrameWindowDelegate(ulong hwnd, int width, int height);
+        private delegate uint RequestOutputFrameDelegate(long frameNumber);
+        private delegate uint RequestInputFrameDelegate(long frameNumber);
         private delegate uint EnableFilterDelegate(ulong filterId);
-        private delegate uint ConfigProc(ref bool started);
+        private delegate uint IsStartedDelegate(ref bool started);
         private delegate uint CropProcedure();
         private delegate uint BindSlaveServerKeyDelegate(VDInteropDefs.KeyToBindWithSlaveServer key);
-        private delegate uint GetStateDelegate();
+        private delegate uint StopServerDelegate();
 
-        private delegate uint DecodeProc(ref VDInteropDefs.KeyToBindWithSlaveServer key);
-        private delegate uint FrameRefresher(bool forceUpdate, bool askFrameAgain, long frameNumber);
+        private delegate uint GetSlaveServerKeyDelegate(ref VDInteropDefs.KeyToBindWithSlaveServer key);
+        private delegate uint RequestOutputFrameExDelegate(bool forceUpdate, bool askFrameAgain, long frameNumber);
         private delegate uint ClearDelegate();
-        private delegate uint InputFilterProc(bool asPrimaryServer);
-        private delegate uint CompressorIdFunc(ulong compressorId);
+        private delegate uint StartServerDelegate(bool asPrimaryServer);
+        private delegate uint SetCurrentCompressorDelegate(ulong compressorId);
         private delegate uint CountFiltersDelegate(ref uint filtersCount);
         private delegate uint GetCompressorsCountDelegate(ref uint compressorsCount);
         private delegate uint GetSwapStateDelegate(ref int swap);
-        private delegate uint CaptureProc(ref long frameNumber);
-        private delegate uint FrameRateGetter();
-        private delegate uint AudioProc(ulong filterId, uint parameterIndex, ref VDInteropDefs.FilterParameter filterParameter);
-        private delegate uint DecodeProcedure(ref uint count);
-        private delegate uint GetTotalCountDelegate(ref uint count);
+        private delegate uint GetCurrentOutputFrameDelegate(ref long frameNumber);
+        private delegate uint ForceRepaintOutputFrameDelegate();
+        private delegate uint GetFilterParameterDelegate(ulong filterId, uint parameterIndex, ref VDInteropDefs.FilterParameter filterParameter);
+        private delegate uint GetAudioStreamsCountDelegate(ref uint count);
+        private delegate uint GetVideoStreamsCountDelegate(ref uint count);
         /// <summary>
         /// LPWStr passes the name as a null-terminated UTF-16 string, so non-ANSI paths survive.
         /// </summary>
         private delegate uint OpenFileDelegate([MarshalAs(UnmanagedType.LPWStr)] string fileName);
-        private delegate uint EncodeProc(ref VDInteropDefs.KeyToBindWithPrimaryServer key);
-        private delegate uint ReleaseDelegate();
+        private delegate uint GetPrimaryServerKeyDelegate(ref VDInteropDefs.KeyToBindWithPrimaryServer key);
+        private delegate uint CopyInputFrameDelegate();
         private delegate uint FrameRangeSetter(long startFrameNumber, long endFrameNumber);
     }
 }
