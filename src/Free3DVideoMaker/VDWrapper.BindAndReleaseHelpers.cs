@@ -17,7 +17,7 @@ public partial class VDWrapper
     /// exact binder.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindStartup(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetLastFrame(global::System.Object e, global::System.IntPtr h)
     {
         ((NativeProcedureHolder<VDWrapper.GetLastFrameDelegate>)e).Init(h);
     }
@@ -26,7 +26,7 @@ public partial class VDWrapper
     /// the same holder object.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindShutdown(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetFramesCount(global::System.Object e, global::System.IntPtr h)
     {
         ((NativeProcedureHolder<VDWrapper.GetFramesCountDelegate>)e).Init(h);
     }
@@ -35,7 +35,7 @@ public partial class VDWrapper
     /// address unchanged; this method does no check on it.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindConfigure(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetSize(global::System.Object e, global::System.IntPtr h)
     {
         ((NativeProcedureHolder<VDWrapper.GetSizeDelegate>)e).Init(h);
     }
@@ -44,7 +44,7 @@ public partial class VDWrapper
     /// native side gets a pointer to the caller's struct.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindOpenMedia(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetMediaFileOptions(global::System.Object e, global::System.IntPtr h)
     {
         ((NativeProcedureHolder<VDWrapper.GetMediaFileOptionsDelegate>)e).Init(h);
     }
@@ -52,7 +52,7 @@ public partial class VDWrapper
     /// Binds a GetVideoStreamsCountDelegate holder. ReleaseRender clears the same delegate type.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindRender(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetVideoStreamsCount(global::System.Object e, global::System.IntPtr h)
     {
         ((NativeProcedureHolder<VDWrapper.GetVideoStreamsCountDelegate>)e).Init(h);
     }
@@ -60,7 +60,7 @@ public partial class VDWrapper
     /// Binds the GetVideoStreamOptionsDelegate holder. ReleaseEncode is its matching release.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindEncode(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetVideoStreamOptions(global::System.Object e, global::System.IntPtr h)
     {
         ((NativeProcedureHolder<VDWrapper.GetVideoStreamOptionsDelegate>)e).Init(h);
     }
@@ -68,7 +68,7 @@ public partial class VDWrapper
     /// Binds the GetAudioStreamsCountDelegate holder. ReleaseDecode is its matching release.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindDecode(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetAudioStreamsCount(global::System.Object e, global::System.IntPtr h)
     {
         ((NativeProcedureHolder<VDWrapper.GetAudioStreamsCountDelegate>)e).Init(h);
     }
@@ -77,7 +77,7 @@ public partial class VDWrapper
     /// bound here can be cleared there.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindSeek(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetAudioStreamOptions(global::System.Object e, global::System.IntPtr h)
     {
         ((NativeProcedureHolder<VDWrapper.GetAudioStreamOptionsDelegate>)e).Init(h);
     }
@@ -85,7 +85,7 @@ public partial class VDWrapper
     /// Binds a GetSwapStateDelegate holder. ReleasePlay is its counterpart.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindPlay(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetSwapState(global::System.Object e, global::System.IntPtr h)
     {
         ((NativeProcedureHolder<VDWrapper.GetSwapStateDelegate>)e).Init(h);
     }
@@ -94,7 +94,7 @@ public partial class VDWrapper
     /// Win32 BOOL, so the native signature must match that size.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindSwapBuffers(global::System.Object e, global::System.IntPtr h)
+    internal static void BindSetSwapState(global::System.Object e, global::System.IntPtr h)
     {
         ((NativeProcedureHolder<VDWrapper.SetSwapStateDelegate>)e).Init(h);
     }
@@ -102,7 +102,7 @@ public partial class VDWrapper
     /// Binds a GetMethodIdDelegate holder. ReleasePause clears the same type.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindPause(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetMethodId(global::System.Object e, global::System.IntPtr h)
     {
         ((NativeProcedureHolder<VDWrapper.GetMethodIdDelegate>)e).Init(h);
     }
@@ -110,7 +110,7 @@ public partial class VDWrapper
     /// Binds a MethodSelector holder. ReleaseResume clears the same type.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindResume(global::System.Object e, global::System.IntPtr h)
+    internal static void BindSelectMethod(global::System.Object e, global::System.IntPtr h)
     {
         ((NativeProcedureHolder<VDWrapper.MethodSelector>)e).Init(h);
     }
@@ -118,7 +118,7 @@ public partial class VDWrapper
     /// Binds the GetMethodsCountDelegate holder. ReleaseCapture is its counterpart.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindCapture(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetMethodsCount(global::System.Object e, global::System.IntPtr h)
     {
         ((NativeProcedureHolder<VDWrapper.GetMethodsCountDelegate>)e).Init(h);
     }
@@ -457,7 +457,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetCurrentFrameDelegate>)e).Clear();
     }
     /// <summary>
-    /// Counterpart of BindStartup. Both use GetLastFrameDelegate, so the same holder object works
+    /// Counterpart of BindGetLastFrame. Both use GetLastFrameDelegate, so the same holder object works
     /// for bind and release.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
@@ -466,7 +466,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetLastFrameDelegate>)e).Clear();
     }
     /// <summary>
-    /// Counterpart of BindShutdown. Both use GetFramesCountDelegate.
+    /// Counterpart of BindGetFramesCount. Both use GetFramesCountDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseShutdown(global::System.Object e)
@@ -474,7 +474,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetFramesCountDelegate>)e).Clear();
     }
     /// <summary>
-    /// Counterpart of BindConfigure.
+    /// Counterpart of BindGetSize.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseConfigure(global::System.Object e)
@@ -482,7 +482,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetSizeDelegate>)e).Clear();
     }
     /// <summary>
-    /// Counterpart of BindOpenMedia.
+    /// Counterpart of BindGetMediaFileOptions.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseOpenMedia(global::System.Object e)
@@ -490,7 +490,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetMediaFileOptionsDelegate>)e).Clear();
     }
     /// <summary>
-    /// Counterpart of BindRender. Both use GetVideoStreamsCountDelegate.
+    /// Counterpart of BindGetVideoStreamsCount. Both use GetVideoStreamsCountDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseRender(global::System.Object e)
@@ -508,7 +508,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetAudioStreamsCountDelegate>)e).Clear();
     }
     /// <summary>
-    /// Counterpart of BindSeek. Both use GetAudioStreamOptionsDelegate.
+    /// Counterpart of BindGetAudioStreamOptions. Both use GetAudioStreamOptionsDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseSeek(global::System.Object e)
@@ -516,7 +516,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetAudioStreamOptionsDelegate>)e).Clear();
     }
     /// <summary>
-    /// Counterpart of BindPlay. Both use GetSwapStateDelegate.
+    /// Counterpart of BindGetSwapState. Both use GetSwapStateDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleasePlay(global::System.Object e)
@@ -529,7 +529,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.SetSwapStateDelegate>)e).Clear();
     }
     /// <summary>
-    /// Counterpart of BindPause. Both use GetMethodIdDelegate.
+    /// Counterpart of BindGetMethodId. Both use GetMethodIdDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleasePause(global::System.Object e)
@@ -537,7 +537,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetMethodIdDelegate>)e).Clear();
     }
     /// <summary>
-    /// Counterpart of BindResume. Both use MethodSelector.
+    /// Counterpart of BindSelectMethod. Both use MethodSelector.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void ReleaseResume(global::System.Object e)

@@ -8,7 +8,7 @@ public partial class VDWrapper
     /// <summary>
     /// NoInlining on every helper keeps each call as its own stack frame, so the JIT never folds it
     /// into the caller. The procedure must already be an EnableFilterDelegate, the same type
-    /// InitFilterIdProc stores. Any other type throws InvalidCastException, and a null procedure
+    /// InitEnableFilterProc stores. Any other type throws InvalidCastException, and a null procedure
     /// throws NullReferenceException when invoked.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -20,19 +20,19 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeFilterCount(object procedure, ulong filterId) => ((FilterCountFunc)procedure)(filterId);
     /// <summary>
-    /// The procedure must be a MoveFilterDelegate, the type InitFilterGroupProc stores. The
+    /// The procedure must be a MoveFilterDelegate, the type InitMoveFilterProc stores. The
     /// filter id and group index go to the engine as given, with no range check.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeSetFilterGroup(object procedure, ulong filterId, uint newGroupIndex) => ((MoveFilterDelegate)procedure)(filterId, newGroupIndex);
     /// <summary>
-    /// The procedure must be a FilterOptionsSetter, the type InitFilterOptionsProc stores. The
+    /// The procedure must be a FilterOptionsSetter, the type InitSetFilterOptionsProc stores. The
     /// options value is passed exactly as the caller built it.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeSetFilterOptions(object procedure, ulong filterId, VDInteropDefs.FilterOptions filter) => ((FilterOptionsSetter)procedure)(filterId, filter);
     /// <summary>
-    /// The procedure must be an EngineCallback, the type InitUintProducerProc stores.
+    /// The procedure must be an EngineCallback, the type InitEngineCallbackProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeUintProducer(object procedure) => ((EngineCallback)procedure)();
@@ -50,7 +50,7 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static int CompareStrings(object value, object other, bool ignoreCase) => string.Compare((string)value, (string)other, ignoreCase);
     /// <summary>
-    /// The procedure must be a SetCurrentCompressorDelegate, the type InitCompressorProc stores.
+    /// The procedure must be a SetCurrentCompressorDelegate, the type InitSetCurrentCompressorProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeCompressorId(object procedure, ulong compressorId) => ((SetCurrentCompressorDelegate)procedure)(compressorId);
@@ -61,7 +61,7 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static object ConcatStrings(object first, object second, object third) => string.Concat((string)first, (string)second, (string)third);
     /// <summary>
-    /// The procedure must be a CloseFileDelegate, the type InitGetterProc stores.
+    /// The procedure must be a CloseFileDelegate, the type InitCloseFileProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeUintGetter(object procedure) => ((CloseFileDelegate)procedure)();
@@ -72,7 +72,7 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static object AppendChar(object builder, char value) => ((System.Text.StringBuilder)builder).Append(value);
     /// <summary>
-    /// The procedure must be a StopConversionDelegate, the type InitCountProc stores.
+    /// The procedure must be a StopConversionDelegate, the type InitStopConversionProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeCountGetter(object procedure) => ((StopConversionDelegate)procedure)();
@@ -90,59 +90,59 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static bool FileExists(object path) => System.IO.File.Exists((string)path);
     /// <summary>
-    /// The procedure must be a SetInputFrameWindowDelegate, the type InitWindowSizeProc stores. Width and
+    /// The procedure must be a SetInputFrameWindowDelegate, the type InitSetInputFrameWindowProc stores. Width and
     /// height are passed unchecked, including zero or negative values.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeSetWindowSize(object procedure, ulong hwnd, int width, int height) => ((SetInputFrameWindowDelegate)procedure)(hwnd, width, height);
     /// <summary>
-    /// The procedure must be a SetOutputFrameWindowDelegate, the type InitWindowBoundsProc stores.
+    /// The procedure must be a SetOutputFrameWindowDelegate, the type InitSetOutputFrameWindowProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeSetWindowBounds(object procedure, ulong hwnd, int width, int height) => ((SetOutputFrameWindowDelegate)procedure)(hwnd, width, height);
     /// <summary>
-    /// The procedure must be a ResetInputFrameSizeDelegate, the type InitResizeProc stores. The recalculate flag
+    /// The procedure must be a ResetInputFrameSizeDelegate, the type InitResetInputFrameSizeProc stores. The recalculate flag
     /// goes to the engine as given.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeResizeFrame(object procedure, int width, int height, bool recalculate) => ((ResetInputFrameSizeDelegate)procedure)(width, height, recalculate);
     /// <summary>
-    /// The procedure must be a ResetOutputFrameSizeDelegate, the type InitViewResizeProc stores.
+    /// The procedure must be a ResetOutputFrameSizeDelegate, the type InitResetOutputFrameSizeProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeResizeView(object procedure, int width, int height, bool recalculate) => ((ResetOutputFrameSizeDelegate)procedure)(width, height, recalculate);
     /// <summary>
-    /// The procedure must be a ShowInputFrameDelegate, the type InitPreviewVisibilityProc stores.
+    /// The procedure must be a ShowInputFrameDelegate, the type InitShowInputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeSetPreviewVisible(object procedure, bool show) => ((ShowInputFrameDelegate)procedure)(show);
     /// <summary>
-    /// The procedure must be a ShowOutputFrameDelegate, the type InitControlVisibilityProc stores.
+    /// The procedure must be a ShowOutputFrameDelegate, the type InitShowOutputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeSetControlsVisible(object procedure, bool show) => ((ShowOutputFrameDelegate)procedure)(show);
     /// <summary>
-    /// The procedure must be a RepaintInputFrameDelegate, the type InitStateProc stores.
+    /// The procedure must be a RepaintInputFrameDelegate, the type InitRepaintInputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeGetState(object procedure) => ((RepaintInputFrameDelegate)procedure)();
     /// <summary>
-    /// The procedure must be a RepaintOutputFrameDelegate, the type InitProgressProc stores.
+    /// The procedure must be a RepaintOutputFrameDelegate, the type InitRepaintOutputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeGetProgress(object procedure) => ((RepaintOutputFrameDelegate)procedure)();
     /// <summary>
-    /// The procedure must be an EqualizeProcedure, the type InitPositionProc stores.
+    /// The procedure must be an EqualizeProcedure, the type InitEqualizeProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeGetPosition(object procedure) => ((EqualizeProcedure)procedure)();
     /// <summary>
-    /// The procedure must be a ForceRepaintInputFrameDelegate, the type InitLengthProc stores.
+    /// The procedure must be a ForceRepaintInputFrameDelegate, the type InitForceRepaintInputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeGetLength(object procedure) => ((ForceRepaintInputFrameDelegate)procedure)();
     /// <summary>
-    /// The procedure must be a ForceRepaintOutputFrameDelegate, the type InitFrameRateProc stores.
+    /// The procedure must be a ForceRepaintOutputFrameDelegate, the type InitForceRepaintOutputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeGetFrameRate(object procedure) => ((ForceRepaintOutputFrameDelegate)procedure)();
@@ -152,44 +152,44 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeGetFrameCount(object procedure) => ((FrameCountGetter)procedure)();
     /// <summary>
-    /// The procedure must be a CopyInputFrameDelegate, the type InitWidthProc stores.
+    /// The procedure must be a CopyInputFrameDelegate, the type InitCopyInputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeGetWidth(object procedure) => ((CopyInputFrameDelegate)procedure)();
     /// <summary>
-    /// The procedure must be a CopyOutputFrameDelegate, the type InitHeightProc stores.
+    /// The procedure must be a CopyOutputFrameDelegate, the type InitCopyOutputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeGetHeight(object procedure) => ((CopyOutputFrameDelegate)procedure)();
     /// <summary>
-    /// The procedure must be a KeepInputAspectRatioDelegate, the type InitKeepProc stores.
+    /// The procedure must be a KeepInputAspectRatioDelegate, the type InitKeepInputAspectRatioProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeSetKeepFlag(object procedure, bool keep) => ((KeepInputAspectRatioDelegate)procedure)(keep);
     /// <summary>
-    /// The procedure must be a KeepOutputAspectRatioDelegate, the type InitRetainProc stores.
+    /// The procedure must be a KeepOutputAspectRatioDelegate, the type InitKeepOutputAspectRatioProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeSetRetainFlag(object procedure, bool keep) => ((KeepOutputAspectRatioDelegate)procedure)(keep);
     /// <summary>
-    /// The procedure must be a RequestInputFrameDelegate, the type InitSeekFrameProc stores. The frame number is
+    /// The procedure must be a RequestInputFrameDelegate, the type InitRequestInputFrameProc stores. The frame number is
     /// a long and is not checked against the frame count here.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeSeekFrame(object procedure, long frameNumber) => ((RequestInputFrameDelegate)procedure)(frameNumber);
     /// <summary>
-    /// The procedure must be a RequestOutputFrameDelegate, the type InitStepFrameProc stores.
+    /// The procedure must be a RequestOutputFrameDelegate, the type InitRequestOutputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeStepFrame(object procedure, long frameNumber) => ((RequestOutputFrameDelegate)procedure)(frameNumber);
     /// <summary>
-    /// The procedure must be a RequestInputFrameExDelegate, the type InitUpdateFrameProc stores. The arguments
+    /// The procedure must be a RequestInputFrameExDelegate, the type InitRequestInputFrameExProc stores. The arguments
     /// keep this order: force flag, ask-again flag, then frame number.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeUpdateFrame(object procedure, bool forceUpdate, bool askFrameAgain, long frameNumber) => ((RequestInputFrameExDelegate)procedure)(forceUpdate, askFrameAgain, frameNumber);
     /// <summary>
-    /// The procedure must be a RequestOutputFrameExDelegate, the type InitRefreshFrameProc stores. Its arguments
+    /// The procedure must be a RequestOutputFrameExDelegate, the type InitRequestOutputFrameExProc stores. Its arguments
     /// use the same order as InvokeUpdateFrame.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -202,8 +202,7 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeSetFrameRange(object procedure, long startFrameNumber, long endFrameNumber) => ((FrameRangeSetter)procedure)(startFrameNumber, endFrameNumber);
     /// <summary>
-    /// The procedure must be a SetSwapStateDelegate, the type InitSwapProc would need; no Init
-    /// helper here stores that type.
+    /// The procedure must be a SetSwapStateDelegate, the type BindSetSwapState stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static uint InvokeSetSwapFlag(object procedure, bool swap) => ((SetSwapStateDelegate)procedure)(swap);
@@ -236,146 +235,145 @@ public partial class VDWrapper
     /// same type.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitInputFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<StartServerDelegate>)holder).Init(procAddress);
+    internal static void InitStartServerProc(object holder, nint procAddress) => ((NativeProcedureHolder<StartServerDelegate>)holder).Init(procAddress);
     /// <summary>
     /// The holder must be typed for StopServerDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitOutputFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<StopServerDelegate>)holder).Init(procAddress);
+    internal static void InitStopServerProc(object holder, nint procAddress) => ((NativeProcedureHolder<StopServerDelegate>)holder).Init(procAddress);
     /// <summary>
     /// The holder must be typed for IsStartedDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitConfigProc(object holder, nint procAddress) => ((NativeProcedureHolder<IsStartedDelegate>)holder).Init(procAddress);
+    internal static void InitIsStartedProc(object holder, nint procAddress) => ((NativeProcedureHolder<IsStartedDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitPreviewProc(object holder, nint procAddress) => ((NativeProcedureHolder<IsBusyDelegate>)holder).Init(procAddress);
+    internal static void InitIsBusyProc(object holder, nint procAddress) => ((NativeProcedureHolder<IsBusyDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitRenderProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetLastErrorDelegate>)holder).Init(procAddress);
+    internal static void InitGetLastErrorProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetLastErrorDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitEncodeProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetPrimaryServerKeyDelegate>)holder).Init(procAddress);
+    internal static void InitGetPrimaryServerKeyProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetPrimaryServerKeyDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitDecodeProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetSlaveServerKeyDelegate>)holder).Init(procAddress);
+    internal static void InitGetSlaveServerKeyProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetSlaveServerKeyDelegate>)holder).Init(procAddress);
     /// <summary>
-    /// The holder must be typed for BindSlaveServerKeyDelegate, whatever the helper's name
-    /// suggests.
+    /// The holder must be typed for BindSlaveServerKeyDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitSeekProc(object holder, nint procAddress) => ((NativeProcedureHolder<BindSlaveServerKeyDelegate>)holder).Init(procAddress);
+    internal static void InitBindSlaveServerKeyProc(object holder, nint procAddress) => ((NativeProcedureHolder<BindSlaveServerKeyDelegate>)holder).Init(procAddress);
     /// <summary>
     /// The holder must be typed for BindPrimaryServerKeyDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitCropProc(object holder, nint procAddress) => ((NativeProcedureHolder<BindPrimaryServerKeyDelegate>)holder).Init(procAddress);
+    internal static void InitBindPrimaryServerKeyProc(object holder, nint procAddress) => ((NativeProcedureHolder<BindPrimaryServerKeyDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitScaleProc(object holder, nint procAddress) => ((NativeProcedureHolder<CropProcedure>)holder).Init(procAddress);
+    internal static void InitCropProc(object holder, nint procAddress) => ((NativeProcedureHolder<CropProcedure>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitFadeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ClearDelegate>)holder).Init(procAddress);
+    internal static void InitClearProc(object holder, nint procAddress) => ((NativeProcedureHolder<ClearDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitTransitionProc(object holder, nint procAddress) => ((NativeProcedureHolder<CountFiltersDelegate>)holder).Init(procAddress);
+    internal static void InitCountFiltersProc(object holder, nint procAddress) => ((NativeProcedureHolder<CountFiltersDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitMaskProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterDelegate>)holder).Init(procAddress);
+    internal static void InitGetFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitBlendProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterOptionsCountDelegate>)holder).Init(procAddress);
+    internal static void InitGetFilterOptionsCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterOptionsCountDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitOverlayProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterOptionsDelegate>)holder).Init(procAddress);
+    internal static void InitGetFilterOptionsProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterOptionsDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitTextProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterParametersCountDelegate>)holder).Init(procAddress);
+    internal static void InitGetFilterParametersCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterParametersCountDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitAudioProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterParameterDelegate>)holder).Init(procAddress);
+    internal static void InitGetFilterParameterProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterParameterDelegate>)holder).Init(procAddress);
     /// <summary>
     /// This pairs with InvokeEnableFilter, which casts to the same EnableFilterDelegate type.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitFilterIdProc(object holder, nint procAddress) => ((NativeProcedureHolder<EnableFilterDelegate>)holder).Init(procAddress);
+    internal static void InitEnableFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<EnableFilterDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitFilterCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<FilterCountFunc>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitFilterGroupProc(object holder, nint procAddress) => ((NativeProcedureHolder<MoveFilterDelegate>)holder).Init(procAddress);
+    internal static void InitMoveFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<MoveFilterDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitFilterOptionsProc(object holder, nint procAddress) => ((NativeProcedureHolder<FilterOptionsSetter>)holder).Init(procAddress);
+    internal static void InitSetFilterOptionsProc(object holder, nint procAddress) => ((NativeProcedureHolder<FilterOptionsSetter>)holder).Init(procAddress);
     /// <summary>
     /// This pairs with InvokeUintProducer through EngineCallback.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitUintProducerProc(object holder, nint procAddress) => ((NativeProcedureHolder<EngineCallback>)holder).Init(procAddress);
+    internal static void InitEngineCallbackProc(object holder, nint procAddress) => ((NativeProcedureHolder<EngineCallback>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitStringProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCompressorsCountDelegate>)holder).Init(procAddress);
+    internal static void InitGetCompressorsCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCompressorsCountDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitLoadProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetMediaCompressorDelegate>)holder).Init(procAddress);
+    internal static void InitGetMediaCompressorProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetMediaCompressorDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitSaveProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCompressorOptionsDelegate>)holder).Init(procAddress);
+    internal static void InitGetCompressorOptionsProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCompressorOptionsDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitExportProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentCompressorDelegate>)holder).Init(procAddress);
+    internal static void InitGetCurrentCompressorProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentCompressorDelegate>)holder).Init(procAddress);
     /// <summary>
     /// This pairs with InvokeCompressorId through SetCurrentCompressorDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitCompressorProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetCurrentCompressorDelegate>)holder).Init(procAddress);
+    internal static void InitSetCurrentCompressorProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetCurrentCompressorDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitImportProc(object holder, nint procAddress) => ((NativeProcedureHolder<IsMediaFileOpenedDelegate>)holder).Init(procAddress);
+    internal static void InitIsMediaFileOpenedProc(object holder, nint procAddress) => ((NativeProcedureHolder<IsMediaFileOpenedDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitPlayerProc(object holder, nint procAddress) => ((NativeProcedureHolder<OpenFileDelegate>)holder).Init(procAddress);
+    internal static void InitOpenFileProc(object holder, nint procAddress) => ((NativeProcedureHolder<OpenFileDelegate>)holder).Init(procAddress);
     /// <summary>
     /// This pairs with InvokeUintGetter through CloseFileDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetterProc(object holder, nint procAddress) => ((NativeProcedureHolder<CloseFileDelegate>)holder).Init(procAddress);
+    internal static void InitCloseFileProc(object holder, nint procAddress) => ((NativeProcedureHolder<CloseFileDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitMonitorProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFileNameDelegate>)holder).Init(procAddress);
+    internal static void InitGetFileNameProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFileNameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitSizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ConvertFileDelegate>)holder).Init(procAddress);
+    internal static void InitConvertFileProc(object holder, nint procAddress) => ((NativeProcedureHolder<ConvertFileDelegate>)holder).Init(procAddress);
     /// <summary>
     /// This pairs with InvokeCountGetter through StopConversionDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<StopConversionDelegate>)holder).Init(procAddress);
+    internal static void InitStopConversionProc(object holder, nint procAddress) => ((NativeProcedureHolder<StopConversionDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitWindowSizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetInputFrameWindowDelegate>)holder).Init(procAddress);
+    internal static void InitSetInputFrameWindowProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetInputFrameWindowDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitWindowBoundsProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetOutputFrameWindowDelegate>)holder).Init(procAddress);
+    internal static void InitSetOutputFrameWindowProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetOutputFrameWindowDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitResizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ResetInputFrameSizeDelegate>)holder).Init(procAddress);
+    internal static void InitResetInputFrameSizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ResetInputFrameSizeDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitViewResizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ResetOutputFrameSizeDelegate>)holder).Init(procAddress);
+    internal static void InitResetOutputFrameSizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ResetOutputFrameSizeDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitPreviewVisibilityProc(object holder, nint procAddress) => ((NativeProcedureHolder<ShowInputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitShowInputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<ShowInputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitControlVisibilityProc(object holder, nint procAddress) => ((NativeProcedureHolder<ShowOutputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitShowOutputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<ShowOutputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitStateProc(object holder, nint procAddress) => ((NativeProcedureHolder<RepaintInputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitRepaintInputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RepaintInputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitProgressProc(object holder, nint procAddress) => ((NativeProcedureHolder<RepaintOutputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitRepaintOutputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RepaintOutputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitPositionProc(object holder, nint procAddress) => ((NativeProcedureHolder<EqualizeProcedure>)holder).Init(procAddress);
+    internal static void InitEqualizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<EqualizeProcedure>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitLengthProc(object holder, nint procAddress) => ((NativeProcedureHolder<ForceRepaintInputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitForceRepaintInputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<ForceRepaintInputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitFrameRateProc(object holder, nint procAddress) => ((NativeProcedureHolder<ForceRepaintOutputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitForceRepaintOutputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<ForceRepaintOutputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitFrameCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameCountGetter>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitWidthProc(object holder, nint procAddress) => ((NativeProcedureHolder<CopyInputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitCopyInputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<CopyInputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitHeightProc(object holder, nint procAddress) => ((NativeProcedureHolder<CopyOutputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitCopyOutputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<CopyOutputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitKeepProc(object holder, nint procAddress) => ((NativeProcedureHolder<KeepInputAspectRatioDelegate>)holder).Init(procAddress);
+    internal static void InitKeepInputAspectRatioProc(object holder, nint procAddress) => ((NativeProcedureHolder<KeepInputAspectRatioDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitRetainProc(object holder, nint procAddress) => ((NativeProcedureHolder<KeepOutputAspectRatioDelegate>)holder).Init(procAddress);
+    internal static void InitKeepOutputAspectRatioProc(object holder, nint procAddress) => ((NativeProcedureHolder<KeepOutputAspectRatioDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitSeekFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestInputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitRequestInputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestInputFrameDelegate>)holder).Init(procAddress);
     /// <summary>
     /// This pairs with InvokeUpdateFrame through RequestInputFrameExDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitUpdateFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestInputFrameExDelegate>)holder).Init(procAddress);
+    internal static void InitRequestInputFrameExProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestInputFrameExDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitStepFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestOutputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitRequestOutputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestOutputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitRefreshFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestOutputFrameExDelegate>)holder).Init(procAddress);
+    internal static void InitRequestOutputFrameExProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestOutputFrameExDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitDisplayProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentInputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitGetCurrentInputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentInputFrameDelegate>)holder).Init(procAddress);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitCaptureProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentOutputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitGetCurrentOutputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentOutputFrameDelegate>)holder).Init(procAddress);
     /// <summary>
     /// This pairs with InvokeSetFrameRange through FrameRangeSetter.
     /// </summary>
@@ -385,5 +383,5 @@ public partial class VDWrapper
     /// The holder must be typed for GetCurrentFrameDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitDisposeProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentFrameDelegate>)holder).Init(procAddress);
+    internal static void InitGetCurrentFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentFrameDelegate>)holder).Init(procAddress);
 }
