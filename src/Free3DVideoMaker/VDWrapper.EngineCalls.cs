@@ -408,12 +408,12 @@ namespace Free3DVideoMaker
 
 		public void CloseFirstMediaFile()
 		{
-			Check(closeFileDelegate1, InvokeUintGetter(closeFileDelegate1.Procedure), true);
+			Check(closeFileDelegate1, InvokeCloseFile(closeFileDelegate1.Procedure), true);
 		}
 
 		public void CloseSecondMediaFile()
 		{
-			Check(closeFileDelegate2, InvokeUintGetter(closeFileDelegate2.Procedure), false);
+			Check(closeFileDelegate2, InvokeCloseFile(closeFileDelegate2.Procedure), false);
 		}
 
 		public string GetFirstMediaFileName()
@@ -529,92 +529,92 @@ namespace Free3DVideoMaker
 
 		public void SetCurrentCompressor(ulong compressorId)
 		{
-			Check(setCurrentCompressorDelegate, InvokeCompressorId(setCurrentCompressorDelegate.Procedure, compressorId), true);
+			Check(setCurrentCompressorDelegate, InvokeSetCurrentCompressor(setCurrentCompressorDelegate.Procedure, compressorId), true);
 		}
 
 		public void InitInputVideoFrameWindowFromFirstSrc(ulong hwnd, Size size)
 		{
-			Check(setInputFrameWindowDelegate1, InvokeSetWindowSize(setInputFrameWindowDelegate1.Procedure, hwnd, size.Width, size.Height), true);
+			Check(setInputFrameWindowDelegate1, InvokeSetInputFrameWindow(setInputFrameWindowDelegate1.Procedure, hwnd, size.Width, size.Height), true);
 		}
 
 		public void InitInputVideoFrameWindowFromSecondSrc(ulong hwnd, Size size)
 		{
-			Check(setInputFrameWindowDelegate2, InvokeSetWindowSize(setInputFrameWindowDelegate2.Procedure, hwnd, size.Width, size.Height), false);
+			Check(setInputFrameWindowDelegate2, InvokeSetInputFrameWindow(setInputFrameWindowDelegate2.Procedure, hwnd, size.Width, size.Height), false);
 		}
 
 		public void InitOutputVideoFrameWindow(ulong hwnd, Size size)
 		{
-			Check(setOutputFrameWindowDelegate, InvokeSetWindowBounds(setOutputFrameWindowDelegate.Procedure, hwnd, size.Width, size.Height), true);
+			Check(setOutputFrameWindowDelegate, InvokeSetOutputFrameWindow(setOutputFrameWindowDelegate.Procedure, hwnd, size.Width, size.Height), true);
 		}
 
 		public void ResetInputVideoFrameSizeFromFirstSrc(Size size, bool recalculate)
 		{
-			Check(resetInputFrameSizeDelegate1, InvokeResizeFrame(resetInputFrameSizeDelegate1.Procedure, size.Width, size.Height, recalculate), true);
+			Check(resetInputFrameSizeDelegate1, InvokeResetInputFrameSize(resetInputFrameSizeDelegate1.Procedure, size.Width, size.Height, recalculate), true);
 		}
 
 		public void ResetInputVideoFrameSizeFromSecondSrc(Size size, bool recalculate)
 		{
-			Check(resetInputFrameSizeDelegate2, InvokeResizeFrame(resetInputFrameSizeDelegate2.Procedure, size.Width, size.Height, recalculate), false);
+			Check(resetInputFrameSizeDelegate2, InvokeResetInputFrameSize(resetInputFrameSizeDelegate2.Procedure, size.Width, size.Height, recalculate), false);
 		}
 
 		public void ResetOutputVideoFrameSize(Size size, bool recalculate)
 		{
-			Check(resetOutputFrameSizeDelegate, InvokeResizeView(resetOutputFrameSizeDelegate.Procedure, size.Width, size.Height, recalculate), true);
+			Check(resetOutputFrameSizeDelegate, InvokeResetOutputFrameSize(resetOutputFrameSizeDelegate.Procedure, size.Width, size.Height, recalculate), true);
 		}
 
 		public void ShowInputVideoFrameFromFirstSrc(bool show)
 		{
-			Check(showInputFrameDelegate1, InvokeSetPreviewVisible(showInputFrameDelegate1.Procedure, show), true);
+			Check(showInputFrameDelegate1, InvokeShowInputFrame(showInputFrameDelegate1.Procedure, show), true);
 		}
 
 		public void ShowInputVideoFrameFromSecondSrc(bool show)
 		{
-			Check(showInputFrameDelegate2, InvokeSetPreviewVisible(showInputFrameDelegate2.Procedure, show), false);
+			Check(showInputFrameDelegate2, InvokeShowInputFrame(showInputFrameDelegate2.Procedure, show), false);
 		}
 
 		public void ShowOutputVideoFrame(bool show)
 		{
-			Check(showOutputFrameDelegate, InvokeSetControlsVisible(showOutputFrameDelegate.Procedure, show), true);
+			Check(showOutputFrameDelegate, InvokeShowOutputFrame(showOutputFrameDelegate.Procedure, show), true);
 		}
 
 		public void SetKeepAspectRatioForInputVideoFrameFromFirstSrc(bool keep)
 		{
-			Check(keepInputAspectRatioDelegate1, InvokeSetKeepFlag(keepInputAspectRatioDelegate1.Procedure, keep), true);
+			Check(keepInputAspectRatioDelegate1, InvokeKeepInputAspectRatio(keepInputAspectRatioDelegate1.Procedure, keep), true);
 		}
 
 		public void SetKeepAspectRatioForInputVideoFrameFromSecondSrc(bool keep)
 		{
-			Check(keepInputAspectRatioDelegate2, InvokeSetKeepFlag(keepInputAspectRatioDelegate2.Procedure, keep), false);
+			Check(keepInputAspectRatioDelegate2, InvokeKeepInputAspectRatio(keepInputAspectRatioDelegate2.Procedure, keep), false);
 		}
 
 		public void SetKeepAspectRatioForOutputVideoFrame(bool keep)
 		{
-			Check(keepOutputAspectRatioDelegate, InvokeSetRetainFlag(keepOutputAspectRatioDelegate.Procedure, keep), true);
+			Check(keepOutputAspectRatioDelegate, InvokeKeepOutputAspectRatio(keepOutputAspectRatioDelegate.Procedure, keep), true);
 		}
 
 		public void RequestInputVideoFrameFromFirstSrc(long frameNumber)
 		{
-			Check(requestInputFrameDelegate1, InvokeSeekFrame(requestInputFrameDelegate1.Procedure, frameNumber), true);
+			Check(requestInputFrameDelegate1, InvokeRequestInputFrame(requestInputFrameDelegate1.Procedure, frameNumber), true);
 		}
 
 		public void RequestInputVideoFrameFromSecondSrc(long frameNumber)
 		{
-			Check(requestInputFrameDelegate2, InvokeSeekFrame(requestInputFrameDelegate2.Procedure, frameNumber), false);
+			Check(requestInputFrameDelegate2, InvokeRequestInputFrame(requestInputFrameDelegate2.Procedure, frameNumber), false);
 		}
 
 		public void RequestInputVideoFrameExFromFirstSrc(bool exactFrame, bool forceUpdate, long frameNumber)
 		{
-			Check(requestInputFrameExDelegate1, InvokeUpdateFrame(requestInputFrameExDelegate1.Procedure, exactFrame, forceUpdate, frameNumber), true);
+			Check(requestInputFrameExDelegate1, InvokeRequestInputFrameEx(requestInputFrameExDelegate1.Procedure, exactFrame, forceUpdate, frameNumber), true);
 		}
 
 		public void RequestInputVideoFrameExFromSecondSrc(bool exactFrame, bool forceUpdate, long frameNumber)
 		{
-			Check(requestInputFrameExDelegate2, InvokeUpdateFrame(requestInputFrameExDelegate2.Procedure, exactFrame, forceUpdate, frameNumber), false);
+			Check(requestInputFrameExDelegate2, InvokeRequestInputFrameEx(requestInputFrameExDelegate2.Procedure, exactFrame, forceUpdate, frameNumber), false);
 		}
 
 		public void RequestOutputVideoFrame(long frameNumber)
 		{
-			Check(requestOutputFrameDelegate, InvokeStepFrame(requestOutputFrameDelegate.Procedure, frameNumber), true);
+			Check(requestOutputFrameDelegate, InvokeRequestOutputFrame(requestOutputFrameDelegate.Procedure, frameNumber), true);
 		}
 
 		public long GetCurrentInputVideoFrameFromFirstSrc()
@@ -643,47 +643,47 @@ namespace Free3DVideoMaker
 
 		public void RepaintInputVideoFrameFromFirstSrc()
 		{
-			Check(repaintInputFrameDelegate1, InvokeGetState(repaintInputFrameDelegate1.Procedure), true);
+			Check(repaintInputFrameDelegate1, InvokeRepaintInputFrame(repaintInputFrameDelegate1.Procedure), true);
 		}
 
 		public void RepaintInputVideoFrameFromSecondSrc()
 		{
-			Check(repaintInputFrameDelegate2, InvokeGetState(repaintInputFrameDelegate2.Procedure), false);
+			Check(repaintInputFrameDelegate2, InvokeRepaintInputFrame(repaintInputFrameDelegate2.Procedure), false);
 		}
 
 		public void RepaintOutputVideoFrame()
 		{
-			Check(repaintOutputFrameDelegate, InvokeGetProgress(repaintOutputFrameDelegate.Procedure), true);
+			Check(repaintOutputFrameDelegate, InvokeRepaintOutputFrame(repaintOutputFrameDelegate.Procedure), true);
 		}
 
 		public void ForceRepaintInputVideoFrameFromFirstSrc()
 		{
-			Check(forceRepaintInputFrameDelegate1, InvokeGetLength(forceRepaintInputFrameDelegate1.Procedure), true);
+			Check(forceRepaintInputFrameDelegate1, InvokeForceRepaintInputFrame(forceRepaintInputFrameDelegate1.Procedure), true);
 		}
 
 		public void ForceRepaintInputVideoFrameFromSecondSrc()
 		{
-			Check(forceRepaintInputFrameDelegate2, InvokeGetLength(forceRepaintInputFrameDelegate2.Procedure), false);
+			Check(forceRepaintInputFrameDelegate2, InvokeForceRepaintInputFrame(forceRepaintInputFrameDelegate2.Procedure), false);
 		}
 
 		public void ForceRepaintOutputVideoFrame()
 		{
-			Check(forceRepaintOutputFrameDelegate, InvokeGetFrameRate(forceRepaintOutputFrameDelegate.Procedure), true);
+			Check(forceRepaintOutputFrameDelegate, InvokeForceRepaintOutputFrame(forceRepaintOutputFrameDelegate.Procedure), true);
 		}
 
 		public void CopyInputFrameFromFirstSrcToClipboard()
 		{
-			Check(copyInputFrameDelegate1, InvokeGetWidth(copyInputFrameDelegate1.Procedure), true);
+			Check(copyInputFrameDelegate1, InvokeCopyInputFrame(copyInputFrameDelegate1.Procedure), true);
 		}
 
 		public void CopyInputFrameFromSecondSrcToClipboard()
 		{
-			Check(copyInputFrameDelegate2, InvokeGetWidth(copyInputFrameDelegate2.Procedure), false);
+			Check(copyInputFrameDelegate2, InvokeCopyInputFrame(copyInputFrameDelegate2.Procedure), false);
 		}
 
 		public void CopyOutputFrameToClipboard()
 		{
-			Check(copyOutputFrameDelegate, InvokeGetHeight(copyOutputFrameDelegate.Procedure), true);
+			Check(copyOutputFrameDelegate, InvokeCopyOutputFrame(copyOutputFrameDelegate.Procedure), true);
 		}
 
 		public List<AnaglyphMethod> GetListOfAnaglyphMethods()
@@ -721,7 +721,7 @@ namespace Free3DVideoMaker
 
 		public void SetIsSwap3DVideoSources(bool swap)
 		{
-			Check(setSwapStateDelegate, InvokeSetSwapFlag(setSwapStateDelegate.Procedure, swap), true);
+			Check(setSwapStateDelegate, InvokeSetSwapState(setSwapStateDelegate.Procedure, swap), true);
 		}
 
 		/// <summary>
@@ -738,7 +738,7 @@ namespace Free3DVideoMaker
 
 		public void StopMediaFileConversion()
 		{
-			Check(stopConversionDelegate, InvokeCountGetter(stopConversionDelegate.Procedure), true);
+			Check(stopConversionDelegate, InvokeStopConversion(stopConversionDelegate.Procedure), true);
 		}
 	}
 }

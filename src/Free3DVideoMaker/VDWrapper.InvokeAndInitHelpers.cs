@@ -24,7 +24,7 @@ public partial class VDWrapper
     /// filter id and group index go to the engine as given, with no range check.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetFilterGroup(object procedure, ulong filterId, uint newGroupIndex) => ((MoveFilterDelegate)procedure)(filterId, newGroupIndex);
+    internal static uint InvokeMoveFilter(object procedure, ulong filterId, uint newGroupIndex) => ((MoveFilterDelegate)procedure)(filterId, newGroupIndex);
     /// <summary>
     /// The procedure must be a FilterOptionsSetter, the type InitSetFilterOptionsProc stores. The
     /// options value is passed exactly as the caller built it.
@@ -35,7 +35,7 @@ public partial class VDWrapper
     /// The procedure must be an EngineCallback, the type InitEngineCallbackProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeUintProducer(object procedure) => ((EngineCallback)procedure)();
+    internal static uint InvokeEngineCallback(object procedure) => ((EngineCallback)procedure)();
     /// <summary>
     /// This returns true for both null and the empty string, so callers cannot tell those two
     /// apart. A non-string argument throws InvalidCastException.
@@ -53,7 +53,7 @@ public partial class VDWrapper
     /// The procedure must be a SetCurrentCompressorDelegate, the type InitSetCurrentCompressorProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeCompressorId(object procedure, ulong compressorId) => ((SetCurrentCompressorDelegate)procedure)(compressorId);
+    internal static uint InvokeSetCurrentCompressor(object procedure, ulong compressorId) => ((SetCurrentCompressorDelegate)procedure)(compressorId);
     /// <summary>
     /// Any null part is treated as empty, so ("a", null, "b") gives "ab". The result is never null.
     /// A non-string part throws InvalidCastException.
@@ -64,7 +64,7 @@ public partial class VDWrapper
     /// The procedure must be a CloseFileDelegate, the type InitCloseFileProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeUintGetter(object procedure) => ((CloseFileDelegate)procedure)();
+    internal static uint InvokeCloseFile(object procedure) => ((CloseFileDelegate)procedure)();
     /// <summary>
     /// This returns the same builder it was given, so calls can be chained. The builder is changed
     /// in place.
@@ -75,7 +75,7 @@ public partial class VDWrapper
     /// The procedure must be a StopConversionDelegate, the type InitStopConversionProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeCountGetter(object procedure) => ((StopConversionDelegate)procedure)();
+    internal static uint InvokeStopConversion(object procedure) => ((StopConversionDelegate)procedure)();
     /// <summary>
     /// The format may use only placeholder {0}, since it gets one argument. "{1}" throws
     /// FormatException, and a null format throws ArgumentNullException. A null arg formats as empty
@@ -94,58 +94,58 @@ public partial class VDWrapper
     /// height are passed unchecked, including zero or negative values.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetWindowSize(object procedure, ulong hwnd, int width, int height) => ((SetInputFrameWindowDelegate)procedure)(hwnd, width, height);
+    internal static uint InvokeSetInputFrameWindow(object procedure, ulong hwnd, int width, int height) => ((SetInputFrameWindowDelegate)procedure)(hwnd, width, height);
     /// <summary>
     /// The procedure must be a SetOutputFrameWindowDelegate, the type InitSetOutputFrameWindowProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetWindowBounds(object procedure, ulong hwnd, int width, int height) => ((SetOutputFrameWindowDelegate)procedure)(hwnd, width, height);
+    internal static uint InvokeSetOutputFrameWindow(object procedure, ulong hwnd, int width, int height) => ((SetOutputFrameWindowDelegate)procedure)(hwnd, width, height);
     /// <summary>
     /// The procedure must be a ResetInputFrameSizeDelegate, the type InitResetInputFrameSizeProc stores. The recalculate flag
     /// goes to the engine as given.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeResizeFrame(object procedure, int width, int height, bool recalculate) => ((ResetInputFrameSizeDelegate)procedure)(width, height, recalculate);
+    internal static uint InvokeResetInputFrameSize(object procedure, int width, int height, bool recalculate) => ((ResetInputFrameSizeDelegate)procedure)(width, height, recalculate);
     /// <summary>
     /// The procedure must be a ResetOutputFrameSizeDelegate, the type InitResetOutputFrameSizeProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeResizeView(object procedure, int width, int height, bool recalculate) => ((ResetOutputFrameSizeDelegate)procedure)(width, height, recalculate);
+    internal static uint InvokeResetOutputFrameSize(object procedure, int width, int height, bool recalculate) => ((ResetOutputFrameSizeDelegate)procedure)(width, height, recalculate);
     /// <summary>
     /// The procedure must be a ShowInputFrameDelegate, the type InitShowInputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetPreviewVisible(object procedure, bool show) => ((ShowInputFrameDelegate)procedure)(show);
+    internal static uint InvokeShowInputFrame(object procedure, bool show) => ((ShowInputFrameDelegate)procedure)(show);
     /// <summary>
     /// The procedure must be a ShowOutputFrameDelegate, the type InitShowOutputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetControlsVisible(object procedure, bool show) => ((ShowOutputFrameDelegate)procedure)(show);
+    internal static uint InvokeShowOutputFrame(object procedure, bool show) => ((ShowOutputFrameDelegate)procedure)(show);
     /// <summary>
     /// The procedure must be a RepaintInputFrameDelegate, the type InitRepaintInputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetState(object procedure) => ((RepaintInputFrameDelegate)procedure)();
+    internal static uint InvokeRepaintInputFrame(object procedure) => ((RepaintInputFrameDelegate)procedure)();
     /// <summary>
     /// The procedure must be a RepaintOutputFrameDelegate, the type InitRepaintOutputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetProgress(object procedure) => ((RepaintOutputFrameDelegate)procedure)();
+    internal static uint InvokeRepaintOutputFrame(object procedure) => ((RepaintOutputFrameDelegate)procedure)();
     /// <summary>
     /// The procedure must be an EqualizeProcedure, the type InitEqualizeProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetPosition(object procedure) => ((EqualizeProcedure)procedure)();
+    internal static uint InvokeEqualize(object procedure) => ((EqualizeProcedure)procedure)();
     /// <summary>
     /// The procedure must be a ForceRepaintInputFrameDelegate, the type InitForceRepaintInputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetLength(object procedure) => ((ForceRepaintInputFrameDelegate)procedure)();
+    internal static uint InvokeForceRepaintInputFrame(object procedure) => ((ForceRepaintInputFrameDelegate)procedure)();
     /// <summary>
     /// The procedure must be a ForceRepaintOutputFrameDelegate, the type InitForceRepaintOutputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetFrameRate(object procedure) => ((ForceRepaintOutputFrameDelegate)procedure)();
+    internal static uint InvokeForceRepaintOutputFrame(object procedure) => ((ForceRepaintOutputFrameDelegate)procedure)();
     /// <summary>
     /// The procedure must be a FrameCountGetter, the type InitFrameCountProc stores.
     /// </summary>
@@ -155,45 +155,45 @@ public partial class VDWrapper
     /// The procedure must be a CopyInputFrameDelegate, the type InitCopyInputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetWidth(object procedure) => ((CopyInputFrameDelegate)procedure)();
+    internal static uint InvokeCopyInputFrame(object procedure) => ((CopyInputFrameDelegate)procedure)();
     /// <summary>
     /// The procedure must be a CopyOutputFrameDelegate, the type InitCopyOutputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetHeight(object procedure) => ((CopyOutputFrameDelegate)procedure)();
+    internal static uint InvokeCopyOutputFrame(object procedure) => ((CopyOutputFrameDelegate)procedure)();
     /// <summary>
     /// The procedure must be a KeepInputAspectRatioDelegate, the type InitKeepInputAspectRatioProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetKeepFlag(object procedure, bool keep) => ((KeepInputAspectRatioDelegate)procedure)(keep);
+    internal static uint InvokeKeepInputAspectRatio(object procedure, bool keep) => ((KeepInputAspectRatioDelegate)procedure)(keep);
     /// <summary>
     /// The procedure must be a KeepOutputAspectRatioDelegate, the type InitKeepOutputAspectRatioProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetRetainFlag(object procedure, bool keep) => ((KeepOutputAspectRatioDelegate)procedure)(keep);
+    internal static uint InvokeKeepOutputAspectRatio(object procedure, bool keep) => ((KeepOutputAspectRatioDelegate)procedure)(keep);
     /// <summary>
     /// The procedure must be a RequestInputFrameDelegate, the type InitRequestInputFrameProc stores. The frame number is
     /// a long and is not checked against the frame count here.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSeekFrame(object procedure, long frameNumber) => ((RequestInputFrameDelegate)procedure)(frameNumber);
+    internal static uint InvokeRequestInputFrame(object procedure, long frameNumber) => ((RequestInputFrameDelegate)procedure)(frameNumber);
     /// <summary>
     /// The procedure must be a RequestOutputFrameDelegate, the type InitRequestOutputFrameProc stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeStepFrame(object procedure, long frameNumber) => ((RequestOutputFrameDelegate)procedure)(frameNumber);
+    internal static uint InvokeRequestOutputFrame(object procedure, long frameNumber) => ((RequestOutputFrameDelegate)procedure)(frameNumber);
     /// <summary>
     /// The procedure must be a RequestInputFrameExDelegate, the type InitRequestInputFrameExProc stores. The arguments
     /// keep this order: force flag, ask-again flag, then frame number.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeUpdateFrame(object procedure, bool forceUpdate, bool askFrameAgain, long frameNumber) => ((RequestInputFrameExDelegate)procedure)(forceUpdate, askFrameAgain, frameNumber);
+    internal static uint InvokeRequestInputFrameEx(object procedure, bool forceUpdate, bool askFrameAgain, long frameNumber) => ((RequestInputFrameExDelegate)procedure)(forceUpdate, askFrameAgain, frameNumber);
     /// <summary>
     /// The procedure must be a RequestOutputFrameExDelegate, the type InitRequestOutputFrameExProc stores. Its arguments
-    /// use the same order as InvokeUpdateFrame.
+    /// use the same order as InvokeRequestInputFrameEx.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeRefreshFrame(object procedure, bool forceUpdate, bool askFrameAgain, long frameNumber) => ((RequestOutputFrameExDelegate)procedure)(forceUpdate, askFrameAgain, frameNumber);
+    internal static uint InvokeRequestOutputFrameEx(object procedure, bool forceUpdate, bool askFrameAgain, long frameNumber) => ((RequestOutputFrameExDelegate)procedure)(forceUpdate, askFrameAgain, frameNumber);
 
     /// <summary>
     /// The procedure must be a FrameRangeSetter, the type InitFrameRangeProc stores. Start and end
@@ -205,7 +205,7 @@ public partial class VDWrapper
     /// The procedure must be a SetSwapStateDelegate, the type BindSetSwapState stores.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeSetSwapFlag(object procedure, bool swap) => ((SetSwapStateDelegate)procedure)(swap);
+    internal static uint InvokeSetSwapState(object procedure, bool swap) => ((SetSwapStateDelegate)procedure)(swap);
     /// <summary>
     /// The procedure must be a MethodSelector, and the method id goes through unchecked.
     /// </summary>
@@ -215,12 +215,12 @@ public partial class VDWrapper
     /// The procedure must be an ExportProcedure.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetStatus(object procedure) => ((ExportProcedure)procedure)();
+    internal static uint InvokeExport(object procedure) => ((ExportProcedure)procedure)();
     /// <summary>
     /// The procedure must be a FlushProcedure.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeGetVersion(object procedure) => ((FlushProcedure)procedure)();
+    internal static uint InvokeFlush(object procedure) => ((FlushProcedure)procedure)();
 
     /// <summary>
     /// This only holds the error saved by the last P/Invoke declared with SetLastError. Call it
@@ -292,7 +292,7 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitSetFilterOptionsProc(object holder, nint procAddress) => ((NativeProcedureHolder<FilterOptionsSetter>)holder).Init(procAddress);
     /// <summary>
-    /// This pairs with InvokeUintProducer through EngineCallback.
+    /// This pairs with InvokeEngineCallback through EngineCallback.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitEngineCallbackProc(object holder, nint procAddress) => ((NativeProcedureHolder<EngineCallback>)holder).Init(procAddress);
@@ -305,7 +305,7 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitGetCurrentCompressorProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentCompressorDelegate>)holder).Init(procAddress);
     /// <summary>
-    /// This pairs with InvokeCompressorId through SetCurrentCompressorDelegate.
+    /// This pairs with InvokeSetCurrentCompressor through SetCurrentCompressorDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitSetCurrentCompressorProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetCurrentCompressorDelegate>)holder).Init(procAddress);
@@ -314,7 +314,7 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitOpenFileProc(object holder, nint procAddress) => ((NativeProcedureHolder<OpenFileDelegate>)holder).Init(procAddress);
     /// <summary>
-    /// This pairs with InvokeUintGetter through CloseFileDelegate.
+    /// This pairs with InvokeCloseFile through CloseFileDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitCloseFileProc(object holder, nint procAddress) => ((NativeProcedureHolder<CloseFileDelegate>)holder).Init(procAddress);
@@ -323,7 +323,7 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitConvertFileProc(object holder, nint procAddress) => ((NativeProcedureHolder<ConvertFileDelegate>)holder).Init(procAddress);
     /// <summary>
-    /// This pairs with InvokeCountGetter through StopConversionDelegate.
+    /// This pairs with InvokeStopConversion through StopConversionDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitStopConversionProc(object holder, nint procAddress) => ((NativeProcedureHolder<StopConversionDelegate>)holder).Init(procAddress);
@@ -362,7 +362,7 @@ public partial class VDWrapper
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitRequestInputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestInputFrameDelegate>)holder).Init(procAddress);
     /// <summary>
-    /// This pairs with InvokeUpdateFrame through RequestInputFrameExDelegate.
+    /// This pairs with InvokeRequestInputFrameEx through RequestInputFrameExDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void InitRequestInputFrameExProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestInputFrameExDelegate>)holder).Init(procAddress);
