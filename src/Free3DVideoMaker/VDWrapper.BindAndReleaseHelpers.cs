@@ -22,7 +22,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetLastFrameDelegate>)e).Init(h);
     }
     /// <summary>
-    /// Binds a GetFramesCountDelegate holder. ReleaseShutdown is its counterpart and must receive
+    /// Binds a GetFramesCountDelegate holder. ReleaseGetFramesCount is its counterpart and must receive
     /// the same holder object.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
@@ -49,7 +49,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetMediaFileOptionsDelegate>)e).Init(h);
     }
     /// <summary>
-    /// Binds a GetVideoStreamsCountDelegate holder. ReleaseRender clears the same delegate type.
+    /// Binds a GetVideoStreamsCountDelegate holder. ReleaseGetVideoStreamsCount clears the same delegate type.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindGetVideoStreamsCount(global::System.Object e, global::System.IntPtr h)
@@ -57,7 +57,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetVideoStreamsCountDelegate>)e).Init(h);
     }
     /// <summary>
-    /// Binds the GetVideoStreamOptionsDelegate holder. ReleaseEncode is its matching release.
+    /// Binds the GetVideoStreamOptionsDelegate holder. ReleaseGetVideoStreamOptions is its matching release.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindGetVideoStreamOptions(global::System.Object e, global::System.IntPtr h)
@@ -65,7 +65,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetVideoStreamOptionsDelegate>)e).Init(h);
     }
     /// <summary>
-    /// Binds the GetAudioStreamsCountDelegate holder. ReleaseDecode is its matching release.
+    /// Binds the GetAudioStreamsCountDelegate holder. ReleaseGetAudioStreamsCount is its matching release.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindGetAudioStreamsCount(global::System.Object e, global::System.IntPtr h)
@@ -73,7 +73,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetAudioStreamsCountDelegate>)e).Init(h);
     }
     /// <summary>
-    /// Binds a GetAudioStreamOptionsDelegate holder. ReleaseSeek clears the same type, so a holder
+    /// Binds a GetAudioStreamOptionsDelegate holder. ReleaseGetAudioStreamOptions clears the same type, so a holder
     /// bound here can be cleared there.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
@@ -82,7 +82,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetAudioStreamOptionsDelegate>)e).Init(h);
     }
     /// <summary>
-    /// Binds a GetSwapStateDelegate holder. ReleasePlay is its counterpart.
+    /// Binds a GetSwapStateDelegate holder. ReleaseGetSwapState is its counterpart.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindGetSwapState(global::System.Object e, global::System.IntPtr h)
@@ -99,7 +99,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.SetSwapStateDelegate>)e).Init(h);
     }
     /// <summary>
-    /// Binds a GetMethodIdDelegate holder. ReleasePause clears the same type.
+    /// Binds a GetMethodIdDelegate holder. ReleaseGetMethodId clears the same type.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindGetMethodId(global::System.Object e, global::System.IntPtr h)
@@ -107,7 +107,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetMethodIdDelegate>)e).Init(h);
     }
     /// <summary>
-    /// Binds a MethodSelector holder. ReleaseResume clears the same type.
+    /// Binds a MethodSelector holder. ReleaseSelectMethod clears the same type.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindSelectMethod(global::System.Object e, global::System.IntPtr h)
@@ -115,7 +115,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.MethodSelector>)e).Init(h);
     }
     /// <summary>
-    /// Binds the GetMethodsCountDelegate holder. ReleaseCapture is its counterpart.
+    /// Binds the GetMethodsCountDelegate holder. ReleaseGetMethodsCount is its counterpart.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindGetMethodsCount(global::System.Object e, global::System.IntPtr h)
@@ -152,46 +152,46 @@ public partial class VDWrapper
     /// It throws InvalidCastException when the object is a holder of another delegate type.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseReset(global::System.Object e)
+    internal static void ReleaseStartServer(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.StartServerDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseLoad(global::System.Object e)
+    internal static void ReleaseStopServer(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.StopServerDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSave(global::System.Object e)
+    internal static void ReleaseIsStarted(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.IsStartedDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseOpen(global::System.Object e)
+    internal static void ReleaseIsBusy(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.IsBusyDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseClose(global::System.Object e)
+    internal static void ReleaseGetLastError(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetLastErrorDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseStop(global::System.Object e)
+    internal static void ReleaseGetPrimaryServerKey(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetPrimaryServerKeyDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseMute(global::System.Object e)
+    internal static void ReleaseGetSlaveServerKey(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetSlaveServerKeyDelegate>)e).Clear();
     }
     /// <summary>
-    /// Casts to the BindSlaveServerKeyDelegate holder. The cast depends on the delegate type alone;
-    /// the method name plays no part.
+    /// Casts to the BindSlaveServerKeyDelegate holder. Passing the primary holder here fails the
+    /// cast.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseUnmute(global::System.Object e)
+    internal static void ReleaseBindSlaveServerKey(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.BindSlaveServerKeyDelegate>)e).Clear();
     }
@@ -200,7 +200,7 @@ public partial class VDWrapper
     /// cast.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseTransform(global::System.Object e)
+    internal static void ReleaseBindPrimaryServerKey(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.BindPrimaryServerKeyDelegate>)e).Clear();
     }
@@ -210,12 +210,12 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.CropProcedure>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseScale(global::System.Object e)
+    internal static void ReleaseClear(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.ClearDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseRotate(global::System.Object e)
+    internal static void ReleaseCountFilters(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.CountFiltersDelegate>)e).Clear();
     }
@@ -229,92 +229,92 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetFilterDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSetVolume(global::System.Object e)
+    internal static void ReleaseGetFilterOptionsCount(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetFilterOptionsCountDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseTrim(global::System.Object e)
+    internal static void ReleaseGetFilterOptions(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetFilterOptionsDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetFilterParameters(global::System.Object e)
+    internal static void ReleaseGetFilterParametersCount(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetFilterParametersCountDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseMix(global::System.Object e)
+    internal static void ReleaseGetFilterParameter(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetFilterParameterDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseFade(global::System.Object e)
+    internal static void ReleaseEnableFilter(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.EnableFilterDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseOverlay(global::System.Object e)
+    internal static void ReleaseFilterCount(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.FilterCountFunc>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseBlend(global::System.Object e)
+    internal static void ReleaseMoveFilter(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.MoveFilterDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseMirror(global::System.Object e)
+    internal static void ReleaseSetFilterOptions(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.FilterOptionsSetter>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseEngine(global::System.Object e)
+    internal static void ReleaseEngineCallback(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.EngineCallback>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseZoom(global::System.Object e)
+    internal static void ReleaseGetCompressorsCount(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetCompressorsCountDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleasePan(global::System.Object e)
+    internal static void ReleaseGetMediaCompressor(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetMediaCompressorDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseTilt(global::System.Object e)
+    internal static void ReleaseGetCompressorOptions(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetCompressorOptionsDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseMeasure(global::System.Object e)
+    internal static void ReleaseGetCurrentCompressor(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetCurrentCompressorDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSample(global::System.Object e)
+    internal static void ReleaseSetCurrentCompressor(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.SetCurrentCompressorDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseDenoise(global::System.Object e)
+    internal static void ReleaseIsMediaFileOpened(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.IsMediaFileOpenedDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSharpen(global::System.Object e)
+    internal static void ReleaseOpenFile(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.OpenFileDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseBlur(global::System.Object e)
+    internal static void ReleaseCloseFile(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.CloseFileDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseInvert(global::System.Object e)
+    internal static void ReleaseGetFileName(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetFileNameDelegate>)e).Clear();
     }
@@ -328,7 +328,7 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.ConvertFileDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseAnalyze(global::System.Object e)
+    internal static void ReleaseStopConversion(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.StopConversionDelegate>)e).Clear();
     }
@@ -337,42 +337,42 @@ public partial class VDWrapper
     /// platform.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseResizeWindow(global::System.Object e)
+    internal static void ReleaseSetInputFrameWindow(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.SetInputFrameWindowDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleasePreview(global::System.Object e)
+    internal static void ReleaseSetOutputFrameWindow(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.SetOutputFrameWindowDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseThumbnail(global::System.Object e)
+    internal static void ReleaseResetInputFrameSize(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.ResetInputFrameSizeDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSubtitle(global::System.Object e)
+    internal static void ReleaseResetOutputFrameSize(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.ResetOutputFrameSizeDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseCaption(global::System.Object e)
+    internal static void ReleaseShowInputFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.ShowInputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseWatermark(global::System.Object e)
+    internal static void ReleaseShowOutputFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.ShowOutputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseStabilize(global::System.Object e)
+    internal static void ReleaseRepaintInputFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.RepaintInputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseNormalize(global::System.Object e)
+    internal static void ReleaseRepaintOutputFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.RepaintOutputFrameDelegate>)e).Clear();
     }
@@ -382,77 +382,77 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.EqualizeProcedure>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetStatus(global::System.Object e)
+    internal static void ReleaseForceRepaintInputFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.ForceRepaintInputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseProbe(global::System.Object e)
+    internal static void ReleaseForceRepaintOutputFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.ForceRepaintOutputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseTerminate(global::System.Object e)
+    internal static void ReleaseFrameCount(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.FrameCountGetter>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSnapshot(global::System.Object e)
+    internal static void ReleaseCopyInputFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.CopyInputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseRecord(global::System.Object e)
+    internal static void ReleaseCopyOutputFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.CopyOutputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseDuplicate(global::System.Object e)
+    internal static void ReleaseKeepInputAspectRatio(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.KeepInputAspectRatioDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseMerge(global::System.Object e)
+    internal static void ReleaseKeepOutputAspectRatio(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.KeepOutputAspectRatioDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSplit(global::System.Object e)
+    internal static void ReleaseRequestInputFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.RequestInputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseConcat(global::System.Object e)
+    internal static void ReleaseRequestInputFrameEx(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.RequestInputFrameExDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseLoop(global::System.Object e)
+    internal static void ReleaseRequestOutputFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.RequestOutputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseReverse(global::System.Object e)
+    internal static void ReleaseRequestOutputFrameEx(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.RequestOutputFrameExDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSpeed(global::System.Object e)
+    internal static void ReleaseGetCurrentInputFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetCurrentInputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseDelay(global::System.Object e)
+    internal static void ReleaseGetCurrentOutputFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetCurrentOutputFrameDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleasePitch(global::System.Object e)
+    internal static void ReleaseFrameRange(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.FrameRangeSetter>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGain(global::System.Object e)
+    internal static void ReleaseGetCurrentFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetCurrentFrameDelegate>)e).Clear();
     }
@@ -461,7 +461,7 @@ public partial class VDWrapper
     /// for bind and release.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseStartup(global::System.Object e)
+    internal static void ReleaseGetLastFrame(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetLastFrameDelegate>)e).Clear();
     }
@@ -469,7 +469,7 @@ public partial class VDWrapper
     /// Counterpart of BindGetFramesCount. Both use GetFramesCountDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseShutdown(global::System.Object e)
+    internal static void ReleaseGetFramesCount(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetFramesCountDelegate>)e).Clear();
     }
@@ -477,7 +477,7 @@ public partial class VDWrapper
     /// Counterpart of BindGetSize.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseConfigure(global::System.Object e)
+    internal static void ReleaseGetSize(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetSizeDelegate>)e).Clear();
     }
@@ -485,7 +485,7 @@ public partial class VDWrapper
     /// Counterpart of BindGetMediaFileOptions.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseOpenMedia(global::System.Object e)
+    internal static void ReleaseGetMediaFileOptions(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetMediaFileOptionsDelegate>)e).Clear();
     }
@@ -493,17 +493,17 @@ public partial class VDWrapper
     /// Counterpart of BindGetVideoStreamsCount. Both use GetVideoStreamsCountDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseRender(global::System.Object e)
+    internal static void ReleaseGetVideoStreamsCount(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetVideoStreamsCountDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseEncode(global::System.Object e)
+    internal static void ReleaseGetVideoStreamOptions(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetVideoStreamOptionsDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseDecode(global::System.Object e)
+    internal static void ReleaseGetAudioStreamsCount(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetAudioStreamsCountDelegate>)e).Clear();
     }
@@ -511,7 +511,7 @@ public partial class VDWrapper
     /// Counterpart of BindGetAudioStreamOptions. Both use GetAudioStreamOptionsDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSeek(global::System.Object e)
+    internal static void ReleaseGetAudioStreamOptions(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetAudioStreamOptionsDelegate>)e).Clear();
     }
@@ -519,12 +519,12 @@ public partial class VDWrapper
     /// Counterpart of BindGetSwapState. Both use GetSwapStateDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleasePlay(global::System.Object e)
+    internal static void ReleaseGetSwapState(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetSwapStateDelegate>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSwapBuffers(global::System.Object e)
+    internal static void ReleaseSetSwapState(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.SetSwapStateDelegate>)e).Clear();
     }
@@ -532,7 +532,7 @@ public partial class VDWrapper
     /// Counterpart of BindGetMethodId. Both use GetMethodIdDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleasePause(global::System.Object e)
+    internal static void ReleaseGetMethodId(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetMethodIdDelegate>)e).Clear();
     }
@@ -540,12 +540,12 @@ public partial class VDWrapper
     /// Counterpart of BindSelectMethod. Both use MethodSelector.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseResume(global::System.Object e)
+    internal static void ReleaseSelectMethod(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.MethodSelector>)e).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseCapture(global::System.Object e)
+    internal static void ReleaseGetMethodsCount(global::System.Object e)
     {
         ((NativeProcedureHolder<VDWrapper.GetMethodsCountDelegate>)e).Clear();
     }
