@@ -184,16 +184,16 @@ public partial class VDWrapper
     internal static uint InvokeRequestOutputFrame(object procedure, long frameNumber) => ((RequestOutputFrameDelegate)procedure)(frameNumber);
     /// <summary>
     /// The procedure must be a RequestInputFrameExDelegate, the type InitRequestInputFrameExProc stores. The arguments
-    /// keep this order: force flag, ask-again flag, then frame number.
+    /// keep this order: exact-frame flag, force flag, then frame number.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeRequestInputFrameEx(object procedure, bool forceUpdate, bool askFrameAgain, long frameNumber) => ((RequestInputFrameExDelegate)procedure)(forceUpdate, askFrameAgain, frameNumber);
+    internal static uint InvokeRequestInputFrameEx(object procedure, bool exactFrame, bool forceUpdate, long frameNumber) => ((RequestInputFrameExDelegate)procedure)(exactFrame, forceUpdate, frameNumber);
     /// <summary>
     /// The procedure must be a RequestOutputFrameExDelegate, the type InitRequestOutputFrameExProc stores. Its arguments
     /// use the same order as InvokeRequestInputFrameEx.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static uint InvokeRequestOutputFrameEx(object procedure, bool forceUpdate, bool askFrameAgain, long frameNumber) => ((RequestOutputFrameExDelegate)procedure)(forceUpdate, askFrameAgain, frameNumber);
+    internal static uint InvokeRequestOutputFrameEx(object procedure, bool exactFrame, bool forceUpdate, long frameNumber) => ((RequestOutputFrameExDelegate)procedure)(exactFrame, forceUpdate, frameNumber);
 
     /// <summary>
     /// The procedure must be a FrameRangeSetter, the type InitFrameRangeProc stores. Start and end
@@ -235,153 +235,153 @@ public partial class VDWrapper
     /// same type.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitStartServerProc(object holder, nint procAddress) => ((NativeProcedureHolder<StartServerDelegate>)holder).Init(procAddress);
+    internal static void InitStartServerProc(object holder, nint module) => ((NativeProcedureHolder<StartServerDelegate>)holder).Init(module);
     /// <summary>
     /// The holder must be typed for StopServerDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitStopServerProc(object holder, nint procAddress) => ((NativeProcedureHolder<StopServerDelegate>)holder).Init(procAddress);
+    internal static void InitStopServerProc(object holder, nint module) => ((NativeProcedureHolder<StopServerDelegate>)holder).Init(module);
     /// <summary>
     /// The holder must be typed for IsStartedDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitIsStartedProc(object holder, nint procAddress) => ((NativeProcedureHolder<IsStartedDelegate>)holder).Init(procAddress);
+    internal static void InitIsStartedProc(object holder, nint module) => ((NativeProcedureHolder<IsStartedDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitIsBusyProc(object holder, nint procAddress) => ((NativeProcedureHolder<IsBusyDelegate>)holder).Init(procAddress);
+    internal static void InitIsBusyProc(object holder, nint module) => ((NativeProcedureHolder<IsBusyDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetLastErrorProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetLastErrorDelegate>)holder).Init(procAddress);
+    internal static void InitGetLastErrorProc(object holder, nint module) => ((NativeProcedureHolder<GetLastErrorDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetPrimaryServerKeyProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetPrimaryServerKeyDelegate>)holder).Init(procAddress);
+    internal static void InitGetPrimaryServerKeyProc(object holder, nint module) => ((NativeProcedureHolder<GetPrimaryServerKeyDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetSlaveServerKeyProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetSlaveServerKeyDelegate>)holder).Init(procAddress);
+    internal static void InitGetSlaveServerKeyProc(object holder, nint module) => ((NativeProcedureHolder<GetSlaveServerKeyDelegate>)holder).Init(module);
     /// <summary>
     /// The holder must be typed for BindSlaveServerKeyDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitBindSlaveServerKeyProc(object holder, nint procAddress) => ((NativeProcedureHolder<BindSlaveServerKeyDelegate>)holder).Init(procAddress);
+    internal static void InitBindSlaveServerKeyProc(object holder, nint module) => ((NativeProcedureHolder<BindSlaveServerKeyDelegate>)holder).Init(module);
     /// <summary>
     /// The holder must be typed for BindPrimaryServerKeyDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitBindPrimaryServerKeyProc(object holder, nint procAddress) => ((NativeProcedureHolder<BindPrimaryServerKeyDelegate>)holder).Init(procAddress);
+    internal static void InitBindPrimaryServerKeyProc(object holder, nint module) => ((NativeProcedureHolder<BindPrimaryServerKeyDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitCropProc(object holder, nint procAddress) => ((NativeProcedureHolder<CropProcedure>)holder).Init(procAddress);
+    internal static void InitCropProc(object holder, nint module) => ((NativeProcedureHolder<CropProcedure>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitClearProc(object holder, nint procAddress) => ((NativeProcedureHolder<ClearDelegate>)holder).Init(procAddress);
+    internal static void InitClearProc(object holder, nint module) => ((NativeProcedureHolder<ClearDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitCountFiltersProc(object holder, nint procAddress) => ((NativeProcedureHolder<CountFiltersDelegate>)holder).Init(procAddress);
+    internal static void InitCountFiltersProc(object holder, nint module) => ((NativeProcedureHolder<CountFiltersDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterDelegate>)holder).Init(procAddress);
+    internal static void InitGetFilterProc(object holder, nint module) => ((NativeProcedureHolder<GetFilterDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetFilterOptionsCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterOptionsCountDelegate>)holder).Init(procAddress);
+    internal static void InitGetFilterOptionsCountProc(object holder, nint module) => ((NativeProcedureHolder<GetFilterOptionsCountDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetFilterOptionsProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterOptionsDelegate>)holder).Init(procAddress);
+    internal static void InitGetFilterOptionsProc(object holder, nint module) => ((NativeProcedureHolder<GetFilterOptionsDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetFilterParametersCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterParametersCountDelegate>)holder).Init(procAddress);
+    internal static void InitGetFilterParametersCountProc(object holder, nint module) => ((NativeProcedureHolder<GetFilterParametersCountDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetFilterParameterProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFilterParameterDelegate>)holder).Init(procAddress);
+    internal static void InitGetFilterParameterProc(object holder, nint module) => ((NativeProcedureHolder<GetFilterParameterDelegate>)holder).Init(module);
     /// <summary>
     /// This pairs with InvokeEnableFilter, which casts to the same EnableFilterDelegate type.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitEnableFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<EnableFilterDelegate>)holder).Init(procAddress);
+    internal static void InitEnableFilterProc(object holder, nint module) => ((NativeProcedureHolder<EnableFilterDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitFilterCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<FilterCountFunc>)holder).Init(procAddress);
+    internal static void InitFilterCountProc(object holder, nint module) => ((NativeProcedureHolder<FilterCountFunc>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitMoveFilterProc(object holder, nint procAddress) => ((NativeProcedureHolder<MoveFilterDelegate>)holder).Init(procAddress);
+    internal static void InitMoveFilterProc(object holder, nint module) => ((NativeProcedureHolder<MoveFilterDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitSetFilterOptionsProc(object holder, nint procAddress) => ((NativeProcedureHolder<FilterOptionsSetter>)holder).Init(procAddress);
+    internal static void InitSetFilterOptionsProc(object holder, nint module) => ((NativeProcedureHolder<FilterOptionsSetter>)holder).Init(module);
     /// <summary>
     /// This pairs with InvokeEngineCallback through EngineCallback.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitEngineCallbackProc(object holder, nint procAddress) => ((NativeProcedureHolder<EngineCallback>)holder).Init(procAddress);
+    internal static void InitEngineCallbackProc(object holder, nint module) => ((NativeProcedureHolder<EngineCallback>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetCompressorsCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCompressorsCountDelegate>)holder).Init(procAddress);
+    internal static void InitGetCompressorsCountProc(object holder, nint module) => ((NativeProcedureHolder<GetCompressorsCountDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetMediaCompressorProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetMediaCompressorDelegate>)holder).Init(procAddress);
+    internal static void InitGetMediaCompressorProc(object holder, nint module) => ((NativeProcedureHolder<GetMediaCompressorDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetCompressorOptionsProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCompressorOptionsDelegate>)holder).Init(procAddress);
+    internal static void InitGetCompressorOptionsProc(object holder, nint module) => ((NativeProcedureHolder<GetCompressorOptionsDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetCurrentCompressorProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentCompressorDelegate>)holder).Init(procAddress);
+    internal static void InitGetCurrentCompressorProc(object holder, nint module) => ((NativeProcedureHolder<GetCurrentCompressorDelegate>)holder).Init(module);
     /// <summary>
     /// This pairs with InvokeSetCurrentCompressor through SetCurrentCompressorDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitSetCurrentCompressorProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetCurrentCompressorDelegate>)holder).Init(procAddress);
+    internal static void InitSetCurrentCompressorProc(object holder, nint module) => ((NativeProcedureHolder<SetCurrentCompressorDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitIsMediaFileOpenedProc(object holder, nint procAddress) => ((NativeProcedureHolder<IsMediaFileOpenedDelegate>)holder).Init(procAddress);
+    internal static void InitIsMediaFileOpenedProc(object holder, nint module) => ((NativeProcedureHolder<IsMediaFileOpenedDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitOpenFileProc(object holder, nint procAddress) => ((NativeProcedureHolder<OpenFileDelegate>)holder).Init(procAddress);
+    internal static void InitOpenFileProc(object holder, nint module) => ((NativeProcedureHolder<OpenFileDelegate>)holder).Init(module);
     /// <summary>
     /// This pairs with InvokeCloseFile through CloseFileDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitCloseFileProc(object holder, nint procAddress) => ((NativeProcedureHolder<CloseFileDelegate>)holder).Init(procAddress);
+    internal static void InitCloseFileProc(object holder, nint module) => ((NativeProcedureHolder<CloseFileDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetFileNameProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetFileNameDelegate>)holder).Init(procAddress);
+    internal static void InitGetFileNameProc(object holder, nint module) => ((NativeProcedureHolder<GetFileNameDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitConvertFileProc(object holder, nint procAddress) => ((NativeProcedureHolder<ConvertFileDelegate>)holder).Init(procAddress);
+    internal static void InitConvertFileProc(object holder, nint module) => ((NativeProcedureHolder<ConvertFileDelegate>)holder).Init(module);
     /// <summary>
     /// This pairs with InvokeStopConversion through StopConversionDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitStopConversionProc(object holder, nint procAddress) => ((NativeProcedureHolder<StopConversionDelegate>)holder).Init(procAddress);
+    internal static void InitStopConversionProc(object holder, nint module) => ((NativeProcedureHolder<StopConversionDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitSetInputFrameWindowProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetInputFrameWindowDelegate>)holder).Init(procAddress);
+    internal static void InitSetInputFrameWindowProc(object holder, nint module) => ((NativeProcedureHolder<SetInputFrameWindowDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitSetOutputFrameWindowProc(object holder, nint procAddress) => ((NativeProcedureHolder<SetOutputFrameWindowDelegate>)holder).Init(procAddress);
+    internal static void InitSetOutputFrameWindowProc(object holder, nint module) => ((NativeProcedureHolder<SetOutputFrameWindowDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitResetInputFrameSizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ResetInputFrameSizeDelegate>)holder).Init(procAddress);
+    internal static void InitResetInputFrameSizeProc(object holder, nint module) => ((NativeProcedureHolder<ResetInputFrameSizeDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitResetOutputFrameSizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<ResetOutputFrameSizeDelegate>)holder).Init(procAddress);
+    internal static void InitResetOutputFrameSizeProc(object holder, nint module) => ((NativeProcedureHolder<ResetOutputFrameSizeDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitShowInputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<ShowInputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitShowInputFrameProc(object holder, nint module) => ((NativeProcedureHolder<ShowInputFrameDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitShowOutputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<ShowOutputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitShowOutputFrameProc(object holder, nint module) => ((NativeProcedureHolder<ShowOutputFrameDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitRepaintInputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RepaintInputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitRepaintInputFrameProc(object holder, nint module) => ((NativeProcedureHolder<RepaintInputFrameDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitRepaintOutputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RepaintOutputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitRepaintOutputFrameProc(object holder, nint module) => ((NativeProcedureHolder<RepaintOutputFrameDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitEqualizeProc(object holder, nint procAddress) => ((NativeProcedureHolder<EqualizeProcedure>)holder).Init(procAddress);
+    internal static void InitEqualizeProc(object holder, nint module) => ((NativeProcedureHolder<EqualizeProcedure>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitForceRepaintInputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<ForceRepaintInputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitForceRepaintInputFrameProc(object holder, nint module) => ((NativeProcedureHolder<ForceRepaintInputFrameDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitForceRepaintOutputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<ForceRepaintOutputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitForceRepaintOutputFrameProc(object holder, nint module) => ((NativeProcedureHolder<ForceRepaintOutputFrameDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitFrameCountProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameCountGetter>)holder).Init(procAddress);
+    internal static void InitFrameCountProc(object holder, nint module) => ((NativeProcedureHolder<FrameCountGetter>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitCopyInputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<CopyInputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitCopyInputFrameProc(object holder, nint module) => ((NativeProcedureHolder<CopyInputFrameDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitCopyOutputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<CopyOutputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitCopyOutputFrameProc(object holder, nint module) => ((NativeProcedureHolder<CopyOutputFrameDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitKeepInputAspectRatioProc(object holder, nint procAddress) => ((NativeProcedureHolder<KeepInputAspectRatioDelegate>)holder).Init(procAddress);
+    internal static void InitKeepInputAspectRatioProc(object holder, nint module) => ((NativeProcedureHolder<KeepInputAspectRatioDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitKeepOutputAspectRatioProc(object holder, nint procAddress) => ((NativeProcedureHolder<KeepOutputAspectRatioDelegate>)holder).Init(procAddress);
+    internal static void InitKeepOutputAspectRatioProc(object holder, nint module) => ((NativeProcedureHolder<KeepOutputAspectRatioDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitRequestInputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestInputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitRequestInputFrameProc(object holder, nint module) => ((NativeProcedureHolder<RequestInputFrameDelegate>)holder).Init(module);
     /// <summary>
     /// This pairs with InvokeRequestInputFrameEx through RequestInputFrameExDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitRequestInputFrameExProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestInputFrameExDelegate>)holder).Init(procAddress);
+    internal static void InitRequestInputFrameExProc(object holder, nint module) => ((NativeProcedureHolder<RequestInputFrameExDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitRequestOutputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestOutputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitRequestOutputFrameProc(object holder, nint module) => ((NativeProcedureHolder<RequestOutputFrameDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitRequestOutputFrameExProc(object holder, nint procAddress) => ((NativeProcedureHolder<RequestOutputFrameExDelegate>)holder).Init(procAddress);
+    internal static void InitRequestOutputFrameExProc(object holder, nint module) => ((NativeProcedureHolder<RequestOutputFrameExDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetCurrentInputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentInputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitGetCurrentInputFrameProc(object holder, nint module) => ((NativeProcedureHolder<GetCurrentInputFrameDelegate>)holder).Init(module);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetCurrentOutputFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentOutputFrameDelegate>)holder).Init(procAddress);
+    internal static void InitGetCurrentOutputFrameProc(object holder, nint module) => ((NativeProcedureHolder<GetCurrentOutputFrameDelegate>)holder).Init(module);
     /// <summary>
     /// This pairs with InvokeSetFrameRange through FrameRangeSetter.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitFrameRangeProc(object holder, nint procAddress) => ((NativeProcedureHolder<FrameRangeSetter>)holder).Init(procAddress);
+    internal static void InitFrameRangeProc(object holder, nint module) => ((NativeProcedureHolder<FrameRangeSetter>)holder).Init(module);
     /// <summary>
     /// The holder must be typed for GetCurrentFrameDelegate.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void InitGetCurrentFrameProc(object holder, nint procAddress) => ((NativeProcedureHolder<GetCurrentFrameDelegate>)holder).Init(procAddress);
+    internal static void InitGetCurrentFrameProc(object holder, nint module) => ((NativeProcedureHolder<GetCurrentFrameDelegate>)holder).Init(module);
 }

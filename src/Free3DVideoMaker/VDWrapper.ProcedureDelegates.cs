@@ -54,7 +54,7 @@ namespace Free3DVideoMaker
         private delegate uint GetCurrentInputFrameDelegate(ref long frameNumber);
         private delegate uint ResetInputFrameSizeDelegate(int width, int height, bool recalculate);
         private delegate uint GetSizeDelegate(ref int width, ref int height);
-        private delegate uint RequestInputFrameExDelegate(bool forceUpdate, bool askFrameAgain, long frameNumber);
+        private delegate uint RequestInputFrameExDelegate(bool exactFrame, bool forceUpdate, long frameNumber);
         private delegate uint BindPrimaryServerKeyDelegate(VDInteropDefs.KeyToBindWithPrimaryServer key);
         private delegate uint ExportProcedure();
         private delegate uint IsMediaFileOpenedDelegate(ref bool opened);
@@ -81,7 +81,7 @@ namespace Free3DVideoMaker
         private delegate uint StopServerDelegate();
 
         private delegate uint GetSlaveServerKeyDelegate(ref VDInteropDefs.KeyToBindWithSlaveServer key);
-        private delegate uint RequestOutputFrameExDelegate(bool forceUpdate, bool askFrameAgain, long frameNumber);
+        private delegate uint RequestOutputFrameExDelegate(bool exactFrame, bool forceUpdate, long frameNumber);
         private delegate uint ClearDelegate();
         private delegate uint StartServerDelegate(bool asPrimaryServer);
         private delegate uint SetCurrentCompressorDelegate(ulong compressorId);
