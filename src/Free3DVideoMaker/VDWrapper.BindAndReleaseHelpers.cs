@@ -17,552 +17,552 @@ public partial class VDWrapper
     /// exact binder.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindGetLastFrame(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetLastFrame(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.GetLastFrameDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetLastFrameDelegate>)holder).Init(module);
     }
     /// <summary>
     /// Binds a GetFramesCountDelegate holder. ReleaseGetFramesCount is its counterpart and must receive
     /// the same holder object.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindGetFramesCount(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetFramesCount(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.GetFramesCountDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetFramesCountDelegate>)holder).Init(module);
     }
     /// <summary>
     /// The holder must be NativeProcedureHolder&lt;GetSizeDelegate&gt;. Init receives the native
     /// address unchanged; this method does no check on it.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindGetSize(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetSize(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.GetSizeDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetSizeDelegate>)holder).Init(module);
     }
     /// <summary>
     /// Binds the GetMediaFileOptionsDelegate holder. That delegate passes MediaFileOptions by ref, so the
     /// native side gets a pointer to the caller's struct.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindGetMediaFileOptions(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetMediaFileOptions(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.GetMediaFileOptionsDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetMediaFileOptionsDelegate>)holder).Init(module);
     }
     /// <summary>
     /// Binds a GetVideoStreamsCountDelegate holder. ReleaseGetVideoStreamsCount clears the same delegate type.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindGetVideoStreamsCount(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetVideoStreamsCount(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.GetVideoStreamsCountDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetVideoStreamsCountDelegate>)holder).Init(module);
     }
     /// <summary>
     /// Binds the GetVideoStreamOptionsDelegate holder. ReleaseGetVideoStreamOptions is its matching release.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindGetVideoStreamOptions(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetVideoStreamOptions(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.GetVideoStreamOptionsDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetVideoStreamOptionsDelegate>)holder).Init(module);
     }
     /// <summary>
     /// Binds the GetAudioStreamsCountDelegate holder. ReleaseGetAudioStreamsCount is its matching release.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindGetAudioStreamsCount(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetAudioStreamsCount(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.GetAudioStreamsCountDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetAudioStreamsCountDelegate>)holder).Init(module);
     }
     /// <summary>
     /// Binds a GetAudioStreamOptionsDelegate holder. ReleaseGetAudioStreamOptions clears the same type, so a holder
     /// bound here can be cleared there.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindGetAudioStreamOptions(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetAudioStreamOptions(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.GetAudioStreamOptionsDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetAudioStreamOptionsDelegate>)holder).Init(module);
     }
     /// <summary>
     /// Binds a GetSwapStateDelegate holder. ReleaseGetSwapState is its counterpart.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindGetSwapState(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetSwapState(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.GetSwapStateDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetSwapStateDelegate>)holder).Init(module);
     }
     /// <summary>
     /// SetSwapStateDelegate takes a bool. Without a MarshalAs attribute it is marshalled as a 4-byte
     /// Win32 BOOL, so the native signature must match that size.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindSetSwapState(global::System.Object e, global::System.IntPtr h)
+    internal static void BindSetSwapState(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.SetSwapStateDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.SetSwapStateDelegate>)holder).Init(module);
     }
     /// <summary>
     /// Binds a GetMethodIdDelegate holder. ReleaseGetMethodId clears the same type.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindGetMethodId(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetMethodId(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.GetMethodIdDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetMethodIdDelegate>)holder).Init(module);
     }
     /// <summary>
     /// Binds a MethodSelector holder. ReleaseSelectMethod clears the same type.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindSelectMethod(global::System.Object e, global::System.IntPtr h)
+    internal static void BindSelectMethod(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.MethodSelector>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.MethodSelector>)holder).Init(module);
     }
     /// <summary>
     /// Binds the GetMethodsCountDelegate holder. ReleaseGetMethodsCount is its counterpart.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindGetMethodsCount(global::System.Object e, global::System.IntPtr h)
+    internal static void BindGetMethodsCount(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.GetMethodsCountDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.GetMethodsCountDelegate>)holder).Init(module);
     }
     /// <summary>
     /// LookupMethodDelegate returns its result through a ref int. The caller must supply a variable
     /// for the native code to write into.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindLookupMethod(global::System.Object e, global::System.IntPtr h)
+    internal static void BindLookupMethod(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.LookupMethodDelegate>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.LookupMethodDelegate>)holder).Init(module);
     }
     /// <summary>
     /// Binds the ExportProcedure holder. ReleaseExport is its counterpart.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindExport(global::System.Object e, global::System.IntPtr h)
+    internal static void BindExport(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.ExportProcedure>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.ExportProcedure>)holder).Init(module);
     }
     /// <summary>
     /// Binds the FlushProcedure holder. ReleaseFlush is its counterpart.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void BindFlush(global::System.Object e, global::System.IntPtr h)
+    internal static void BindFlush(global::System.Object holder, global::System.IntPtr module)
     {
-        ((NativeProcedureHolder<VDWrapper.FlushProcedure>)e).Init(h);
+        ((NativeProcedureHolder<VDWrapper.FlushProcedure>)holder).Init(module);
     }
     /// <summary>
     /// Every Release method only calls Clear on the holder and does not touch the native address.
     /// It throws InvalidCastException when the object is a holder of another delegate type.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseStartServer(global::System.Object e)
+    internal static void ReleaseStartServer(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.StartServerDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.StartServerDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseStopServer(global::System.Object e)
+    internal static void ReleaseStopServer(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.StopServerDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.StopServerDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseIsStarted(global::System.Object e)
+    internal static void ReleaseIsStarted(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.IsStartedDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.IsStartedDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseIsBusy(global::System.Object e)
+    internal static void ReleaseIsBusy(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.IsBusyDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.IsBusyDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetLastError(global::System.Object e)
+    internal static void ReleaseGetLastError(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetLastErrorDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetLastErrorDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetPrimaryServerKey(global::System.Object e)
+    internal static void ReleaseGetPrimaryServerKey(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetPrimaryServerKeyDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetPrimaryServerKeyDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetSlaveServerKey(global::System.Object e)
+    internal static void ReleaseGetSlaveServerKey(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetSlaveServerKeyDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetSlaveServerKeyDelegate>)holder).Clear();
     }
     /// <summary>
     /// Casts to the BindSlaveServerKeyDelegate holder. Passing the primary holder here fails the
     /// cast.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseBindSlaveServerKey(global::System.Object e)
+    internal static void ReleaseBindSlaveServerKey(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.BindSlaveServerKeyDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.BindSlaveServerKeyDelegate>)holder).Clear();
     }
     /// <summary>
     /// Casts to the BindPrimaryServerKeyDelegate holder. Passing the slave holder here fails the
     /// cast.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseBindPrimaryServerKey(global::System.Object e)
+    internal static void ReleaseBindPrimaryServerKey(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.BindPrimaryServerKeyDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.BindPrimaryServerKeyDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseCrop(global::System.Object e)
+    internal static void ReleaseCrop(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.CropProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.CropProcedure>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseClear(global::System.Object e)
+    internal static void ReleaseClear(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.ClearDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ClearDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseCountFilters(global::System.Object e)
+    internal static void ReleaseCountFilters(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.CountFiltersDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.CountFiltersDelegate>)holder).Clear();
     }
     /// <summary>
     /// Clears the GetFilterDelegate holder. That delegate takes an index and fills a FilterOptions
     /// struct passed by ref.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetFilter(global::System.Object e)
+    internal static void ReleaseGetFilter(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetFilterDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetFilterDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetFilterOptionsCount(global::System.Object e)
+    internal static void ReleaseGetFilterOptionsCount(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetFilterOptionsCountDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetFilterOptionsCountDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetFilterOptions(global::System.Object e)
+    internal static void ReleaseGetFilterOptions(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetFilterOptionsDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetFilterOptionsDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetFilterParametersCount(global::System.Object e)
+    internal static void ReleaseGetFilterParametersCount(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetFilterParametersCountDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetFilterParametersCountDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetFilterParameter(global::System.Object e)
+    internal static void ReleaseGetFilterParameter(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetFilterParameterDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetFilterParameterDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseEnableFilter(global::System.Object e)
+    internal static void ReleaseEnableFilter(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.EnableFilterDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.EnableFilterDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseFilterCount(global::System.Object e)
+    internal static void ReleaseFilterCount(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.FilterCountFunc>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.FilterCountFunc>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseMoveFilter(global::System.Object e)
+    internal static void ReleaseMoveFilter(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.MoveFilterDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.MoveFilterDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSetFilterOptions(global::System.Object e)
+    internal static void ReleaseSetFilterOptions(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.FilterOptionsSetter>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.FilterOptionsSetter>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseEngineCallback(global::System.Object e)
+    internal static void ReleaseEngineCallback(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.EngineCallback>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.EngineCallback>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetCompressorsCount(global::System.Object e)
+    internal static void ReleaseGetCompressorsCount(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetCompressorsCountDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetCompressorsCountDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetMediaCompressor(global::System.Object e)
+    internal static void ReleaseGetMediaCompressor(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetMediaCompressorDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetMediaCompressorDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetCompressorOptions(global::System.Object e)
+    internal static void ReleaseGetCompressorOptions(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetCompressorOptionsDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetCompressorOptionsDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetCurrentCompressor(global::System.Object e)
+    internal static void ReleaseGetCurrentCompressor(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetCurrentCompressorDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetCurrentCompressorDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSetCurrentCompressor(global::System.Object e)
+    internal static void ReleaseSetCurrentCompressor(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.SetCurrentCompressorDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.SetCurrentCompressorDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseIsMediaFileOpened(global::System.Object e)
+    internal static void ReleaseIsMediaFileOpened(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.IsMediaFileOpenedDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.IsMediaFileOpenedDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseOpenFile(global::System.Object e)
+    internal static void ReleaseOpenFile(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.OpenFileDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.OpenFileDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseCloseFile(global::System.Object e)
+    internal static void ReleaseCloseFile(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.CloseFileDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.CloseFileDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetFileName(global::System.Object e)
+    internal static void ReleaseGetFileName(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetFileNameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetFileNameDelegate>)holder).Clear();
     }
     /// <summary>
     /// Clears the holder whose delegate marshals the file name as LPWStr. The native side therefore
     /// receives a null-terminated UTF-16 pointer.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseConvertFile(global::System.Object e)
+    internal static void ReleaseConvertFile(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.ConvertFileDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ConvertFileDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseStopConversion(global::System.Object e)
+    internal static void ReleaseStopConversion(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.StopConversionDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.StopConversionDelegate>)holder).Clear();
     }
     /// <summary>
     /// Clears the SetInputFrameWindowDelegate holder. Its window handle is a 64-bit ulong on every
     /// platform.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSetInputFrameWindow(global::System.Object e)
+    internal static void ReleaseSetInputFrameWindow(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.SetInputFrameWindowDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.SetInputFrameWindowDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSetOutputFrameWindow(global::System.Object e)
+    internal static void ReleaseSetOutputFrameWindow(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.SetOutputFrameWindowDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.SetOutputFrameWindowDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseResetInputFrameSize(global::System.Object e)
+    internal static void ReleaseResetInputFrameSize(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.ResetInputFrameSizeDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ResetInputFrameSizeDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseResetOutputFrameSize(global::System.Object e)
+    internal static void ReleaseResetOutputFrameSize(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.ResetOutputFrameSizeDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ResetOutputFrameSizeDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseShowInputFrame(global::System.Object e)
+    internal static void ReleaseShowInputFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.ShowInputFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ShowInputFrameDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseShowOutputFrame(global::System.Object e)
+    internal static void ReleaseShowOutputFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.ShowOutputFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ShowOutputFrameDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseRepaintInputFrame(global::System.Object e)
+    internal static void ReleaseRepaintInputFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.RepaintInputFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.RepaintInputFrameDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseRepaintOutputFrame(global::System.Object e)
+    internal static void ReleaseRepaintOutputFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.RepaintOutputFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.RepaintOutputFrameDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseEqualize(global::System.Object e)
+    internal static void ReleaseEqualize(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.EqualizeProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.EqualizeProcedure>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseForceRepaintInputFrame(global::System.Object e)
+    internal static void ReleaseForceRepaintInputFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.ForceRepaintInputFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ForceRepaintInputFrameDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseForceRepaintOutputFrame(global::System.Object e)
+    internal static void ReleaseForceRepaintOutputFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.ForceRepaintOutputFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ForceRepaintOutputFrameDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseFrameCount(global::System.Object e)
+    internal static void ReleaseFrameCount(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.FrameCountGetter>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.FrameCountGetter>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseCopyInputFrame(global::System.Object e)
+    internal static void ReleaseCopyInputFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.CopyInputFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.CopyInputFrameDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseCopyOutputFrame(global::System.Object e)
+    internal static void ReleaseCopyOutputFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.CopyOutputFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.CopyOutputFrameDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseKeepInputAspectRatio(global::System.Object e)
+    internal static void ReleaseKeepInputAspectRatio(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.KeepInputAspectRatioDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.KeepInputAspectRatioDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseKeepOutputAspectRatio(global::System.Object e)
+    internal static void ReleaseKeepOutputAspectRatio(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.KeepOutputAspectRatioDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.KeepOutputAspectRatioDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseRequestInputFrame(global::System.Object e)
+    internal static void ReleaseRequestInputFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.RequestInputFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.RequestInputFrameDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseRequestInputFrameEx(global::System.Object e)
+    internal static void ReleaseRequestInputFrameEx(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.RequestInputFrameExDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.RequestInputFrameExDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseRequestOutputFrame(global::System.Object e)
+    internal static void ReleaseRequestOutputFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.RequestOutputFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.RequestOutputFrameDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseRequestOutputFrameEx(global::System.Object e)
+    internal static void ReleaseRequestOutputFrameEx(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.RequestOutputFrameExDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.RequestOutputFrameExDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetCurrentInputFrame(global::System.Object e)
+    internal static void ReleaseGetCurrentInputFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetCurrentInputFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetCurrentInputFrameDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetCurrentOutputFrame(global::System.Object e)
+    internal static void ReleaseGetCurrentOutputFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetCurrentOutputFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetCurrentOutputFrameDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseFrameRange(global::System.Object e)
+    internal static void ReleaseFrameRange(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.FrameRangeSetter>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.FrameRangeSetter>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetCurrentFrame(global::System.Object e)
+    internal static void ReleaseGetCurrentFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetCurrentFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetCurrentFrameDelegate>)holder).Clear();
     }
     /// <summary>
     /// Counterpart of BindGetLastFrame. Both use GetLastFrameDelegate, so the same holder object works
     /// for bind and release.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetLastFrame(global::System.Object e)
+    internal static void ReleaseGetLastFrame(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetLastFrameDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetLastFrameDelegate>)holder).Clear();
     }
     /// <summary>
     /// Counterpart of BindGetFramesCount. Both use GetFramesCountDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetFramesCount(global::System.Object e)
+    internal static void ReleaseGetFramesCount(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetFramesCountDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetFramesCountDelegate>)holder).Clear();
     }
     /// <summary>
     /// Counterpart of BindGetSize.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetSize(global::System.Object e)
+    internal static void ReleaseGetSize(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetSizeDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetSizeDelegate>)holder).Clear();
     }
     /// <summary>
     /// Counterpart of BindGetMediaFileOptions.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetMediaFileOptions(global::System.Object e)
+    internal static void ReleaseGetMediaFileOptions(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetMediaFileOptionsDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetMediaFileOptionsDelegate>)holder).Clear();
     }
     /// <summary>
     /// Counterpart of BindGetVideoStreamsCount. Both use GetVideoStreamsCountDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetVideoStreamsCount(global::System.Object e)
+    internal static void ReleaseGetVideoStreamsCount(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetVideoStreamsCountDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetVideoStreamsCountDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetVideoStreamOptions(global::System.Object e)
+    internal static void ReleaseGetVideoStreamOptions(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetVideoStreamOptionsDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetVideoStreamOptionsDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetAudioStreamsCount(global::System.Object e)
+    internal static void ReleaseGetAudioStreamsCount(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetAudioStreamsCountDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetAudioStreamsCountDelegate>)holder).Clear();
     }
     /// <summary>
     /// Counterpart of BindGetAudioStreamOptions. Both use GetAudioStreamOptionsDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetAudioStreamOptions(global::System.Object e)
+    internal static void ReleaseGetAudioStreamOptions(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetAudioStreamOptionsDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetAudioStreamOptionsDelegate>)holder).Clear();
     }
     /// <summary>
     /// Counterpart of BindGetSwapState. Both use GetSwapStateDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetSwapState(global::System.Object e)
+    internal static void ReleaseGetSwapState(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetSwapStateDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetSwapStateDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSetSwapState(global::System.Object e)
+    internal static void ReleaseSetSwapState(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.SetSwapStateDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.SetSwapStateDelegate>)holder).Clear();
     }
     /// <summary>
     /// Counterpart of BindGetMethodId. Both use GetMethodIdDelegate.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetMethodId(global::System.Object e)
+    internal static void ReleaseGetMethodId(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetMethodIdDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetMethodIdDelegate>)holder).Clear();
     }
     /// <summary>
     /// Counterpart of BindSelectMethod. Both use MethodSelector.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseSelectMethod(global::System.Object e)
+    internal static void ReleaseSelectMethod(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.MethodSelector>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.MethodSelector>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseGetMethodsCount(global::System.Object e)
+    internal static void ReleaseGetMethodsCount(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.GetMethodsCountDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.GetMethodsCountDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseLookupMethod(global::System.Object e)
+    internal static void ReleaseLookupMethod(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.LookupMethodDelegate>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.LookupMethodDelegate>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseExport(global::System.Object e)
+    internal static void ReleaseExport(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.ExportProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.ExportProcedure>)holder).Clear();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void ReleaseFlush(global::System.Object e)
+    internal static void ReleaseFlush(global::System.Object holder)
     {
-        ((NativeProcedureHolder<VDWrapper.FlushProcedure>)e).Clear();
+        ((NativeProcedureHolder<VDWrapper.FlushProcedure>)holder).Clear();
     }
     /// <summary>
     /// Returns the assembly that holds this code, typed as object like every helper here. Callers
@@ -574,47 +574,47 @@ public partial class VDWrapper
         return (global::System.Object)(global::System.Reflection.Assembly.GetExecutingAssembly());
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static global::System.Object GetAssemblyLocation(global::System.Object e)
+    internal static global::System.Object GetAssemblyLocation(global::System.Object assembly)
     {
         // The cast throws if the argument is not an Assembly. Location can be empty for an
         // assembly loaded from bytes rather than from a file.
-        return (global::System.Object)(((global::System.Reflection.Assembly)e).Location);
+        return (global::System.Object)(((global::System.Reflection.Assembly)assembly).Location);
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static global::System.Object GetDirectoryName(global::System.Object e)
+    internal static global::System.Object GetDirectoryName(global::System.Object path)
     {
         // Path.GetDirectoryName returns null for a null path or a root path. Example: a path to an
         // exe inside a folder gives that folder's path.
-        return (global::System.Object)(io::Path.GetDirectoryName((string)e));
+        return (global::System.Object)(io::Path.GetDirectoryName((string)path));
     }
     /// <summary>
     /// This changes the working directory for the whole process, not just the calling thread.
     /// Relative paths used later on any thread resolve against it.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void SetCurrentDirectory(global::System.Object e)
+    internal static void SetCurrentDirectory(global::System.Object path)
     {
-        io::Directory.SetCurrentDirectory((string)e);
+        io::Directory.SetCurrentDirectory((string)path);
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static global::System.Object CombinePath(global::System.Object e, global::System.Object h)
+    internal static global::System.Object CombinePath(global::System.Object path1, global::System.Object path2)
     {
         // If the second argument is a rooted path, Path.Combine returns it and ignores the first.
-        return (global::System.Object)(io::Path.Combine((string)e, (string)h));
+        return (global::System.Object)(io::Path.Combine((string)path1, (string)path2));
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static void CopyFile(global::System.Object e, global::System.Object h)
+    internal static void CopyFile(global::System.Object sourceFileName, global::System.Object destFileName)
     {
         // The two-argument File.Copy overload does not overwrite. It throws IOException when the
         // destination file already exists.
-        io::File.Copy((string)e, (string)h);
+        io::File.Copy((string)sourceFileName, (string)destFileName);
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
-    internal static global::System.Object ConcatStrings(global::System.Object e, global::System.Object h, global::System.Object o, global::System.Object r)
+    internal static global::System.Object ConcatStrings(global::System.Object first, global::System.Object second, global::System.Object third, global::System.Object fourth)
     {
         // A null argument adds nothing to the result, so four nulls give an empty string. Any
         // non-string argument throws InvalidCastException.
-        return (global::System.Object)((string)e + (string)h + (string)o + (string)r);
+        return (global::System.Object)((string)first + (string)second + (string)third + (string)fourth);
     }
     /// <summary>
     /// The ref parameter passes the MediaFileOptions struct by address. Native changes to it are
