@@ -23,123 +23,123 @@ namespace Free3DVideoMaker
 		private bool flag2;
 		private bool flag3;
 		private bool flag4;
-		private IntPtr InitialHandle;
+		private IntPtr PrimaryHandle;
 		private IntPtr SecondaryHandle;
 
-		private readonly NativeProcedureHolder<StartServerDelegate> startServerDelegate1;
-		private readonly NativeProcedureHolder<StartServerDelegate> startServerDelegate2;
-		private readonly NativeProcedureHolder<StopServerDelegate> stopServerDelegate1;
-		private readonly NativeProcedureHolder<StopServerDelegate> stopServerDelegate2;
-		private readonly NativeProcedureHolder<IsStartedDelegate> isStartedDelegate1;
-		private readonly NativeProcedureHolder<IsStartedDelegate> isStartedDelegate2;
-		private readonly NativeProcedureHolder<IsBusyDelegate> isBusyDelegate1;
-		private readonly NativeProcedureHolder<IsBusyDelegate> isBusyDelegate2;
-		private readonly NativeProcedureHolder<GetLastErrorDelegate> getLastErrorDelegate1;
-		private readonly NativeProcedureHolder<GetLastErrorDelegate> getLastErrorDelegate2;
+		private readonly NativeProcedureHolder<StartServerDelegate> startServerDelegatePrimary;
+		private readonly NativeProcedureHolder<StartServerDelegate> startServerDelegateSecondary;
+		private readonly NativeProcedureHolder<StopServerDelegate> stopServerDelegatePrimary;
+		private readonly NativeProcedureHolder<StopServerDelegate> stopServerDelegateSecondary;
+		private readonly NativeProcedureHolder<IsStartedDelegate> isStartedDelegatePrimary;
+		private readonly NativeProcedureHolder<IsStartedDelegate> isStartedDelegateSecondary;
+		private readonly NativeProcedureHolder<IsBusyDelegate> isBusyDelegatePrimary;
+		private readonly NativeProcedureHolder<IsBusyDelegate> isBusyDelegateSecondary;
+		private readonly NativeProcedureHolder<GetLastErrorDelegate> getLastErrorDelegatePrimary;
+		private readonly NativeProcedureHolder<GetLastErrorDelegate> getLastErrorDelegateSecondary;
 		private readonly NativeProcedureHolder<GetPrimaryServerKeyDelegate> getPrimaryServerKeyDelegate;
 		private readonly NativeProcedureHolder<GetSlaveServerKeyDelegate> getSlaveServerKeyDelegate;
 		private readonly NativeProcedureHolder<BindSlaveServerKeyDelegate> bindSlaveServerKeyDelegate;
 		private readonly NativeProcedureHolder<BindPrimaryServerKeyDelegate> bindPrimaryServerKeyDelegate;
-		private readonly NativeProcedureHolder<CropProcedure> cropProcedure1;
-		private readonly NativeProcedureHolder<CropProcedure> cropProcedure2;
-		private readonly NativeProcedureHolder<ClearDelegate> clearDelegate1;
-		private readonly NativeProcedureHolder<ClearDelegate> clearDelegate2;
-		private readonly NativeProcedureHolder<CountFiltersDelegate> countFiltersDelegate1;
-		private readonly NativeProcedureHolder<CountFiltersDelegate> countFiltersDelegate2;
-		private readonly NativeProcedureHolder<GetFilterDelegate> getFilterDelegate1;
-		private readonly NativeProcedureHolder<GetFilterDelegate> getFilterDelegate2;
-		private readonly NativeProcedureHolder<GetFilterOptionsCountDelegate> getFilterOptionsCountDelegate1;
-		private readonly NativeProcedureHolder<GetFilterOptionsCountDelegate> getFilterOptionsCountDelegate2;
-		private readonly NativeProcedureHolder<GetFilterOptionsDelegate> getFilterOptionsDelegate1;
-		private readonly NativeProcedureHolder<GetFilterOptionsDelegate> getFilterOptionsDelegate2;
-		private readonly NativeProcedureHolder<GetFilterParametersCountDelegate> getFilterParametersCountDelegate1;
-		private readonly NativeProcedureHolder<GetFilterParametersCountDelegate> getFilterParametersCountDelegate2;
-		private readonly NativeProcedureHolder<GetFilterParameterDelegate> getFilterParameterDelegate1;
-		private readonly NativeProcedureHolder<GetFilterParameterDelegate> getFilterParameterDelegate2;
-		private readonly NativeProcedureHolder<EnableFilterDelegate> enableFilterDelegate1;
-		private readonly NativeProcedureHolder<EnableFilterDelegate> enableFilterDelegate2;
-		private readonly NativeProcedureHolder<FilterCountFunc> filterCountFunc1;
-		private readonly NativeProcedureHolder<FilterCountFunc> filterCountFunc2;
-		private readonly NativeProcedureHolder<MoveFilterDelegate> moveFilterDelegate1;
-		private readonly NativeProcedureHolder<MoveFilterDelegate> moveFilterDelegate2;
-		private readonly NativeProcedureHolder<FilterOptionsSetter> filterOptionsSetter1;
-		private readonly NativeProcedureHolder<FilterOptionsSetter> filterOptionsSetter2;
+		private readonly NativeProcedureHolder<CropProcedure> cropProcedurePrimary;
+		private readonly NativeProcedureHolder<CropProcedure> cropProcedureSecondary;
+		private readonly NativeProcedureHolder<ClearDelegate> clearDelegatePrimary;
+		private readonly NativeProcedureHolder<ClearDelegate> clearDelegateSecondary;
+		private readonly NativeProcedureHolder<CountFiltersDelegate> countFiltersDelegatePrimary;
+		private readonly NativeProcedureHolder<CountFiltersDelegate> countFiltersDelegateSecondary;
+		private readonly NativeProcedureHolder<GetFilterDelegate> getFilterDelegatePrimary;
+		private readonly NativeProcedureHolder<GetFilterDelegate> getFilterDelegateSecondary;
+		private readonly NativeProcedureHolder<GetFilterOptionsCountDelegate> getFilterOptionsCountDelegatePrimary;
+		private readonly NativeProcedureHolder<GetFilterOptionsCountDelegate> getFilterOptionsCountDelegateSecondary;
+		private readonly NativeProcedureHolder<GetFilterOptionsDelegate> getFilterOptionsDelegatePrimary;
+		private readonly NativeProcedureHolder<GetFilterOptionsDelegate> getFilterOptionsDelegateSecondary;
+		private readonly NativeProcedureHolder<GetFilterParametersCountDelegate> getFilterParametersCountDelegatePrimary;
+		private readonly NativeProcedureHolder<GetFilterParametersCountDelegate> getFilterParametersCountDelegateSecondary;
+		private readonly NativeProcedureHolder<GetFilterParameterDelegate> getFilterParameterDelegatePrimary;
+		private readonly NativeProcedureHolder<GetFilterParameterDelegate> getFilterParameterDelegateSecondary;
+		private readonly NativeProcedureHolder<EnableFilterDelegate> enableFilterDelegatePrimary;
+		private readonly NativeProcedureHolder<EnableFilterDelegate> enableFilterDelegateSecondary;
+		private readonly NativeProcedureHolder<FilterCountFunc> filterCountFuncPrimary;
+		private readonly NativeProcedureHolder<FilterCountFunc> filterCountFuncSecondary;
+		private readonly NativeProcedureHolder<MoveFilterDelegate> moveFilterDelegatePrimary;
+		private readonly NativeProcedureHolder<MoveFilterDelegate> moveFilterDelegateSecondary;
+		private readonly NativeProcedureHolder<FilterOptionsSetter> filterOptionsSetterPrimary;
+		private readonly NativeProcedureHolder<FilterOptionsSetter> filterOptionsSetterSecondary;
 		private readonly NativeProcedureHolder<EngineCallback> engineCallback;
 		private readonly NativeProcedureHolder<GetCompressorsCountDelegate> getCompressorsCountDelegate;
 		private readonly NativeProcedureHolder<GetMediaCompressorDelegate> getMediaCompressorDelegate;
 		private readonly NativeProcedureHolder<GetCompressorOptionsDelegate> getCompressorOptionsDelegate;
 		private readonly NativeProcedureHolder<GetCurrentCompressorDelegate> getCurrentCompressorDelegate;
 		private readonly NativeProcedureHolder<SetCurrentCompressorDelegate> setCurrentCompressorDelegate;
-		private readonly NativeProcedureHolder<IsMediaFileOpenedDelegate> isMediaFileOpenedDelegate1;
-		private readonly NativeProcedureHolder<IsMediaFileOpenedDelegate> isMediaFileOpenedDelegate2;
-		private readonly NativeProcedureHolder<OpenFileDelegate> openFileDelegate1;
-		private readonly NativeProcedureHolder<OpenFileDelegate> openFileDelegate2;
-		private readonly NativeProcedureHolder<CloseFileDelegate> closeFileDelegate1;
-		private readonly NativeProcedureHolder<CloseFileDelegate> closeFileDelegate2;
-		private readonly NativeProcedureHolder<GetFileNameDelegate> getFileNameDelegate1;
-		private readonly NativeProcedureHolder<GetFileNameDelegate> getFileNameDelegate2;
+		private readonly NativeProcedureHolder<IsMediaFileOpenedDelegate> isMediaFileOpenedDelegatePrimary;
+		private readonly NativeProcedureHolder<IsMediaFileOpenedDelegate> isMediaFileOpenedDelegateSecondary;
+		private readonly NativeProcedureHolder<OpenFileDelegate> openFileDelegatePrimary;
+		private readonly NativeProcedureHolder<OpenFileDelegate> openFileDelegateSecondary;
+		private readonly NativeProcedureHolder<CloseFileDelegate> closeFileDelegatePrimary;
+		private readonly NativeProcedureHolder<CloseFileDelegate> closeFileDelegateSecondary;
+		private readonly NativeProcedureHolder<GetFileNameDelegate> getFileNameDelegatePrimary;
+		private readonly NativeProcedureHolder<GetFileNameDelegate> getFileNameDelegateSecondary;
 		private readonly NativeProcedureHolder<ConvertFileDelegate> convertFileDelegate;
 		private readonly NativeProcedureHolder<StopConversionDelegate> stopConversionDelegate;
-		private readonly NativeProcedureHolder<SetInputFrameWindowDelegate> setInputFrameWindowDelegate1;
-		private readonly NativeProcedureHolder<SetInputFrameWindowDelegate> setInputFrameWindowDelegate2;
+		private readonly NativeProcedureHolder<SetInputFrameWindowDelegate> setInputFrameWindowDelegatePrimary;
+		private readonly NativeProcedureHolder<SetInputFrameWindowDelegate> setInputFrameWindowDelegateSecondary;
 		private readonly NativeProcedureHolder<SetOutputFrameWindowDelegate> setOutputFrameWindowDelegate;
-		private readonly NativeProcedureHolder<ResetInputFrameSizeDelegate> resetInputFrameSizeDelegate1;
-		private readonly NativeProcedureHolder<ResetInputFrameSizeDelegate> resetInputFrameSizeDelegate2;
+		private readonly NativeProcedureHolder<ResetInputFrameSizeDelegate> resetInputFrameSizeDelegatePrimary;
+		private readonly NativeProcedureHolder<ResetInputFrameSizeDelegate> resetInputFrameSizeDelegateSecondary;
 		private readonly NativeProcedureHolder<ResetOutputFrameSizeDelegate> resetOutputFrameSizeDelegate;
-		private readonly NativeProcedureHolder<ShowInputFrameDelegate> showInputFrameDelegate1;
-		private readonly NativeProcedureHolder<ShowInputFrameDelegate> showInputFrameDelegate2;
+		private readonly NativeProcedureHolder<ShowInputFrameDelegate> showInputFrameDelegatePrimary;
+		private readonly NativeProcedureHolder<ShowInputFrameDelegate> showInputFrameDelegateSecondary;
 		private readonly NativeProcedureHolder<ShowOutputFrameDelegate> showOutputFrameDelegate;
-		private readonly NativeProcedureHolder<RepaintInputFrameDelegate> repaintInputFrameDelegate1;
-		private readonly NativeProcedureHolder<RepaintInputFrameDelegate> repaintInputFrameDelegate2;
+		private readonly NativeProcedureHolder<RepaintInputFrameDelegate> repaintInputFrameDelegatePrimary;
+		private readonly NativeProcedureHolder<RepaintInputFrameDelegate> repaintInputFrameDelegateSecondary;
 		private readonly NativeProcedureHolder<RepaintOutputFrameDelegate> repaintOutputFrameDelegate;
 		private readonly NativeProcedureHolder<EqualizeProcedure> equalizeProcedure;
-		private readonly NativeProcedureHolder<ForceRepaintInputFrameDelegate> forceRepaintInputFrameDelegate1;
-		private readonly NativeProcedureHolder<ForceRepaintInputFrameDelegate> forceRepaintInputFrameDelegate2;
+		private readonly NativeProcedureHolder<ForceRepaintInputFrameDelegate> forceRepaintInputFrameDelegatePrimary;
+		private readonly NativeProcedureHolder<ForceRepaintInputFrameDelegate> forceRepaintInputFrameDelegateSecondary;
 		private readonly NativeProcedureHolder<ForceRepaintOutputFrameDelegate> forceRepaintOutputFrameDelegate;
 		private readonly NativeProcedureHolder<FrameCountGetter> frameCountGetter;
-		private readonly NativeProcedureHolder<CopyInputFrameDelegate> copyInputFrameDelegate1;
-		private readonly NativeProcedureHolder<CopyInputFrameDelegate> copyInputFrameDelegate2;
+		private readonly NativeProcedureHolder<CopyInputFrameDelegate> copyInputFrameDelegatePrimary;
+		private readonly NativeProcedureHolder<CopyInputFrameDelegate> copyInputFrameDelegateSecondary;
 		private readonly NativeProcedureHolder<CopyOutputFrameDelegate> copyOutputFrameDelegate;
-		private readonly NativeProcedureHolder<KeepInputAspectRatioDelegate> keepInputAspectRatioDelegate1;
-		private readonly NativeProcedureHolder<KeepInputAspectRatioDelegate> keepInputAspectRatioDelegate2;
+		private readonly NativeProcedureHolder<KeepInputAspectRatioDelegate> keepInputAspectRatioDelegatePrimary;
+		private readonly NativeProcedureHolder<KeepInputAspectRatioDelegate> keepInputAspectRatioDelegateSecondary;
 		private readonly NativeProcedureHolder<KeepOutputAspectRatioDelegate> keepOutputAspectRatioDelegate;
-		private readonly NativeProcedureHolder<RequestInputFrameDelegate> requestInputFrameDelegate1;
-		private readonly NativeProcedureHolder<RequestInputFrameDelegate> requestInputFrameDelegate2;
-		private readonly NativeProcedureHolder<RequestInputFrameExDelegate> requestInputFrameExDelegate1;
-		private readonly NativeProcedureHolder<RequestInputFrameExDelegate> requestInputFrameExDelegate2;
+		private readonly NativeProcedureHolder<RequestInputFrameDelegate> requestInputFrameDelegatePrimary;
+		private readonly NativeProcedureHolder<RequestInputFrameDelegate> requestInputFrameDelegateSecondary;
+		private readonly NativeProcedureHolder<RequestInputFrameExDelegate> requestInputFrameExDelegatePrimary;
+		private readonly NativeProcedureHolder<RequestInputFrameExDelegate> requestInputFrameExDelegateSecondary;
 		private readonly NativeProcedureHolder<RequestOutputFrameDelegate> requestOutputFrameDelegate;
 		private readonly NativeProcedureHolder<RequestOutputFrameExDelegate> requestOutputFrameExDelegate;
-		private readonly NativeProcedureHolder<GetCurrentInputFrameDelegate> getCurrentInputFrameDelegate1;
-		private readonly NativeProcedureHolder<GetCurrentInputFrameDelegate> getCurrentInputFrameDelegate2;
+		private readonly NativeProcedureHolder<GetCurrentInputFrameDelegate> getCurrentInputFrameDelegatePrimary;
+		private readonly NativeProcedureHolder<GetCurrentInputFrameDelegate> getCurrentInputFrameDelegateSecondary;
 		private readonly NativeProcedureHolder<GetCurrentOutputFrameDelegate> getCurrentOutputFrameDelegate;
-		private readonly NativeProcedureHolder<FrameRangeSetter> frameRangeSetter1;
-		private readonly NativeProcedureHolder<FrameRangeSetter> frameRangeSetter2;
-		private readonly NativeProcedureHolder<GetCurrentFrameDelegate> getCurrentFrameDelegate1;
-		private readonly NativeProcedureHolder<GetCurrentFrameDelegate> getCurrentFrameDelegate2;
-		private readonly NativeProcedureHolder<GetLastFrameDelegate> getLastFrameDelegate1;
-		private readonly NativeProcedureHolder<GetLastFrameDelegate> getLastFrameDelegate2;
-		private readonly NativeProcedureHolder<GetFramesCountDelegate> getFramesCountDelegate1;
-		private readonly NativeProcedureHolder<GetFramesCountDelegate> getFramesCountDelegate2;
-		private readonly NativeProcedureHolder<GetSizeDelegate> getSizeDelegate1;
-		private readonly NativeProcedureHolder<GetSizeDelegate> getSizeDelegate2;
-		private readonly NativeProcedureHolder<GetMediaFileOptionsDelegate> getMediaFileOptionsDelegate1;
-		private readonly NativeProcedureHolder<GetMediaFileOptionsDelegate> getMediaFileOptionsDelegate2;
-		private readonly NativeProcedureHolder<GetVideoStreamsCountDelegate> getVideoStreamsCountDelegate1;
-		private readonly NativeProcedureHolder<GetVideoStreamsCountDelegate> getVideoStreamsCountDelegate2;
-		private readonly NativeProcedureHolder<GetVideoStreamOptionsDelegate> getVideoStreamOptionsDelegate1;
-		private readonly NativeProcedureHolder<GetVideoStreamOptionsDelegate> getVideoStreamOptionsDelegate2;
-		private readonly NativeProcedureHolder<GetAudioStreamsCountDelegate> getAudioStreamsCountDelegate1;
-		private readonly NativeProcedureHolder<GetAudioStreamsCountDelegate> getAudioStreamsCountDelegate2;
-		private readonly NativeProcedureHolder<GetAudioStreamOptionsDelegate> getAudioStreamOptionsDelegate1;
-		private readonly NativeProcedureHolder<GetAudioStreamOptionsDelegate> getAudioStreamOptionsDelegate2;
+		private readonly NativeProcedureHolder<FrameRangeSetter> frameRangeSetterPrimary;
+		private readonly NativeProcedureHolder<FrameRangeSetter> frameRangeSetterSecondary;
+		private readonly NativeProcedureHolder<GetCurrentFrameDelegate> getCurrentFrameDelegatePrimary;
+		private readonly NativeProcedureHolder<GetCurrentFrameDelegate> getCurrentFrameDelegateSecondary;
+		private readonly NativeProcedureHolder<GetLastFrameDelegate> getLastFrameDelegatePrimary;
+		private readonly NativeProcedureHolder<GetLastFrameDelegate> getLastFrameDelegateSecondary;
+		private readonly NativeProcedureHolder<GetFramesCountDelegate> getFramesCountDelegatePrimary;
+		private readonly NativeProcedureHolder<GetFramesCountDelegate> getFramesCountDelegateSecondary;
+		private readonly NativeProcedureHolder<GetSizeDelegate> getSizeDelegatePrimary;
+		private readonly NativeProcedureHolder<GetSizeDelegate> getSizeDelegateSecondary;
+		private readonly NativeProcedureHolder<GetMediaFileOptionsDelegate> getMediaFileOptionsDelegatePrimary;
+		private readonly NativeProcedureHolder<GetMediaFileOptionsDelegate> getMediaFileOptionsDelegateSecondary;
+		private readonly NativeProcedureHolder<GetVideoStreamsCountDelegate> getVideoStreamsCountDelegatePrimary;
+		private readonly NativeProcedureHolder<GetVideoStreamsCountDelegate> getVideoStreamsCountDelegateSecondary;
+		private readonly NativeProcedureHolder<GetVideoStreamOptionsDelegate> getVideoStreamOptionsDelegatePrimary;
+		private readonly NativeProcedureHolder<GetVideoStreamOptionsDelegate> getVideoStreamOptionsDelegateSecondary;
+		private readonly NativeProcedureHolder<GetAudioStreamsCountDelegate> getAudioStreamsCountDelegatePrimary;
+		private readonly NativeProcedureHolder<GetAudioStreamsCountDelegate> getAudioStreamsCountDelegateSecondary;
+		private readonly NativeProcedureHolder<GetAudioStreamOptionsDelegate> getAudioStreamOptionsDelegatePrimary;
+		private readonly NativeProcedureHolder<GetAudioStreamOptionsDelegate> getAudioStreamOptionsDelegateSecondary;
 		private readonly NativeProcedureHolder<GetSwapStateDelegate> getSwapStateDelegate;
 		private readonly NativeProcedureHolder<SetSwapStateDelegate> setSwapStateDelegate;
 		private readonly NativeProcedureHolder<GetMethodIdDelegate> getMethodIdDelegate;
 		private readonly NativeProcedureHolder<MethodSelector> methodSelector;
 		private readonly NativeProcedureHolder<GetMethodsCountDelegate> getMethodsCountDelegate;
 		private readonly NativeProcedureHolder<LookupMethodDelegate> lookupMethodDelegate;
-		private readonly NativeProcedureHolder<ExportProcedure> exportProcedure1;
-		private readonly NativeProcedureHolder<ExportProcedure> exportProcedure2;
+		private readonly NativeProcedureHolder<ExportProcedure> exportProcedurePrimary;
+		private readonly NativeProcedureHolder<ExportProcedure> exportProcedureSecondary;
 		private readonly NativeProcedureHolder<FlushProcedure> flushProcedure;
 
 		/// <summary>
@@ -156,8 +156,8 @@ namespace Free3DVideoMaker
 				RunLibraryInitSequence();
 				try
 				{
-					Check(startServerDelegate1, startServerDelegate1.Procedure(true), true);
-					Check(startServerDelegate2, startServerDelegate2.Procedure(false), false);
+					Check(startServerDelegatePrimary, startServerDelegatePrimary.Procedure(true), true);
+					Check(startServerDelegateSecondary, startServerDelegateSecondary.Procedure(false), false);
 					VDInteropDefs.KeyToBindWithPrimaryServer primaryKey = new VDInteropDefs.KeyToBindWithPrimaryServer();
 					VDInteropDefs.KeyToBindWithSlaveServer slaveKey = new VDInteropDefs.KeyToBindWithSlaveServer();
 					Check(getPrimaryServerKeyDelegate, getPrimaryServerKeyDelegate.Procedure(ref primaryKey), true);
@@ -181,126 +181,126 @@ namespace Free3DVideoMaker
 		{
 			lock (SyncLockA)
 			{
-				if (InitialHandle == IntPtr.Zero && SecondaryHandle == IntPtr.Zero)
+				if (PrimaryHandle == IntPtr.Zero && SecondaryHandle == IntPtr.Zero)
 					return;
-				if (stopServerDelegate1.Procedure != null)
-					stopServerDelegate1.Procedure();
-				if (stopServerDelegate2.Procedure != null)
-					stopServerDelegate2.Procedure();
-				ReleaseStartServer(startServerDelegate1);
-				ReleaseStartServer(startServerDelegate2);
-				ReleaseStopServer(stopServerDelegate1);
-				ReleaseStopServer(stopServerDelegate2);
-				ReleaseIsStarted(isStartedDelegate1);
-				ReleaseIsStarted(isStartedDelegate2);
-				ReleaseIsBusy(isBusyDelegate1);
-				ReleaseIsBusy(isBusyDelegate2);
-				ReleaseGetLastError(getLastErrorDelegate1);
-				ReleaseGetLastError(getLastErrorDelegate2);
+				if (stopServerDelegatePrimary.Procedure != null)
+					stopServerDelegatePrimary.Procedure();
+				if (stopServerDelegateSecondary.Procedure != null)
+					stopServerDelegateSecondary.Procedure();
+				ReleaseStartServer(startServerDelegatePrimary);
+				ReleaseStartServer(startServerDelegateSecondary);
+				ReleaseStopServer(stopServerDelegatePrimary);
+				ReleaseStopServer(stopServerDelegateSecondary);
+				ReleaseIsStarted(isStartedDelegatePrimary);
+				ReleaseIsStarted(isStartedDelegateSecondary);
+				ReleaseIsBusy(isBusyDelegatePrimary);
+				ReleaseIsBusy(isBusyDelegateSecondary);
+				ReleaseGetLastError(getLastErrorDelegatePrimary);
+				ReleaseGetLastError(getLastErrorDelegateSecondary);
 				ReleaseGetPrimaryServerKey(getPrimaryServerKeyDelegate);
 				ReleaseGetSlaveServerKey(getSlaveServerKeyDelegate);
 				ReleaseBindSlaveServerKey(bindSlaveServerKeyDelegate);
 				ReleaseBindPrimaryServerKey(bindPrimaryServerKeyDelegate);
-				ReleaseCrop(cropProcedure1);
-				ReleaseCrop(cropProcedure2);
-				ReleaseClear(clearDelegate1);
-				ReleaseClear(clearDelegate2);
-				ReleaseCountFilters(countFiltersDelegate1);
-				ReleaseCountFilters(countFiltersDelegate2);
-				ReleaseGetFilter(getFilterDelegate1);
-				ReleaseGetFilter(getFilterDelegate2);
-				ReleaseGetFilterOptionsCount(getFilterOptionsCountDelegate1);
-				ReleaseGetFilterOptionsCount(getFilterOptionsCountDelegate2);
-				ReleaseGetFilterOptions(getFilterOptionsDelegate1);
-				ReleaseGetFilterOptions(getFilterOptionsDelegate2);
-				ReleaseGetFilterParametersCount(getFilterParametersCountDelegate1);
-				ReleaseGetFilterParametersCount(getFilterParametersCountDelegate2);
-				ReleaseGetFilterParameter(getFilterParameterDelegate1);
-				ReleaseGetFilterParameter(getFilterParameterDelegate2);
-				ReleaseEnableFilter(enableFilterDelegate1);
-				ReleaseEnableFilter(enableFilterDelegate2);
-				ReleaseFilterCount(filterCountFunc1);
-				ReleaseFilterCount(filterCountFunc2);
-				ReleaseMoveFilter(moveFilterDelegate1);
-				ReleaseMoveFilter(moveFilterDelegate2);
-				ReleaseSetFilterOptions(filterOptionsSetter1);
-				ReleaseSetFilterOptions(filterOptionsSetter2);
+				ReleaseCrop(cropProcedurePrimary);
+				ReleaseCrop(cropProcedureSecondary);
+				ReleaseClear(clearDelegatePrimary);
+				ReleaseClear(clearDelegateSecondary);
+				ReleaseCountFilters(countFiltersDelegatePrimary);
+				ReleaseCountFilters(countFiltersDelegateSecondary);
+				ReleaseGetFilter(getFilterDelegatePrimary);
+				ReleaseGetFilter(getFilterDelegateSecondary);
+				ReleaseGetFilterOptionsCount(getFilterOptionsCountDelegatePrimary);
+				ReleaseGetFilterOptionsCount(getFilterOptionsCountDelegateSecondary);
+				ReleaseGetFilterOptions(getFilterOptionsDelegatePrimary);
+				ReleaseGetFilterOptions(getFilterOptionsDelegateSecondary);
+				ReleaseGetFilterParametersCount(getFilterParametersCountDelegatePrimary);
+				ReleaseGetFilterParametersCount(getFilterParametersCountDelegateSecondary);
+				ReleaseGetFilterParameter(getFilterParameterDelegatePrimary);
+				ReleaseGetFilterParameter(getFilterParameterDelegateSecondary);
+				ReleaseEnableFilter(enableFilterDelegatePrimary);
+				ReleaseEnableFilter(enableFilterDelegateSecondary);
+				ReleaseFilterCount(filterCountFuncPrimary);
+				ReleaseFilterCount(filterCountFuncSecondary);
+				ReleaseMoveFilter(moveFilterDelegatePrimary);
+				ReleaseMoveFilter(moveFilterDelegateSecondary);
+				ReleaseSetFilterOptions(filterOptionsSetterPrimary);
+				ReleaseSetFilterOptions(filterOptionsSetterSecondary);
 				ReleaseEngineCallback(engineCallback);
 				ReleaseGetCompressorsCount(getCompressorsCountDelegate);
 				ReleaseGetMediaCompressor(getMediaCompressorDelegate);
 				ReleaseGetCompressorOptions(getCompressorOptionsDelegate);
 				ReleaseGetCurrentCompressor(getCurrentCompressorDelegate);
 				ReleaseSetCurrentCompressor(setCurrentCompressorDelegate);
-				ReleaseIsMediaFileOpened(isMediaFileOpenedDelegate1);
-				ReleaseIsMediaFileOpened(isMediaFileOpenedDelegate2);
-				ReleaseOpenFile(openFileDelegate1);
-				ReleaseOpenFile(openFileDelegate2);
-				ReleaseCloseFile(closeFileDelegate1);
-				ReleaseCloseFile(closeFileDelegate2);
-				ReleaseGetFileName(getFileNameDelegate1);
-				ReleaseGetFileName(getFileNameDelegate2);
+				ReleaseIsMediaFileOpened(isMediaFileOpenedDelegatePrimary);
+				ReleaseIsMediaFileOpened(isMediaFileOpenedDelegateSecondary);
+				ReleaseOpenFile(openFileDelegatePrimary);
+				ReleaseOpenFile(openFileDelegateSecondary);
+				ReleaseCloseFile(closeFileDelegatePrimary);
+				ReleaseCloseFile(closeFileDelegateSecondary);
+				ReleaseGetFileName(getFileNameDelegatePrimary);
+				ReleaseGetFileName(getFileNameDelegateSecondary);
 				ReleaseConvertFile(convertFileDelegate);
 				ReleaseStopConversion(stopConversionDelegate);
-				ReleaseSetInputFrameWindow(setInputFrameWindowDelegate1);
-				ReleaseSetInputFrameWindow(setInputFrameWindowDelegate2);
+				ReleaseSetInputFrameWindow(setInputFrameWindowDelegatePrimary);
+				ReleaseSetInputFrameWindow(setInputFrameWindowDelegateSecondary);
 				ReleaseSetOutputFrameWindow(setOutputFrameWindowDelegate);
-				ReleaseResetInputFrameSize(resetInputFrameSizeDelegate1);
-				ReleaseResetInputFrameSize(resetInputFrameSizeDelegate2);
+				ReleaseResetInputFrameSize(resetInputFrameSizeDelegatePrimary);
+				ReleaseResetInputFrameSize(resetInputFrameSizeDelegateSecondary);
 				ReleaseResetOutputFrameSize(resetOutputFrameSizeDelegate);
-				ReleaseShowInputFrame(showInputFrameDelegate1);
-				ReleaseShowInputFrame(showInputFrameDelegate2);
+				ReleaseShowInputFrame(showInputFrameDelegatePrimary);
+				ReleaseShowInputFrame(showInputFrameDelegateSecondary);
 				ReleaseShowOutputFrame(showOutputFrameDelegate);
-				ReleaseRepaintInputFrame(repaintInputFrameDelegate1);
-				ReleaseRepaintInputFrame(repaintInputFrameDelegate2);
+				ReleaseRepaintInputFrame(repaintInputFrameDelegatePrimary);
+				ReleaseRepaintInputFrame(repaintInputFrameDelegateSecondary);
 				ReleaseRepaintOutputFrame(repaintOutputFrameDelegate);
 				ReleaseEqualize(equalizeProcedure);
-				ReleaseForceRepaintInputFrame(forceRepaintInputFrameDelegate1);
-				ReleaseForceRepaintInputFrame(forceRepaintInputFrameDelegate2);
+				ReleaseForceRepaintInputFrame(forceRepaintInputFrameDelegatePrimary);
+				ReleaseForceRepaintInputFrame(forceRepaintInputFrameDelegateSecondary);
 				ReleaseForceRepaintOutputFrame(forceRepaintOutputFrameDelegate);
 				ReleaseFrameCount(frameCountGetter);
-				ReleaseCopyInputFrame(copyInputFrameDelegate1);
-				ReleaseCopyInputFrame(copyInputFrameDelegate2);
+				ReleaseCopyInputFrame(copyInputFrameDelegatePrimary);
+				ReleaseCopyInputFrame(copyInputFrameDelegateSecondary);
 				ReleaseCopyOutputFrame(copyOutputFrameDelegate);
-				ReleaseKeepInputAspectRatio(keepInputAspectRatioDelegate1);
-				ReleaseKeepInputAspectRatio(keepInputAspectRatioDelegate2);
+				ReleaseKeepInputAspectRatio(keepInputAspectRatioDelegatePrimary);
+				ReleaseKeepInputAspectRatio(keepInputAspectRatioDelegateSecondary);
 				ReleaseKeepOutputAspectRatio(keepOutputAspectRatioDelegate);
-				ReleaseRequestInputFrame(requestInputFrameDelegate1);
-				ReleaseRequestInputFrame(requestInputFrameDelegate2);
-				ReleaseRequestInputFrameEx(requestInputFrameExDelegate1);
-				ReleaseRequestInputFrameEx(requestInputFrameExDelegate2);
+				ReleaseRequestInputFrame(requestInputFrameDelegatePrimary);
+				ReleaseRequestInputFrame(requestInputFrameDelegateSecondary);
+				ReleaseRequestInputFrameEx(requestInputFrameExDelegatePrimary);
+				ReleaseRequestInputFrameEx(requestInputFrameExDelegateSecondary);
 				ReleaseRequestOutputFrame(requestOutputFrameDelegate);
 				ReleaseRequestOutputFrameEx(requestOutputFrameExDelegate);
-				ReleaseGetCurrentInputFrame(getCurrentInputFrameDelegate1);
-				ReleaseGetCurrentInputFrame(getCurrentInputFrameDelegate2);
+				ReleaseGetCurrentInputFrame(getCurrentInputFrameDelegatePrimary);
+				ReleaseGetCurrentInputFrame(getCurrentInputFrameDelegateSecondary);
 				ReleaseGetCurrentOutputFrame(getCurrentOutputFrameDelegate);
-				ReleaseFrameRange(frameRangeSetter1);
-				ReleaseFrameRange(frameRangeSetter2);
-				ReleaseGetCurrentFrame(getCurrentFrameDelegate1);
-				ReleaseGetCurrentFrame(getCurrentFrameDelegate2);
-				ReleaseGetLastFrame(getLastFrameDelegate1);
-				ReleaseGetLastFrame(getLastFrameDelegate2);
-				ReleaseGetFramesCount(getFramesCountDelegate1);
-				ReleaseGetFramesCount(getFramesCountDelegate2);
-				ReleaseGetSize(getSizeDelegate1);
-				ReleaseGetSize(getSizeDelegate2);
-				ReleaseGetMediaFileOptions(getMediaFileOptionsDelegate1);
-				ReleaseGetMediaFileOptions(getMediaFileOptionsDelegate2);
-				ReleaseGetVideoStreamsCount(getVideoStreamsCountDelegate1);
-				ReleaseGetVideoStreamsCount(getVideoStreamsCountDelegate2);
-				ReleaseGetVideoStreamOptions(getVideoStreamOptionsDelegate1);
-				ReleaseGetVideoStreamOptions(getVideoStreamOptionsDelegate2);
-				ReleaseGetAudioStreamsCount(getAudioStreamsCountDelegate1);
-				ReleaseGetAudioStreamsCount(getAudioStreamsCountDelegate2);
-				ReleaseGetAudioStreamOptions(getAudioStreamOptionsDelegate1);
-				ReleaseGetAudioStreamOptions(getAudioStreamOptionsDelegate2);
+				ReleaseFrameRange(frameRangeSetterPrimary);
+				ReleaseFrameRange(frameRangeSetterSecondary);
+				ReleaseGetCurrentFrame(getCurrentFrameDelegatePrimary);
+				ReleaseGetCurrentFrame(getCurrentFrameDelegateSecondary);
+				ReleaseGetLastFrame(getLastFrameDelegatePrimary);
+				ReleaseGetLastFrame(getLastFrameDelegateSecondary);
+				ReleaseGetFramesCount(getFramesCountDelegatePrimary);
+				ReleaseGetFramesCount(getFramesCountDelegateSecondary);
+				ReleaseGetSize(getSizeDelegatePrimary);
+				ReleaseGetSize(getSizeDelegateSecondary);
+				ReleaseGetMediaFileOptions(getMediaFileOptionsDelegatePrimary);
+				ReleaseGetMediaFileOptions(getMediaFileOptionsDelegateSecondary);
+				ReleaseGetVideoStreamsCount(getVideoStreamsCountDelegatePrimary);
+				ReleaseGetVideoStreamsCount(getVideoStreamsCountDelegateSecondary);
+				ReleaseGetVideoStreamOptions(getVideoStreamOptionsDelegatePrimary);
+				ReleaseGetVideoStreamOptions(getVideoStreamOptionsDelegateSecondary);
+				ReleaseGetAudioStreamsCount(getAudioStreamsCountDelegatePrimary);
+				ReleaseGetAudioStreamsCount(getAudioStreamsCountDelegateSecondary);
+				ReleaseGetAudioStreamOptions(getAudioStreamOptionsDelegatePrimary);
+				ReleaseGetAudioStreamOptions(getAudioStreamOptionsDelegateSecondary);
 				ReleaseGetSwapState(getSwapStateDelegate);
 				ReleaseSetSwapState(setSwapStateDelegate);
 				ReleaseGetMethodId(getMethodIdDelegate);
 				ReleaseSelectMethod(methodSelector);
 				ReleaseGetMethodsCount(getMethodsCountDelegate);
 				ReleaseLookupMethod(lookupMethodDelegate);
-				ReleaseExport(exportProcedure1);
-				ReleaseExport(exportProcedure2);
+				ReleaseExport(exportProcedurePrimary);
+				ReleaseExport(exportProcedureSecondary);
 				ReleaseFlush(flushProcedure);
 				HandleLoadFailure();
 			}
@@ -314,10 +314,10 @@ namespace Free3DVideoMaker
 		{
 			if (SecondaryHandle != IntPtr.Zero)
 				Win32SysUtils.FreeLibrary(SecondaryHandle);
-			if (InitialHandle != IntPtr.Zero)
-				Win32SysUtils.FreeLibrary(InitialHandle);
+			if (PrimaryHandle != IntPtr.Zero)
+				Win32SysUtils.FreeLibrary(PrimaryHandle);
 			SecondaryHandle = IntPtr.Zero;
-			InitialHandle = IntPtr.Zero;
+			PrimaryHandle = IntPtr.Zero;
 		}
 
 		/// <summary>
@@ -348,7 +348,7 @@ namespace Free3DVideoMaker
 				return;
 			ulong systemError = 0;
 			ulong customError = 0;
-			GetLastErrorDelegate lastError = fromPrimaryServer ? getLastErrorDelegate1.Procedure : getLastErrorDelegate2.Procedure;
+			GetLastErrorDelegate lastError = fromPrimaryServer ? getLastErrorDelegatePrimary.Procedure : getLastErrorDelegateSecondary.Procedure;
 			if (lastError != null)
 				lastError(ref systemError, ref customError);
 			throw new VDException(systemError, customError, string.Format(CultureInfo.InvariantCulture, "{0}: {1} ({2})", holder.ProcedureName, customError, systemError));
@@ -356,33 +356,33 @@ namespace Free3DVideoMaker
 
 		public bool IsStarted()
 		{
-			if (InitialHandle == IntPtr.Zero || SecondaryHandle == IntPtr.Zero)
+			if (PrimaryHandle == IntPtr.Zero || SecondaryHandle == IntPtr.Zero)
 				return false;
 			bool primaryStarted = false;
 			bool slaveStarted = false;
-			Check(isStartedDelegate1, isStartedDelegate1.Procedure(ref primaryStarted), true);
-			Check(isStartedDelegate2, isStartedDelegate2.Procedure(ref slaveStarted), false);
+			Check(isStartedDelegatePrimary, isStartedDelegatePrimary.Procedure(ref primaryStarted), true);
+			Check(isStartedDelegateSecondary, isStartedDelegateSecondary.Procedure(ref slaveStarted), false);
 			return primaryStarted && slaveStarted;
 		}
 
 		public bool IsBusy()
 		{
 			bool busy = false;
-			Check(isBusyDelegate1, isBusyDelegate1.Procedure(ref busy), true);
+			Check(isBusyDelegatePrimary, isBusyDelegatePrimary.Procedure(ref busy), true);
 			return busy;
 		}
 
 		public bool IsFirstMediaFileOpened()
 		{
 			bool opened = false;
-			Check(isMediaFileOpenedDelegate1, isMediaFileOpenedDelegate1.Procedure(ref opened), true);
+			Check(isMediaFileOpenedDelegatePrimary, isMediaFileOpenedDelegatePrimary.Procedure(ref opened), true);
 			return opened;
 		}
 
 		public bool IsSecondMediaFileOpened()
 		{
 			bool opened = false;
-			Check(isMediaFileOpenedDelegate2, isMediaFileOpenedDelegate2.Procedure(ref opened), false);
+			Check(isMediaFileOpenedDelegateSecondary, isMediaFileOpenedDelegateSecondary.Procedure(ref opened), false);
 			return opened;
 		}
 
@@ -398,32 +398,32 @@ namespace Free3DVideoMaker
 
 		public void OpenFirstMediaFile(string fileName)
 		{
-			Check(openFileDelegate1, openFileDelegate1.Procedure(fileName), true);
+			Check(openFileDelegatePrimary, openFileDelegatePrimary.Procedure(fileName), true);
 		}
 
 		public void OpenSecondMediaFile(string fileName)
 		{
-			Check(openFileDelegate2, openFileDelegate2.Procedure(fileName), false);
+			Check(openFileDelegateSecondary, openFileDelegateSecondary.Procedure(fileName), false);
 		}
 
 		public void CloseFirstMediaFile()
 		{
-			Check(closeFileDelegate1, InvokeCloseFile(closeFileDelegate1.Procedure), true);
+			Check(closeFileDelegatePrimary, InvokeCloseFile(closeFileDelegatePrimary.Procedure), true);
 		}
 
 		public void CloseSecondMediaFile()
 		{
-			Check(closeFileDelegate2, InvokeCloseFile(closeFileDelegate2.Procedure), false);
+			Check(closeFileDelegateSecondary, InvokeCloseFile(closeFileDelegateSecondary.Procedure), false);
 		}
 
 		public string GetFirstMediaFileName()
 		{
-			return GetMediaFileName(getFileNameDelegate1, true);
+			return GetMediaFileName(getFileNameDelegatePrimary, true);
 		}
 
 		public string GetSecondMediaFileName()
 		{
-			return GetMediaFileName(getFileNameDelegate2, false);
+			return GetMediaFileName(getFileNameDelegateSecondary, false);
 		}
 
 		private string GetMediaFileName(NativeProcedureHolder<GetFileNameDelegate> holder, bool fromPrimaryServer)
@@ -442,14 +442,14 @@ namespace Free3DVideoMaker
 		public VDInteropDefs.MediaFileOptions GetMediaFileOptionsFromFirstSrc()
 		{
 			VDInteropDefs.MediaFileOptions options = new VDInteropDefs.MediaFileOptions();
-			Check(getMediaFileOptionsDelegate1, getMediaFileOptionsDelegate1.Procedure(ref options), true);
+			Check(getMediaFileOptionsDelegatePrimary, getMediaFileOptionsDelegatePrimary.Procedure(ref options), true);
 			return options;
 		}
 
 		public VDInteropDefs.MediaFileOptions GetMediaFileOptionsFromSecondSrc()
 		{
 			VDInteropDefs.MediaFileOptions options = new VDInteropDefs.MediaFileOptions();
-			Check(getMediaFileOptionsDelegate2, getMediaFileOptionsDelegate2.Procedure(ref options), false);
+			Check(getMediaFileOptionsDelegateSecondary, getMediaFileOptionsDelegateSecondary.Procedure(ref options), false);
 			return options;
 		}
 
@@ -458,12 +458,12 @@ namespace Free3DVideoMaker
 		/// </summary>
 		public VDInteropDefs.VideoStreamOptions GetVideoStreamOptionsFromFirstSrc()
 		{
-			return GetVideoStreamOptions(getVideoStreamsCountDelegate1, getVideoStreamOptionsDelegate1, true);
+			return GetVideoStreamOptions(getVideoStreamsCountDelegatePrimary, getVideoStreamOptionsDelegatePrimary, true);
 		}
 
 		public VDInteropDefs.VideoStreamOptions GetVideoStreamOptionsFromSecondSrc()
 		{
-			return GetVideoStreamOptions(getVideoStreamsCountDelegate2, getVideoStreamOptionsDelegate2, false);
+			return GetVideoStreamOptions(getVideoStreamsCountDelegateSecondary, getVideoStreamOptionsDelegateSecondary, false);
 		}
 
 		private VDInteropDefs.VideoStreamOptions GetVideoStreamOptions(NativeProcedureHolder<GetVideoStreamsCountDelegate> countHolder, NativeProcedureHolder<GetVideoStreamOptionsDelegate> holder, bool fromPrimaryServer)
@@ -478,12 +478,12 @@ namespace Free3DVideoMaker
 
 		public List<VDInteropDefs.AudioStreamOptions> GetAudioStreamsFromFirstSrc()
 		{
-			return GetAudioStreams(getAudioStreamsCountDelegate1, getAudioStreamOptionsDelegate1, true);
+			return GetAudioStreams(getAudioStreamsCountDelegatePrimary, getAudioStreamOptionsDelegatePrimary, true);
 		}
 
 		public List<VDInteropDefs.AudioStreamOptions> GetAudioStreamsFromSecondSrc()
 		{
-			return GetAudioStreams(getAudioStreamsCountDelegate2, getAudioStreamOptionsDelegate2, false);
+			return GetAudioStreams(getAudioStreamsCountDelegateSecondary, getAudioStreamOptionsDelegateSecondary, false);
 		}
 
 		private List<VDInteropDefs.AudioStreamOptions> GetAudioStreams(NativeProcedureHolder<GetAudioStreamsCountDelegate> countHolder, NativeProcedureHolder<GetAudioStreamOptionsDelegate> holder, bool fromPrimaryServer)
@@ -534,12 +534,12 @@ namespace Free3DVideoMaker
 
 		public void InitInputVideoFrameWindowFromFirstSrc(ulong hwnd, Size size)
 		{
-			Check(setInputFrameWindowDelegate1, InvokeSetInputFrameWindow(setInputFrameWindowDelegate1.Procedure, hwnd, size.Width, size.Height), true);
+			Check(setInputFrameWindowDelegatePrimary, InvokeSetInputFrameWindow(setInputFrameWindowDelegatePrimary.Procedure, hwnd, size.Width, size.Height), true);
 		}
 
 		public void InitInputVideoFrameWindowFromSecondSrc(ulong hwnd, Size size)
 		{
-			Check(setInputFrameWindowDelegate2, InvokeSetInputFrameWindow(setInputFrameWindowDelegate2.Procedure, hwnd, size.Width, size.Height), false);
+			Check(setInputFrameWindowDelegateSecondary, InvokeSetInputFrameWindow(setInputFrameWindowDelegateSecondary.Procedure, hwnd, size.Width, size.Height), false);
 		}
 
 		public void InitOutputVideoFrameWindow(ulong hwnd, Size size)
@@ -549,12 +549,12 @@ namespace Free3DVideoMaker
 
 		public void ResetInputVideoFrameSizeFromFirstSrc(Size size, bool recalculate)
 		{
-			Check(resetInputFrameSizeDelegate1, InvokeResetInputFrameSize(resetInputFrameSizeDelegate1.Procedure, size.Width, size.Height, recalculate), true);
+			Check(resetInputFrameSizeDelegatePrimary, InvokeResetInputFrameSize(resetInputFrameSizeDelegatePrimary.Procedure, size.Width, size.Height, recalculate), true);
 		}
 
 		public void ResetInputVideoFrameSizeFromSecondSrc(Size size, bool recalculate)
 		{
-			Check(resetInputFrameSizeDelegate2, InvokeResetInputFrameSize(resetInputFrameSizeDelegate2.Procedure, size.Width, size.Height, recalculate), false);
+			Check(resetInputFrameSizeDelegateSecondary, InvokeResetInputFrameSize(resetInputFrameSizeDelegateSecondary.Procedure, size.Width, size.Height, recalculate), false);
 		}
 
 		public void ResetOutputVideoFrameSize(Size size, bool recalculate)
@@ -564,12 +564,12 @@ namespace Free3DVideoMaker
 
 		public void ShowInputVideoFrameFromFirstSrc(bool show)
 		{
-			Check(showInputFrameDelegate1, InvokeShowInputFrame(showInputFrameDelegate1.Procedure, show), true);
+			Check(showInputFrameDelegatePrimary, InvokeShowInputFrame(showInputFrameDelegatePrimary.Procedure, show), true);
 		}
 
 		public void ShowInputVideoFrameFromSecondSrc(bool show)
 		{
-			Check(showInputFrameDelegate2, InvokeShowInputFrame(showInputFrameDelegate2.Procedure, show), false);
+			Check(showInputFrameDelegateSecondary, InvokeShowInputFrame(showInputFrameDelegateSecondary.Procedure, show), false);
 		}
 
 		public void ShowOutputVideoFrame(bool show)
@@ -579,12 +579,12 @@ namespace Free3DVideoMaker
 
 		public void SetKeepAspectRatioForInputVideoFrameFromFirstSrc(bool keep)
 		{
-			Check(keepInputAspectRatioDelegate1, InvokeKeepInputAspectRatio(keepInputAspectRatioDelegate1.Procedure, keep), true);
+			Check(keepInputAspectRatioDelegatePrimary, InvokeKeepInputAspectRatio(keepInputAspectRatioDelegatePrimary.Procedure, keep), true);
 		}
 
 		public void SetKeepAspectRatioForInputVideoFrameFromSecondSrc(bool keep)
 		{
-			Check(keepInputAspectRatioDelegate2, InvokeKeepInputAspectRatio(keepInputAspectRatioDelegate2.Procedure, keep), false);
+			Check(keepInputAspectRatioDelegateSecondary, InvokeKeepInputAspectRatio(keepInputAspectRatioDelegateSecondary.Procedure, keep), false);
 		}
 
 		public void SetKeepAspectRatioForOutputVideoFrame(bool keep)
@@ -594,22 +594,22 @@ namespace Free3DVideoMaker
 
 		public void RequestInputVideoFrameFromFirstSrc(long frameNumber)
 		{
-			Check(requestInputFrameDelegate1, InvokeRequestInputFrame(requestInputFrameDelegate1.Procedure, frameNumber), true);
+			Check(requestInputFrameDelegatePrimary, InvokeRequestInputFrame(requestInputFrameDelegatePrimary.Procedure, frameNumber), true);
 		}
 
 		public void RequestInputVideoFrameFromSecondSrc(long frameNumber)
 		{
-			Check(requestInputFrameDelegate2, InvokeRequestInputFrame(requestInputFrameDelegate2.Procedure, frameNumber), false);
+			Check(requestInputFrameDelegateSecondary, InvokeRequestInputFrame(requestInputFrameDelegateSecondary.Procedure, frameNumber), false);
 		}
 
 		public void RequestInputVideoFrameExFromFirstSrc(bool exactFrame, bool forceUpdate, long frameNumber)
 		{
-			Check(requestInputFrameExDelegate1, InvokeRequestInputFrameEx(requestInputFrameExDelegate1.Procedure, exactFrame, forceUpdate, frameNumber), true);
+			Check(requestInputFrameExDelegatePrimary, InvokeRequestInputFrameEx(requestInputFrameExDelegatePrimary.Procedure, exactFrame, forceUpdate, frameNumber), true);
 		}
 
 		public void RequestInputVideoFrameExFromSecondSrc(bool exactFrame, bool forceUpdate, long frameNumber)
 		{
-			Check(requestInputFrameExDelegate2, InvokeRequestInputFrameEx(requestInputFrameExDelegate2.Procedure, exactFrame, forceUpdate, frameNumber), false);
+			Check(requestInputFrameExDelegateSecondary, InvokeRequestInputFrameEx(requestInputFrameExDelegateSecondary.Procedure, exactFrame, forceUpdate, frameNumber), false);
 		}
 
 		public void RequestOutputVideoFrame(long frameNumber)
@@ -620,35 +620,35 @@ namespace Free3DVideoMaker
 		public long GetCurrentInputVideoFrameFromFirstSrc()
 		{
 			long frameNumber = 0;
-			Check(getCurrentInputFrameDelegate1, getCurrentInputFrameDelegate1.Procedure(ref frameNumber), true);
+			Check(getCurrentInputFrameDelegatePrimary, getCurrentInputFrameDelegatePrimary.Procedure(ref frameNumber), true);
 			return frameNumber;
 		}
 
 		public long GetCurrentInputVideoFrameFromSecondSrc()
 		{
 			long frameNumber = 0;
-			Check(getCurrentInputFrameDelegate2, getCurrentInputFrameDelegate2.Procedure(ref frameNumber), false);
+			Check(getCurrentInputFrameDelegateSecondary, getCurrentInputFrameDelegateSecondary.Procedure(ref frameNumber), false);
 			return frameNumber;
 		}
 
 		public void DefineStartAndEndFrameNumbersForFirstSrc(long startFrameNumber, long endFrameNumber)
 		{
-			Check(frameRangeSetter1, InvokeSetFrameRange(frameRangeSetter1.Procedure, startFrameNumber, endFrameNumber), true);
+			Check(frameRangeSetterPrimary, InvokeSetFrameRange(frameRangeSetterPrimary.Procedure, startFrameNumber, endFrameNumber), true);
 		}
 
 		public void DefineStartAndEndFrameNumbersForSecondSrc(long startFrameNumber, long endFrameNumber)
 		{
-			Check(frameRangeSetter2, InvokeSetFrameRange(frameRangeSetter2.Procedure, startFrameNumber, endFrameNumber), false);
+			Check(frameRangeSetterSecondary, InvokeSetFrameRange(frameRangeSetterSecondary.Procedure, startFrameNumber, endFrameNumber), false);
 		}
 
 		public void RepaintInputVideoFrameFromFirstSrc()
 		{
-			Check(repaintInputFrameDelegate1, InvokeRepaintInputFrame(repaintInputFrameDelegate1.Procedure), true);
+			Check(repaintInputFrameDelegatePrimary, InvokeRepaintInputFrame(repaintInputFrameDelegatePrimary.Procedure), true);
 		}
 
 		public void RepaintInputVideoFrameFromSecondSrc()
 		{
-			Check(repaintInputFrameDelegate2, InvokeRepaintInputFrame(repaintInputFrameDelegate2.Procedure), false);
+			Check(repaintInputFrameDelegateSecondary, InvokeRepaintInputFrame(repaintInputFrameDelegateSecondary.Procedure), false);
 		}
 
 		public void RepaintOutputVideoFrame()
@@ -658,12 +658,12 @@ namespace Free3DVideoMaker
 
 		public void ForceRepaintInputVideoFrameFromFirstSrc()
 		{
-			Check(forceRepaintInputFrameDelegate1, InvokeForceRepaintInputFrame(forceRepaintInputFrameDelegate1.Procedure), true);
+			Check(forceRepaintInputFrameDelegatePrimary, InvokeForceRepaintInputFrame(forceRepaintInputFrameDelegatePrimary.Procedure), true);
 		}
 
 		public void ForceRepaintInputVideoFrameFromSecondSrc()
 		{
-			Check(forceRepaintInputFrameDelegate2, InvokeForceRepaintInputFrame(forceRepaintInputFrameDelegate2.Procedure), false);
+			Check(forceRepaintInputFrameDelegateSecondary, InvokeForceRepaintInputFrame(forceRepaintInputFrameDelegateSecondary.Procedure), false);
 		}
 
 		public void ForceRepaintOutputVideoFrame()
@@ -673,12 +673,12 @@ namespace Free3DVideoMaker
 
 		public void CopyInputFrameFromFirstSrcToClipboard()
 		{
-			Check(copyInputFrameDelegate1, InvokeCopyInputFrame(copyInputFrameDelegate1.Procedure), true);
+			Check(copyInputFrameDelegatePrimary, InvokeCopyInputFrame(copyInputFrameDelegatePrimary.Procedure), true);
 		}
 
 		public void CopyInputFrameFromSecondSrcToClipboard()
 		{
-			Check(copyInputFrameDelegate2, InvokeCopyInputFrame(copyInputFrameDelegate2.Procedure), false);
+			Check(copyInputFrameDelegateSecondary, InvokeCopyInputFrame(copyInputFrameDelegateSecondary.Procedure), false);
 		}
 
 		public void CopyOutputFrameToClipboard()
