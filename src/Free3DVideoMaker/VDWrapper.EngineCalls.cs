@@ -302,7 +302,7 @@ namespace Free3DVideoMaker
 				ReleaseExport(exportProcedurePrimary);
 				ReleaseExport(exportProcedureSecondary);
 				ReleaseFlush(flushProcedure);
-				HandleLoadFailure();
+				FreeLibraries();
 			}
 		}
 
@@ -310,7 +310,7 @@ namespace Free3DVideoMaker
 		/// Frees whichever library is loaded and forgets its handle.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void HandleLoadFailure()
+		private void FreeLibraries()
 		{
 			if (SecondaryHandle != IntPtr.Zero)
 				Win32SysUtils.FreeLibrary(SecondaryHandle);

@@ -17,25 +17,25 @@ namespace Free3DVideoMaker
 			PrimaryHandle = Win32SysUtils.LoadLibrary(ResourceHolder.Strings.GetString(22270));
 			if (PrimaryHandle.ToInt64() == 0L)
 			{
-				// The native error code is read at once, before HandleLoadFailure runs, because
+				// The native error code is read at once, before FreeLibraries runs, because
 				// any Win32 call made during cleanup could overwrite the last-error value and the
 				// exception would then report the wrong cause.
 				errorCode = (uint)GetLastNativeError();
-				HandleLoadFailure();
+				FreeLibraries();
 				// The native error code goes to VDException as the first argument. The 22 in the
 				// second argument is the same for both load failures, so only the error code and
 				// the message string tell them apart.
 				throw new VDException((ulong)errorCode, 22UL, ResourceHolder.Strings.GetString(22298));
 			}
 			// The second library is loaded only after the first one has loaded. A failure here
-			// means the first handle is already open when HandleLoadFailure runs.
+			// means the first handle is already open when FreeLibraries runs.
 			SecondaryHandle = Win32SysUtils.LoadLibrary(ResourceHolder.Strings.GetString(22360));
 			if (SecondaryHandle.ToInt64() == 0L)
 			{
 				errorCode = (uint)GetLastNativeError();
 				// This calls the same cleanup as the first failure, even though the first library
 				// has already loaded at this point.
-				HandleLoadFailure();
+				FreeLibraries();
 				throw new VDException((ulong)errorCode, 22UL, ResourceHolder.Strings.GetString(22390));
 			}
 
