@@ -571,21 +571,21 @@ public partial class VDWrapper
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static global::System.Object GetExecutingAssembly()
     {
-        return (global::System.Object)(global::System.Reflection.Assembly.GetExecutingAssembly());
+        return global::System.Reflection.Assembly.GetExecutingAssembly();
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static global::System.Object GetAssemblyLocation(global::System.Object assembly)
     {
         // The cast throws if the argument is not an Assembly. Location can be empty for an
         // assembly loaded from bytes rather than from a file.
-        return (global::System.Object)(((global::System.Reflection.Assembly)assembly).Location);
+        return ((global::System.Reflection.Assembly)assembly).Location;
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static global::System.Object GetDirectoryName(global::System.Object path)
     {
         // Path.GetDirectoryName returns null for a null path or a root path. Example: a path to an
         // exe inside a folder gives that folder's path.
-        return (global::System.Object)(io::Path.GetDirectoryName((string)path));
+        return io::Path.GetDirectoryName((string)path);
     }
     /// <summary>
     /// This changes the working directory for the whole process, not just the calling thread.
@@ -600,7 +600,7 @@ public partial class VDWrapper
     internal static global::System.Object CombinePath(global::System.Object path1, global::System.Object path2)
     {
         // If the second argument is a rooted path, Path.Combine returns it and ignores the first.
-        return (global::System.Object)(io::Path.Combine((string)path1, (string)path2));
+        return io::Path.Combine((string)path1, (string)path2);
     }
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void CopyFile(global::System.Object sourceFileName, global::System.Object destFileName)
@@ -614,7 +614,7 @@ public partial class VDWrapper
     {
         // A null argument adds nothing to the result, so four nulls give an empty string. Any
         // non-string argument throws InvalidCastException.
-        return (global::System.Object)((string)first + (string)second + (string)third + (string)fourth);
+        return (string)first + (string)second + (string)third + (string)fourth;
     }
     /// <summary>
     /// The ref parameter passes the MediaFileOptions struct by address. Native changes to it are

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.CompilerServices;
 using Free3DVideoMaker.Win32Interop;
 
@@ -15,7 +16,7 @@ namespace Free3DVideoMaker
 		{
 			uint errorCode = 0u;
 			PrimaryHandle = Win32SysUtils.LoadLibrary(ResourceHolder.Strings.GetString(22270));
-			if (PrimaryHandle.ToInt64() == 0L)
+			if (PrimaryHandle == IntPtr.Zero)
 			{
 				// The native error code is read at once, before FreeLibraries runs, because
 				// any Win32 call made during cleanup could overwrite the last-error value and the
@@ -25,18 +26,18 @@ namespace Free3DVideoMaker
 				// The native error code goes to VDException as the first argument. The 22 in the
 				// second argument is the same for both load failures, so only the error code and
 				// the message string tell them apart.
-				throw new VDException((ulong)errorCode, 22UL, ResourceHolder.Strings.GetString(22298));
+				throw new VDException(errorCode, 22UL, ResourceHolder.Strings.GetString(22298));
 			}
 			// The second library is loaded only after the first one has loaded. A failure here
 			// means the first handle is already open when FreeLibraries runs.
 			SecondaryHandle = Win32SysUtils.LoadLibrary(ResourceHolder.Strings.GetString(22360));
-			if (SecondaryHandle.ToInt64() == 0L)
+			if (SecondaryHandle == IntPtr.Zero)
 			{
 				errorCode = (uint)GetLastNativeError();
 				// This calls the same cleanup as the first failure, even though the first library
 				// has already loaded at this point.
 				FreeLibraries();
-				throw new VDException((ulong)errorCode, 22UL, ResourceHolder.Strings.GetString(22390));
+				throw new VDException(errorCode, 22UL, ResourceHolder.Strings.GetString(22390));
 			}
 
 			// Binding starts only after both loads have succeeded, so every Init and Bind call

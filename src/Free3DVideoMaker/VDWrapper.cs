@@ -29,11 +29,10 @@ namespace Free3DVideoMaker
 			flag2 = false;
 			flag3 = false;
 			flag4 = true;
-			// Both handles start as zero, which is the same value as IntPtr.Zero. Code that checks
-			// whether a handle has been obtained can compare against zero until the native side
-			// fills them in.
-			PrimaryHandle = new IntPtr(0);
-			SecondaryHandle = new IntPtr(0);
+			// Both handles start as IntPtr.Zero. Code that checks whether a handle has been
+			// obtained can compare against IntPtr.Zero until the native side fills them in.
+			PrimaryHandle = IntPtr.Zero;
+			SecondaryHandle = IntPtr.Zero;
 
 			// Each holder is given the procedure name as read from the resource string table by
 			// index, not a literal. Changing an index rebinds the field to whatever name sits at
