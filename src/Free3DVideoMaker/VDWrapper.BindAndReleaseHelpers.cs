@@ -31,8 +31,8 @@ public partial class VDWrapper
         ((NativeProcedureHolder<VDWrapper.GetFramesCountDelegate>)holder).Init(module);
     }
     /// <summary>
-    /// The holder must be NativeProcedureHolder&lt;GetSizeDelegate&gt;. Init receives the native
-    /// address unchanged; this method does no check on it.
+    /// The holder must be NativeProcedureHolder&lt;GetSizeDelegate&gt;. Init receives the module
+    /// handle unchanged; this method does no check on it.
     /// </summary>
     [rsCompilerServices::MethodImplAttribute(rsCompilerServices::MethodImplOptions.NoInlining)]
     internal static void BindGetSize(global::System.Object holder, global::System.IntPtr module)
