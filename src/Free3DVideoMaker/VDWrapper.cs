@@ -40,9 +40,9 @@ namespace Free3DVideoMaker
 			// signature, or calls through the holder will corrupt the stack or the arguments.
 			startServerDelegatePrimary = new NativeProcedureHolder<StartServerDelegate>(ResourceHolder.Strings.Get(12772));
 			startServerDelegateSecondary = new NativeProcedureHolder<StartServerDelegate>(ResourceHolder.Strings.Get(12808));
-			// Most procedures are bound twice, as a "Primary" and a "Secondary" field of the same delegate type,
-			// each from its own string index. Keep both members of a pair on the same delegate
-			// type so that code choosing between them can call either the same way.
+			// Most procedures are bound twice, as a "Primary" and a "Secondary" field of the same
+			// delegate type, each from its own string index. Keep both members of a pair on the
+			// same delegate type so that code choosing between them can call either the same way.
 			stopServerDelegatePrimary = new NativeProcedureHolder<StopServerDelegate>(ResourceHolder.Strings.Get(12844));
 			stopServerDelegateSecondary = new NativeProcedureHolder<StopServerDelegate>(ResourceHolder.Strings.Get(12878));
 			isStartedDelegatePrimary = new NativeProcedureHolder<IsStartedDelegate>(ResourceHolder.Strings.Get(12912));
