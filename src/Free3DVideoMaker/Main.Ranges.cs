@@ -38,7 +38,7 @@ namespace Free3DVideoMaker
                         secondRangeSelector.ShowCurrentPosMarker = true;
 
                     // Handlers are detached while the bounds and range are rewritten, so these
-                    // programmatic changes do not reach the first-range handlers as if the user had
+                    // programmatic changes do not reach the selector's handlers as if the user had
                     // dragged the slider. They are re-attached after the values are set.
                     secondRangeSelector.RangeFromChanged -= new RangeSelector.RangeFromChangedDelegate(OnSecondRangeFromChanged);
                     secondRangeSelector.RangeToChanged -= new RangeSelector.RangeToChangedDelegate(OnSecondRangeToChanged);
